@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class CopSphereTrigger : MonoBehaviour 
+{
+	public AIFollowCop aifollowCop;
+	public bool m_NeedSpawning;
+	
+	void OnTriggerEnter(Collider a_collider)
+	{
+		// When spawning is enabled, any collider entering turns the cop on and starts its chase.
+		if(m_NeedSpawning)
+		{
+			aifollowCop.gameObject.active = true;
+			aifollowCop.gameObject.SetActiveRecursively(true);
+			aifollowCop.gameObject.rigidbody.isKinematic = false;
+			aifollowCop._isActive = true;
+		}
+	}
+	void OnTriggerExit(Collider a_collider)
+	{
+		// Any collider leaving destroys the cop, but only once it is active, so an unspawned cop
+		// survives.
+		if(aifollowCop.gameObject.active)
+		{
+			Destroy(aifollowCop.gameObject);
+		}
+	}
+	
+	
+}

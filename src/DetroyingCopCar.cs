@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DetroyingCopCar : MonoBehaviour
+{
+	public AutoRPG aRpg;
+
+	/// <summary>
+	/// The RPG object stays hidden until something enters this trigger.
+	/// </summary>
+	private void Start()
+	{
+		this.aRpg.gameObject.SetActiveRecursively(false);
+	}
+
+	private void OnTriggerEnter(Collider collision)
+	{
+		// Turning the RPG on again also shows its target and turns it to face the same way as this
+		// trigger.
+		this.aRpg.gameObject.SetActiveRecursively(true);
+		this.aRpg.m_target.gameObject.active = true;
+		this.aRpg.m_target.transform.rotation = base.transform.rotation;
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class JungleAmbientSound : MonoBehaviour {
+
+	AudioSource m_as;
+
+	void Start () {
+		// Stores the AudioSource on this object; nothing else in this class uses it.
+		m_as = gameObject.GetComponent<AudioSource>();
+	}
+
+	void Awake () {
+
+	}
+
+	void Update () {
+
+	}
+
+	void LateUpdate () {
+
+	}
+}

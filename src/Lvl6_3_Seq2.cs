@@ -1,0 +1,67 @@
+using UnityEngine;
+using PowerUI;
+public class Lvl6_3_Seq2 : TPSGameplaySequence
+{
+	bool movieStarted = false;	
+	bool isEnd = false;
+	public string _movieName = string.Empty;
+	private float timeToWait = 200.0f;
+	private float timeBeforeMovie = 10.0f;
+	public override void SequenceStart(SequenceData a_seqData)
+	{
+		base.SequenceStart(a_seqData);
+
+        //Enable Controls
+        GameManager.inputManager.Enabled = true;
+        GameManager.guiManager.Enabled = true;
+
+        //Add weapon, no holster animation
+        TPSController._state.m_weaponManager.ToggleHolstering(true);
+        
+        // Completes at once after restoring control, so the next sequence starts in the same frame
+        // chain.
+        m_gmpyManager.SequenceResult(true);
+        Debug.Log(name);
+	}
+	
+	public override void SequenceEnd()
+	{
+        Debug.Log ("Sequence 2 End");
+	}
+	
+	public override void SequencePause()
+	{
+	}
+	
+	public override void SequenceResume()
+	{
+	}
+	
+	public override void SequenceStartFromScratch(UnityEngine.Object a_gameData)
+	{
+    }
+	
+	public override void TriggerSequenceEnd(bool result)
+	{
+		m_gmpyManager.SequenceResult( result );
+	}
+	
+    ////////////Save/Load Data Functions//////////////////
+
+    public override SequenceData getSaveData(){
+        SequenceData data = base.getSaveData();
+        // Store the player's position so a checkpoint reload can put the player back here.
+        data.AddData("playerpos", (GameManager.levelManager as GameLevel).playerRef.transform.position);
+        return data;
+    }
+
+    public override bool setLoadData(LevelData a_loadData){
+        return base.setLoadData(a_loadData);
+    }
+
+    private void HandlePlayerRelocation(SequenceData a_seqData)
+    {
+        Vector3 playerPos = (Vector3)a_seqData.GetData("playerpos");
+        relocatePlayer(playerPos);
+    }
+}

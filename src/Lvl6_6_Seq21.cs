@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Comic-panel cutscene that locks the controls and hides the HUD until the panels finish.
+/// </summary>
+public class Lvl6_6_Seq21 : ComicPanelSequence {
+
+	bool movieStarted;
+	bool isEnd;
+	float timeToWait = 200.0f;
+	float timeBeforeMovie = 10;
+	public Lvl6_6_Seq21(){
+	}
+
+	public override void SequenceStart (SequenceData a_seqData )
+	{
+		base.SequenceStart(a_seqData);
+
+		// Input and HUD are turned off after the base start for the length of the panels.
+		GameManager.inputManager.Enabled = false;
+		GameManager.guiManager.Enabled = false;		
+	}
+
+	public override void SequenceEnd () 	{
+		base.SequenceEnd ();
+	}
+	
+	public override void SequencePause() {
+	
+	}
+	public override void SequenceResume() {
+	
+	}
+	public override void SequenceStartFromScratch(Object a_gameData)	{
+	
+	}
+	public override void TriggerSequenceEnd(bool result){
+		m_gmpyManager.SequenceResult(result);
+	}
+	
+	
+	protected override void OnComicPanelEvent(int a_eventId)	{
+		
+	}
+	/// <summary>
+	/// Only the end of the panels reports success for this stage.
+	/// </summary>
+	protected override	void OnComicPanelEnd()	{
+		TriggerSequenceEnd(true);
+	}		
+}

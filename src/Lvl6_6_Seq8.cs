@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Stage that gives back the movement and firing that the previous tutorial stage took away.
+/// </summary>
+public class Lvl6_6_Seq8 : TPSGameplaySequence {
+
+	bool movieStarted;
+	bool isEnd;
+	float timeToWait = 200.0f;
+	float timeBeforeMovie = 10;
+	public Lvl6_6_Seq8(){
+	}
+	
+	public override void SequenceStart (SequenceData a_seqData ) {
+		base.SequenceStart(a_seqData);
+		TPSController._state.m_weaponManager.ToggleHolstering(false);
+		GameManager.inputManager.Enabled = true;
+		GameManager.guiManager.Enabled = true;
+		// These must be turned back on explicitly, because enabling input as a whole does not undo
+		// the axis and button states that were switched off earlier.
+		GameManager.inputManager.setAxisState(GameJoystick.Movement,true);
+		GameManager.inputManager.setButtonState(GameButton.Fire1,true);
+		relocatePlayer();
+	}
+
+	public override void SequenceEnd () 
+	{
+	}
+	public override void SequencePause(){
+	
+	}
+	public override void SequenceResume(){
+	
+	}
+	public override void SequenceStartFromScratch(UnityEngine.Object a_gameData){
+	
+	}
+	public override void TriggerSequenceEnd(bool result){
+		m_gmpyManager.SequenceResult(result);
+	}
+	
+	/// <summary>
+	/// Stores the player position under "playerpos" in addition to the base save data.
+	/// </summary>
+	public override SequenceData getSaveData()	{
+	
+		SequenceData _seqData=base.getSaveData();		
+		_seqData.AddData("playerpos",(GameManager.levelManager as GameLevel).playerRef.transform.position);		
+		return _seqData;
+	}
+	public override bool setLoadData(LevelData a_loadData)	{		
+		return base.setLoadData(a_loadData);
+	}
+}

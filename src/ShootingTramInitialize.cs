@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ShootingTramInitialize : MonoBehaviour
+{
+	/// <summary>
+	/// Turns itself and all its children off on the first frame, so other code has to switch it
+	/// back on.
+	/// </summary>
+	private void Start()
+	{
+		base.gameObject.SetActiveRecursively(false);
+	}
+}
