@@ -28,12 +28,16 @@ namespace UnityEngine
 		internal static bool s_inOnGUI;
 
 		public static GUISkin skin { get; set; } = new GUISkin();
+		public static Color color { get; set; } = Color.white;
+		public static int depth { get; set; }
 
 		private static bool Clicked(string a_label) { return s_inOnGUI && s_clicks.Remove(a_label); }
 
 		public static bool Button(Rect a_position, string a_text) { return Clicked(a_text); }
 		public static bool Toggle(Rect a_position, bool a_value, string a_text, GUIStyle a_style) { return Clicked(a_text) ? !a_value : a_value; }
 		public static void Label(Rect a_position, Texture a_image) { }
+		public static void Label(Rect a_position, string a_text) { }
+		public static void DrawTexture(Rect a_position, Texture a_image) { }
 		public static void Label(Rect a_position, string a_text, GUIStyle a_style) { }
 		public static void Box(Rect a_position, string a_text) { }
 	}

@@ -107,6 +107,7 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string a_methodName) { Engine.StopCoroutines(this, a_methodName); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public void Invoke(string a_methodName, float a_time) { Engine.AddInvoke(this, a_methodName, a_time, -1f); }
 		public void InvokeRepeating(string a_methodName, float a_time, float a_repeatRate) { Engine.AddInvoke(this, a_methodName, a_time, a_repeatRate); }
 		public void CancelInvoke(string a_methodName) { Engine.CancelInvoke(this, a_methodName); }

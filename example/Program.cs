@@ -1,0 +1,107 @@
+// The start of the game on the stand-in engine. It does the engine's part and no more: it builds the boot scene and
+// the scene table in code, with the serialized values a scene would hold, loads the first scene and runs the frames.
+//   dotnet run --project example [seconds]
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] a_args)
+	{
+		float seconds = a_args.Length > 0 ? float.Parse(a_args[0], CultureInfo.InvariantCulture) : 12f;
+		ExampleScenes.Register(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-example"));
+		EngineHost.LoadFirstScene();
+		EngineHost.RunSeconds(seconds);
+		System.Console.WriteLine("Scenes loaded: " + string.Join(", ", EngineHost.LoadedScenes));
+	}
+}
+
+/// <summary>The scene table: 0 Boot, 1 Splash, 2 Loading, 3 MainMenu, 4 Game1.</summary>
+public static class ExampleScenes
+{
+	public static void Register(string a_saveFolder)
+	{
+		System.IO.Directory.CreateDirectory(a_saveFolder);
+		EngineHost.PersistentDataPath = a_saveFolder;
+		EngineHost.AddScene(0, "Boot", BuildBoot);
+		EngineHost.AddScene(1, "Splash", () => BuildMenu<SplashMenu>("Splash"));
+		EngineHost.AddScene(2, "Loading", () => BuildMenu<ProfileLoadingScreen>("Loading"));
+		EngineHost.AddScene(3, "MainMenu", () => BuildMenu<MainMenu>("MainMenu"));
+		EngineHost.AddScene(4, "Game1", BuildGame1);
+	}
+
+	/// <summary>The persistent GameManager with its managers, pause screen and ad adapter object.</summary>
+	private static void BuildBoot()
+	{
+		GameObject root = new GameObject("GameManager");
+		GameManager gameManager = root.AddComponent<GameManager>();
+		root.AddComponent<FadeManager>();
+		root.AddComponent<SaveManager>();
+		root.AddComponent<GUIManager>();
+
+		Camera pauseCamera = Child(root, "PauseUICamera").AddComponent<Camera>();
+		pauseCamera.enabled = false;
+		PauseUIPageController pauseScreen = Child(root, "PauseScreen").AddComponent<PauseUIPageController>();
+		pauseScreen.m_pauseCamera = pauseCamera;
+		pauseScreen.m_pageParent = Child(pauseScreen.gameObject, "Pages");
+		pauseScreen.m_pages = new UIPageIndex[0];
+		pauseScreen.m_menuSources = new AudioSource[0];
+
+		gameManager.m_pauseScreen = pauseScreen;
+		gameManager.m_PauseUICamera = pauseCamera;
+		gameManager.m_adAdapter = Child(root, "AdAdapter");
+		gameManager.m_levelStartDelay = 0.5f;
+		gameManager.m_MainMenuLevelName = "MainMenu";
+		gameManager.m_gameLevels = new Level[]
+		{
+			NewLevel(1, "Splash", LevelType.Menu),
+			NewLevel(2, "Loading", LevelType.Menu),
+			NewLevel(3, "MainMenu", LevelType.Menu),
+			NewLevel(4, "Game1", LevelType.Game),
+		};
+	}
+
+	private static void BuildMenu<T>(string a_name) where T : MenuLevel
+	{
+		T menu = new GameObject(a_name).AddComponent<T>();
+		menu.levelName = a_name;
+		menu.m_levelUICamera = Child(menu.gameObject, "UICamera").AddComponent<Camera>();
+	}
+
+	/// <summary>A test level of two sequences; the second ends the level, which returns to the main menu.</summary>
+	private static void BuildGame1()
+	{
+		GameObject levelObject = new GameObject("Game1");
+		TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
+		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
+		level.m_inputManager = levelObject.AddComponent<InputManager>();
+		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
+		level.soundManager.m_sources = new AudioSource[0];
+		level.levelName = "Game1";
+		level.m_nextLevel = "MainMenu";
+		level.m_levelUICamera = Child(levelObject, "UICamera").AddComponent<Camera>();
+		level.playerRef = new GameObject("Player");
+		level.playerRef.tag = "Player";
+
+		Lvl1_Seq1 first = new GameObject("Lvl1_Seq1").AddComponent<Lvl1_Seq1>();
+		Lvl1_Seq2 second = new GameObject("Lvl1_Seq2").AddComponent<Lvl1_Seq2>();
+		second.m_isLevelEndSequence = true;
+		gameplay.m_Sequences = new Sequence[]
+		{
+			new Sequence { m_SequenceId = 1, m_Sequence = first, m_SequenceObj = first.gameObject, m_Type = GameSequenceType.Gameplay },
+			new Sequence { m_SequenceId = 2, m_Sequence = second, m_SequenceObj = second.gameObject, m_Type = GameSequenceType.Gameplay },
+		};
+	}
+
+	private static Level NewLevel(int a_id, string a_name, LevelType a_type)
+	{
+		return new Level { levelId = a_id, levelName = a_name, levelType = a_type };
+	}
+
+	private static GameObject Child(GameObject a_parent, string a_name)
+	{
+		GameObject child = new GameObject(a_name);
+		child.transform.parent = a_parent.transform;
+		return child;
+	}
+}
