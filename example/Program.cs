@@ -39,16 +39,8 @@ public static class ExampleScenes
 		root.AddComponent<SaveManager>();
 		root.AddComponent<GUIManager>();
 
-		Camera pauseCamera = Child(root, "PauseUICamera").AddComponent<Camera>();
-		pauseCamera.enabled = false;
-		PauseUIPageController pauseScreen = Child(root, "PauseScreen").AddComponent<PauseUIPageController>();
-		pauseScreen.m_pauseCamera = pauseCamera;
-		pauseScreen.m_pageParent = Child(pauseScreen.gameObject, "Pages");
-		pauseScreen.m_pages = new UIPageIndex[0];
-		pauseScreen.m_menuSources = new AudioSource[0];
-
-		gameManager.m_pauseScreen = pauseScreen;
-		gameManager.m_PauseUICamera = pauseCamera;
+		gameManager.m_pauseScreen = PauseScreen.Build(root);
+		gameManager.m_PauseUICamera = gameManager.m_pauseScreen.m_pauseCamera;
 		gameManager.m_adAdapter = Child(root, "AdAdapter");
 		gameManager.m_levelStartDelay = 0.5f;
 		gameManager.m_MainMenuLevelName = "MainMenu";
@@ -86,6 +78,7 @@ public static class ExampleScenes
 		Lvl1_Seq1 first = new GameObject("Lvl1_Seq1").AddComponent<Lvl1_Seq1>();
 		Lvl1_Seq2 second = new GameObject("Lvl1_Seq2").AddComponent<Lvl1_Seq2>();
 		second.m_isLevelEndSequence = true;
+		second.m_isCheckpoint = true;
 		gameplay.m_Sequences = new Sequence[]
 		{
 			new Sequence { m_SequenceId = 1, m_Sequence = first, m_SequenceObj = first.gameObject, m_Type = GameSequenceType.Gameplay },
@@ -98,7 +91,7 @@ public static class ExampleScenes
 		return new Level { levelId = a_id, levelName = a_name, levelType = a_type };
 	}
 
-	private static GameObject Child(GameObject a_parent, string a_name)
+	public static GameObject Child(GameObject a_parent, string a_name)
 	{
 		GameObject child = new GameObject(a_name);
 		child.transform.parent = a_parent.transform;

@@ -165,7 +165,7 @@ namespace UnityEngine
 				bool engineType = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.IsPublic || engineType) && !f.IsNotSerialized && !f.IsInitOnly) f.SetValue(a_to, Remap(f.GetValue(a_from), a_map));
+					if ((f.IsPublic || engineType) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) f.SetValue(a_to, Remap(f.GetValue(a_from), a_map));
 				}
 			}
 			if (a_from is Behaviour b) ((Behaviour)a_to).m_enabled = b.m_enabled;

@@ -120,7 +120,7 @@ namespace UnityEngine
 		private static float Degrees(float a_radians)
 		{
 			float d = a_radians * Mathf.Rad2Deg % 360f;
-			return d < 0f ? d + 360f : d;
+			return d < 0f ? d + 360f : d + 0f;
 		}
 
 		public static Quaternion LookRotation(Vector3 a_forward) { return LookRotation(a_forward, Vector3.up); }
