@@ -16,7 +16,7 @@ public static class Program
 	}
 }
 
-/// <summary>The scene table: 0 Boot, 1 Splash, 2 Loading, 3 MainMenu, 4 Game1.</summary>
+/// <summary>The scene table: 0 Boot, 1 Splash, 2 Loading, 3 MainMenu, 4 Game1, 5 LoadData.</summary>
 public static class ExampleScenes
 {
 	public static void Register(string a_saveFolder)
@@ -26,8 +26,9 @@ public static class ExampleScenes
 		EngineHost.AddScene(0, "Boot", BuildBoot);
 		EngineHost.AddScene(1, "Splash", () => BuildMenu<SplashMenu>("Splash"));
 		EngineHost.AddScene(2, "Loading", () => BuildMenu<ProfileLoadingScreen>("Loading"));
-		EngineHost.AddScene(3, "MainMenu", () => BuildMenu<MainMenu>("MainMenu"));
+		EngineHost.AddScene(3, "MainMenu", BuildMainMenu);
 		EngineHost.AddScene(4, "Game1", BuildGame1);
+		EngineHost.AddScene(5, "LoadData", () => BuildMenu<LoadDataLevel>("LoadData"));
 	}
 
 	/// <summary>The persistent GameManager with its managers, pause screen and ad adapter object.</summary>
@@ -44,20 +45,33 @@ public static class ExampleScenes
 		gameManager.m_adAdapter = Child(root, "AdAdapter");
 		gameManager.m_levelStartDelay = 0.5f;
 		gameManager.m_MainMenuLevelName = "MainMenu";
+		gameManager.m_LoadingLevelName = "LoadData";
 		gameManager.m_gameLevels = new Level[]
 		{
 			NewLevel(1, "Splash", LevelType.Menu),
 			NewLevel(2, "Loading", LevelType.Menu),
 			NewLevel(3, "MainMenu", LevelType.Menu),
 			NewLevel(4, "Game1", LevelType.Game),
+			NewLevel(5, "LoadData", LevelType.Loading),
 		};
 	}
 
-	private static void BuildMenu<T>(string a_name) where T : MenuLevel
+	private static void BuildMenu<T>(string a_name) where T : LevelManager
 	{
 		T menu = new GameObject(a_name).AddComponent<T>();
 		menu.levelName = a_name;
 		menu.m_levelUICamera = Child(menu.gameObject, "UICamera").AddComponent<Camera>();
+	}
+
+	/// <summary>The main menu with the load list: its header labels and the template of its id and time labels.</summary>
+	private static void BuildMainMenu()
+	{
+		BuildMenu<MainMenu>("MainMenu");
+		ShowGameList gameList = new GameObject("GameList").AddComponent<ShowGameList>();
+		gameList.m_idGameObject = Child(gameList.gameObject, "IdHeader").AddComponent<GUIText>().transform;
+		gameList.m_gameListGameObject = Child(gameList.gameObject, "GameListHeader").AddComponent<GUIText>().transform;
+		gameList.m_timeGameObject = Child(gameList.gameObject, "TimeHeader").AddComponent<GUIText>().transform;
+		gameList.m_dataPrefab = Child(gameList.gameObject, "DataLabel").AddComponent<GUIText>().transform;
 	}
 
 	/// <summary>A test level of two sequences; the second ends the level, which returns to the main menu.</summary>
@@ -79,6 +93,7 @@ public static class ExampleScenes
 		Lvl1_Seq2 second = new GameObject("Lvl1_Seq2").AddComponent<Lvl1_Seq2>();
 		second.m_isLevelEndSequence = true;
 		second.m_isCheckpoint = true;
+		second.m_isSaveable = true;
 		gameplay.m_Sequences = new Sequence[]
 		{
 			new Sequence { m_SequenceId = 1, m_Sequence = first, m_SequenceObj = first.gameObject, m_Type = GameSequenceType.Gameplay },

@@ -273,7 +273,8 @@ public class GameManager : MonoBehaviour
 		Level nextLevel = FindLevelByName(a_nextLevel);
 		Utilities.NullAssert(nextLevel, "Unknown Level : " + a_nextLevel + ". Cannot Move.");
 		
-		//Prepare current level for next level
+		//Prepare current level for next level; a StartLevel still waiting is the left level's
+		StopAllCoroutines();
 		m_currentLevel.levelManager = null;
 		m_prevLevel = m_currentLevel;
 		m_currentLevel = null;

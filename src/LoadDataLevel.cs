@@ -17,6 +17,15 @@ public class LoadDataLevel : LevelManager
         return false;
     }
 
+    /// <summary>
+    /// Loads the level named "lvlName" in the start data itself: MoveToLevel would send it back here.
+    /// </summary>
+    public override void StartLevel(LevelData a_startData)
+    {
+        base.StartLevel(a_startData);
+        Application.LoadLevel((string)a_startData.GetData("lvlName"));
+    }
+
     void OnGUI()
     {
     }

@@ -60,12 +60,13 @@ public class SaveManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only reports whether a save may start; the save itself is done by ChainedSaveRequest.
+    /// Starts the save (ChainedSaveRequest) unless one is busy; says whether it started.
     /// </summary>
     public bool StartSaveRequest()
     {
         Debug.Log("start save Requesg from SaveManager Managers.........");
         if (m_isBusy) return false;
+        StartCoroutine(ChainedSaveRequest());
         return true;
     }
 
@@ -118,6 +119,7 @@ public class SaveManager : MonoBehaviour
         {
 
             SaveSerializeCache.Instance.ClearAll(new GSFinalSaveData(), m_fullPathFileName);
+            _gsFinalSaveData.ClearAll();
             m_isBusy = false;
         }
         catch (Exception e)

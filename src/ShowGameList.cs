@@ -76,6 +76,7 @@ public class ShowGameList : MonoBehaviour
 
     void DataDisplayList()
     {
+        HeaderDisplayList();
         ShowId();
         ShowSavedGameList();
         ShowSaveTimeList();

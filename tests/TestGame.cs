@@ -23,6 +23,15 @@ public static class TestGame
 		return Level;
 	}
 
+	/// <summary>Boots and plays Game1 through (its sequence 2 saves) back to the main menu, where the load list then takes
+	/// a click: the menu starts 0.5 s after loading and moves on by itself after 1 s.</summary>
+	public static void BootToMainMenuWithASave()
+	{
+		Boot();
+		Assert(EngineHost.RunUntil(() => EngineHost.LoadedScenes.Count == 6, 40f), "never back to the main menu");
+		EngineHost.RunSeconds(0.6f);
+	}
+
 	public static GameLevel Level { get { return GameManager.levelManager as GameLevel; } }
 
 	public static int LogIndex(string a_line) { return EngineHost.Log.IndexOf(a_line); }
