@@ -49,9 +49,6 @@ public abstract class GameLevel : LevelManager
 	public override void StartLevel(LevelData a_startData) {
 		base.StartLevel(a_startData);
 		GameManager.guiManager.StartLevel();
-		if (soundManager != null) {
-			soundManager.StartLevel();
-		}
 		GameManager.fadeManager.StartFade(FadeType.FadeOut, null);
 		
 		// Start Gameplay
@@ -192,7 +189,7 @@ public abstract class GameLevel : LevelManager
 			}
 		} else {
 			Debug.Log("Resuming");
-			SetUICamera(m_currcamera);
+			SetUICamera(m_levelUICamera);
 			soundManager.Unmute();
 			// A stored scale of 0 would leave the game frozen after resuming, so it falls back to
 			// 1.

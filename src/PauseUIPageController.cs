@@ -53,14 +53,14 @@ public class PauseUIPageController : UIPageController {
 		// OnPagesHidden.
 		GameManager.inputManager.setButtonState(GameButton.Pause, false);
 		Debug.Log("Pause button disabled");
+		// The base call switches every page object back on, so the buttons are hidden and laid out after it.
+		base.DisplayPages(a_controls);
 		// With m_end set, Resume is hidden because the game cannot go on.
 		m_resumeButton.SetActiveRecursively(!m_end);
 		if(m_end) {
 			handleDeadPlayer();
 		}
-		// Buttons are laid out before the base call shows the start page.
 		checkForCheckpoint();
-		base.DisplayPages(a_controls);
 		isDisplayed = true;
 	}
 	

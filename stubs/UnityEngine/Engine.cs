@@ -412,6 +412,8 @@ namespace UnityEngine
 			ForEachRunning("OnGUI");
 			GUI.s_inOnGUI = false;
 			GUI.s_clicks.Clear();
+			GUI.s_slides.Clear();
+			GUI.s_slider = 0;
 			RunCoroutines(true);
 
 			foreach (KeyValuePair<Object, float> pending in s_destroys.ToArray())

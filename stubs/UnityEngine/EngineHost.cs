@@ -24,6 +24,7 @@ namespace UnityEngine
 			Input.Reset();
 			Resources.s_assets.Clear();
 			GUI.s_clicks.Clear();
+			GUI.s_slides.Clear();
 			Log.Clear();
 			LoadedScenes.Clear();
 			Time.s_time = Time.s_deltaTime = Time.s_realtime = 0f;
@@ -82,6 +83,7 @@ namespace UnityEngine
 		public static void SetButton(string a_name, bool a_held) { Hold(a_name, a_held); }
 		public static void SetKey(KeyCode a_key, bool a_held) { Hold("key:" + a_key, a_held); }
 		public static void SetMouseButton(int a_button, bool a_held) { Hold("mouse:" + a_button, a_held); }
+		public static void SetMousePosition(Vector2 a_position) { Input.s_mousePosition = a_position; }
 		public static void SetAxis(string a_name, float a_value) { Input.s_axes[a_name] = a_value; }
 		public static void SetTouches(params Touch[] a_touches) { Input.s_touches = a_touches; }
 		public static void SetDeviceOrientation(DeviceOrientation a_orientation) { Input.s_orientation = a_orientation; }
@@ -94,6 +96,9 @@ namespace UnityEngine
 
 		/// <summary>Queues a click on the GUI button or toggle with that label for the next frame's OnGUI.</summary>
 		public static void ClickGUI(string a_label) { GUI.s_clicks.Add(a_label); }
+
+		/// <summary>Queues a drag to that value of the GUILayout slider drawn a_index-th (from 0) in the next frame's OnGUI.</summary>
+		public static void SlideGUI(int a_index, float a_value) { GUI.s_slides[a_index] = a_value; }
 
 		#endregion
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's immediate-mode GUI and gizmos (Unity 3.x API). Nothing is drawn; a button or toggle
-// answers a click only when the host has queued one on its label (EngineHost.ClickGUI) for this frame's OnGUI.
+// answers a click only when the host has queued one on its label (EngineHost.ClickGUI), and a slider moves only when the
+// host has queued a drag of it (EngineHost.SlideGUI), for this frame's OnGUI.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,6 +26,8 @@ namespace UnityEngine
 	public static class GUI
 	{
 		internal static readonly List<string> s_clicks = new List<string>();
+		internal static readonly Dictionary<int, float> s_slides = new Dictionary<int, float>();
+		internal static int s_slider;
 		internal static bool s_inOnGUI;
 
 		public static GUISkin skin { get; set; } = new GUISkin();
@@ -32,6 +35,13 @@ namespace UnityEngine
 		public static int depth { get; set; }
 
 		private static bool Clicked(string a_label) { return s_inOnGUI && s_clicks.Remove(a_label); }
+
+		/// <summary>The slider's value, or the host's drag queued for this slider (by drawing order), kept between its ends.</summary>
+		internal static float Slid(float a_value, float a_leftValue, float a_rightValue)
+		{
+			if (!s_inOnGUI || !s_slides.TryGetValue(s_slider++, out float value)) return a_value;
+			return Mathf.Clamp(value, a_leftValue, a_rightValue);
+		}
 
 		public static bool Button(Rect a_position, string a_text) { return Clicked(a_text); }
 		public static bool Toggle(Rect a_position, bool a_value, string a_text, GUIStyle a_style) { return Clicked(a_text) ? !a_value : a_value; }
@@ -51,7 +61,7 @@ namespace UnityEngine
 		public static void EndHorizontal() { }
 		public static void BeginVertical(params GUILayoutOption[] a_options) { }
 		public static void EndVertical() { }
-		public static float HorizontalSlider(float a_value, float a_leftValue, float a_rightValue, params GUILayoutOption[] a_options) { return a_value; }
+		public static float HorizontalSlider(float a_value, float a_leftValue, float a_rightValue, params GUILayoutOption[] a_options) { return GUI.Slid(a_value, a_leftValue, a_rightValue); }
 	}
 
 	public static class GUIUtility

@@ -70,10 +70,12 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
 		internal static Touch[] s_touches = new Touch[0];
 		internal static DeviceOrientation s_orientation = DeviceOrientation.Unknown;
+		internal static Vector3 s_mousePosition;
 
 		public static int touchCount { get { return s_touches.Length; } }
 		public static Touch GetTouch(int a_index) { return s_touches[a_index]; }
 		public static DeviceOrientation deviceOrientation { get { return s_orientation; } }
+		public static Vector3 mousePosition { get { return s_mousePosition; } }
 		public static bool GetKey(KeyCode a_key) { return s_heldThisFrame.Contains("key:" + a_key); }
 		public static bool GetMouseButton(int a_button) { return s_heldThisFrame.Contains("mouse:" + a_button); }
 		public static bool GetButton(string a_name) { return s_heldThisFrame.Contains(a_name); }
@@ -97,6 +99,7 @@ namespace UnityEngine
 			s_axes.Clear();
 			s_touches = new Touch[0];
 			s_orientation = DeviceOrientation.Unknown;
+			s_mousePosition = Vector3.zero;
 		}
 	}
 
