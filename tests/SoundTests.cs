@@ -20,7 +20,7 @@ public class SoundTests : IDisposable
 		GameLevel level = TestGame.BootIntoGame1();
 		Assert.True(AudioListener.volume < 0.1f);
 		EngineHost.RunSeconds(1f);
-		Assert.InRange(AudioListener.volume, 0.1f, 0.9f);
+		Assert.InRange(AudioListener.volume, 0.2f, 0.3f);
 		Assert.True(EngineHost.RunUntil(() => AudioListener.volume == 1f, level.soundManager.m_mixTime));
 	}
 
