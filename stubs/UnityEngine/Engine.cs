@@ -237,8 +237,7 @@ namespace UnityEngine
 			MethodInfo target = a_hasValue && oneArg != null ? oneArg : noArg;
 			if (target == null)
 			{
-				if (a_logErrors && oneArg != null) Debug.LogError("Failed to call function " + a_name + " of class " + a_mb.GetType().Name + ": it needs 1 parameter");
-				else if (a_logErrors && a_hasValue && FindMethods(a_mb.GetType(), a_name).Length > 0) Debug.LogError("Failed to call function " + a_name + " of class " + a_mb.GetType().Name + ": wrong parameter type");
+				if (a_logErrors && FindMethods(a_mb.GetType(), a_name).Length > 0) Debug.LogError("Failed to call function " + a_name + " of class " + a_mb.GetType().Name + (a_hasValue ? " with that value" : " without a value"));
 				return null;
 			}
 			try
