@@ -1,7 +1,8 @@
 // Stands in for iTween, the third-party tweening plugin (a MonoBehaviour in the global namespace)
 // that the game imported into its Assets. Written from the game's calls only: Hash, Stop,
 // RotateTo, MoveTo and the EaseType values the scripts name. Each tween is an iTween component
-// on its target that advances in Update and removes itself when done.
+// on its target that advances in Update and removes itself when done. PointOnPath and Ease serve
+// iTweenPath's paths (iTweenPath.cs).
 using System.Collections;
 using UnityEngine;
 
@@ -114,7 +115,7 @@ public class iTween : MonoBehaviour {
 			m_elapsed += Time.deltaTime;
 		}
 		float t = (m_elapsed >= m_time) ? 1f : m_elapsed / m_time;
-		Vector3 value = m_from + (m_to - m_from) * Ease(t);
+		Vector3 value = m_from + (m_to - m_from) * Ease(m_easeType, t);
 		if (m_kind == TweenKind.Move) {
 			transform.position = value;
 		} else {
@@ -131,8 +132,30 @@ public class iTween : MonoBehaviour {
 	}
 	#endregion
 	
-	private float Ease(float a_t) {
-		if (m_easeType == EaseType.easeOutCubic) {
+	/// <summary>
+	/// The point at a_percent (0..1) of the way along the polyline a_path, by length.
+	/// </summary>
+	public static Vector3 PointOnPath(Vector3[] a_path, float a_percent) {
+		float length = 0f;
+		for (int i = 1; i < a_path.Length; i++) {
+			length += Vector3.Distance(a_path[i - 1], a_path[i]);
+		}
+		float left = Mathf.Clamp01(a_percent) * length;
+		for (int i = 1; i < a_path.Length; i++) {
+			float segment = Vector3.Distance(a_path[i - 1], a_path[i]);
+			if (left <= segment && segment > 0f) {
+				return Vector3.Lerp(a_path[i - 1], a_path[i], left / segment);
+			}
+			left -= segment;
+		}
+		return a_path[a_path.Length - 1];
+	}
+	
+	/// <summary>
+	/// The eased progress for a time fraction a_t (0..1).
+	/// </summary>
+	public static float Ease(EaseType a_easeType, float a_t) {
+		if (a_easeType == EaseType.easeOutCubic) {
 			float u = 1f - a_t;
 			return 1f - u * u * u;
 		}
