@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a TriggerObjects element is the live trigger.
+/// </summary>
+public enum TriggerState
+{
+	ACTIVE,
+	INACTIVE
+}
