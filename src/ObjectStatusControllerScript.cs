@@ -94,8 +94,7 @@ public class ObjectStatusControllerScript : MonoBehaviour {
 			greenSectionDoors.SetActiveRecursively(true);
 			greenVialDoors.SetActiveRecursively(false);
 			
-			// For green, the trigger switched off is the blue section main trigger.
-			blueSectionMainTrigger.SetActiveRecursively(false);
+			greenSectionMainTrigger.SetActiveRecursively(false);
 			camSpanGroup.SetActiveRecursively(false);
 			greenTriggerGroup.SetActiveRecursively(false);
 		}
