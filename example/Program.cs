@@ -31,7 +31,7 @@ public static class ExampleScenes
 		EngineHost.AddScene(5, "LoadData", () => BuildMenu<LoadDataLevel>("LoadData"));
 	}
 
-	/// <summary>The persistent GameManager with its managers, pause screen and ad adapter object.</summary>
+	/// <summary>The persistent GameManager with its managers, pause screen and ad adapter.</summary>
 	private static void BuildBoot()
 	{
 		GameObject root = new GameObject("GameManager");
@@ -42,7 +42,8 @@ public static class ExampleScenes
 
 		gameManager.m_pauseScreen = PauseScreen.Build(root);
 		gameManager.m_PauseUICamera = gameManager.m_pauseScreen.m_pauseCamera;
-		gameManager.m_adAdapter = Child(root, "AdAdapter");
+		// The stand-in's 960x640 screen is the iPhone's, so the iOS adapter.
+		gameManager.m_adAdapter = Child(root, "AdAdapter").AddComponent<AdWhirlAdapter>().gameObject;
 		gameManager.m_levelStartDelay = 0.5f;
 		gameManager.m_MainMenuLevelName = "MainMenu";
 		gameManager.m_LoadingLevelName = "LoadData";
