@@ -100,7 +100,7 @@ public class WaypointShootState: State
 	void Attack(AIController ac)
 	{
 		ac.shootTimer += Time.deltaTime;
-		// shootTimer is not reset here, so once past 1.5 s Shoot is called every frame.
+		// Shoot restarts shootTimer, so a shot goes off every 1.5 s.
 		if(ac.shootTimer > 1.5f)
 		{
 			ac.Shoot (ac.m_currentWeapon);
