@@ -377,6 +377,7 @@ namespace UnityEngine
 		/// end-of-frame coroutines, destruction and a pending level load.</summary>
 		internal static void Frame(float a_realDelta)
 		{
+			if (iPhoneUtils.PlayFrame(a_realDelta)) return;
 			Time.s_frameCount++;
 			Time.s_realtime += a_realDelta;
 			Time.s_deltaTime = a_realDelta * Time.timeScale;

@@ -32,6 +32,8 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			AudioListener.volume = 1f;
+			iPhoneUtils.s_lengths.Clear();
+			iPhoneUtils.s_playing = null;
 			Random.s_random = new System.Random(0);
 		}
 
@@ -124,6 +126,12 @@ namespace UnityEngine
 
 		public static AudioClip CreateAudioClip(string a_name, float a_length) { return new AudioClip { name = a_name, m_length = a_length }; }
 		public static AnimationClip CreateAnimationClip(string a_name, float a_length) { return new AnimationClip { name = a_name, m_length = a_length }; }
+
+		/// <summary>Registers the length in seconds of a movie for iPhoneUtils.PlayMovie.</summary>
+		public static void AddMovie(string a_path, float a_length) { iPhoneUtils.s_lengths[a_path] = a_length; }
+
+		/// <summary>The movie playing now, or null.</summary>
+		public static string PlayingMovie { get { return iPhoneUtils.s_playing; } }
 
 		/// <summary>Gives an Animation a clip of that name and length.</summary>
 		public static void AddClip(Animation a_animation, string a_name, float a_length) { a_animation.AddClip(a_name, a_length); }

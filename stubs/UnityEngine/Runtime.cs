@@ -9,7 +9,6 @@ namespace UnityEngine
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
 
 	public static class Time
 	{
@@ -135,10 +134,5 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }
-	}
-
-	public static class iPhoneUtils
-	{
-		public static void PlayMovie(string a_path, Color a_background, iPhoneMovieControlMode a_mode) { Debug.Log("PlayMovie " + a_path); }
 	}
 }
