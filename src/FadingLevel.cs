@@ -4,7 +4,7 @@ using UnityEngine;
 /// Scripted full-screen colour fade, apart from the FadeManager. FaderInGame runs one fade of
 /// a_length seconds (scaled time) in a mode: 0 fades in from the colour (it clears), 1 fades out
 /// to it (it covers), 2 holds the screen wholly covered and 3 holds it clear. GetFadeResult says
-/// whether the last fade has run its length; it is false before any fade.
+/// whether the last fade has run its length (true before any fade).
 /// </summary>
 public class FadingLevel : MonoBehaviour {
 	#region members
@@ -17,8 +17,7 @@ public class FadingLevel : MonoBehaviour {
 	private float m_length;
 	private float m_elapsed;
 	private int m_mode;
-	private bool m_running;
-	private bool m_done;
+	private bool m_done = true;
 	#endregion
 	
 	#region Fades
@@ -27,7 +26,6 @@ public class FadingLevel : MonoBehaviour {
 		m_length = a_length;
 		m_mode = a_mode;
 		m_elapsed = 0f;
-		m_running = true;
 		m_done = false;
 		UpdateAlpha();
 	}
@@ -38,22 +36,18 @@ public class FadingLevel : MonoBehaviour {
 	
 	private void UpdateAlpha() {
 		float t = (m_length > 0f) ? Mathf.Clamp01(m_elapsed / m_length) : 1f;
-		float[] alphas = { 1f - t, t, 1f, 0f };
-		m_fadeColor.a = alphas[m_mode];
+		m_fadeColor.a = (m_mode == 0) ? 1f - t : (m_mode == 1) ? t : (m_mode == 2) ? 1f : 0f;
 	}
 	#endregion
 	
 	#region Unity
 	void Update() {
-		if (!m_running) {
+		if (m_done) {
 			return;
 		}
 		m_elapsed += Time.deltaTime;
 		UpdateAlpha();
-		if (m_elapsed >= m_length) {
-			m_running = false;
-			m_done = true;
-		}
+		m_done = m_elapsed >= m_length;
 	}
 	
 	void OnGUI() {
