@@ -77,18 +77,7 @@ public static class ExampleScenes
 	/// <summary>A test level of two sequences; the second ends the level, which returns to the main menu.</summary>
 	private static void BuildGame1()
 	{
-		GameObject levelObject = new GameObject("Game1");
-		TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = "Game1";
-		level.m_nextLevel = "MainMenu";
-		level.m_levelUICamera = Child(levelObject, "UICamera").AddComponent<Camera>();
-		level.playerRef = new GameObject("Player");
-		level.playerRef.tag = "Player";
-
+		GameplayManager gameplay = BuildLevel("Game1", "MainMenu");
 		Lvl1_Seq1 first = new GameObject("Lvl1_Seq1").AddComponent<Lvl1_Seq1>();
 		Lvl1_Seq2 second = new GameObject("Lvl1_Seq2").AddComponent<Lvl1_Seq2>();
 		second.m_isLevelEndSequence = true;
@@ -99,6 +88,23 @@ public static class ExampleScenes
 			new Sequence { m_SequenceId = 1, m_Sequence = first, m_SequenceObj = first.gameObject, m_Type = GameSequenceType.Gameplay },
 			new Sequence { m_SequenceId = 2, m_Sequence = second, m_SequenceObj = second.gameObject, m_Type = GameSequenceType.Gameplay },
 		};
+	}
+
+	/// <summary>A level's manager object (level manager, gameplay manager, input, sound, UI camera) and its player.</summary>
+	public static GameplayManager BuildLevel(string a_name, string a_nextLevel)
+	{
+		GameObject levelObject = new GameObject(a_name);
+		TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
+		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
+		level.m_inputManager = levelObject.AddComponent<InputManager>();
+		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
+		level.soundManager.m_sources = new AudioSource[0];
+		level.levelName = a_name;
+		level.m_nextLevel = a_nextLevel;
+		level.m_levelUICamera = Child(levelObject, "UICamera").AddComponent<Camera>();
+		level.playerRef = new GameObject("Player");
+		level.playerRef.tag = "Player";
+		return gameplay;
 	}
 
 	private static Level NewLevel(int a_id, string a_name, LevelType a_type)

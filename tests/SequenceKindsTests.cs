@@ -14,20 +14,8 @@ public class SequenceKindsTests
 	private static GameplayManager BootIntoLevel(string a_next, Func<GameSequence[]> a_sequences)
 	{
 		TestGame.Boot();
-		EngineHost.AddScene(6, "Level6", () =>
-		{
-			GameObject levelObject = new GameObject("Level6");
-			TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
-			GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-			level.m_inputManager = levelObject.AddComponent<InputManager>();
-			level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-			level.soundManager.m_sources = new AudioSource[0];
-			level.levelName = "Level6";
-			level.m_nextLevel = a_next;
-			level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
-			level.playerRef = new GameObject("Player");
-			gameplay.m_Sequences = a_sequences().Select((s, i) => new Sequence { m_SequenceId = i + 1, m_Sequence = s, m_SequenceObj = s.gameObject }).ToArray();
-		});
+		EngineHost.AddScene(6, "Level6", () => ExampleScenes.BuildLevel("Level6", a_next).m_Sequences =
+			a_sequences().Select((s, i) => new Sequence { m_SequenceId = i + 1, m_Sequence = s, m_SequenceObj = s.gameObject }).ToArray());
 		GameManager game = GameManager.gameManager;
 		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = 6, levelName = "Level6", levelType = LevelType.Game }).ToArray();
 		game.m_StartLevel = 6;
