@@ -45,3 +45,40 @@ public class AdTests
 		Assert.True(EngineHost.RunUntil(() => AdMobAndroid.refreshes > refreshes, 5f));
 	}
 }
+
+/// <summary>Level 6-1's device tuning on Game1, as its scene would hold it: both optimizers with their groups.</summary>
+public class TuningTests
+{
+	[Theory]
+	[InlineData(480, true)]
+	[InlineData(960, false)]
+	public void ASmallScreenDropsTheHeavyAIGroupAndTheHeavyGraphics(int a_screenWidth, bool a_optimized)
+	{
+		TestGame.Boot();
+		EngineHost.SetScreenSize(a_screenWidth, 320);
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null, 30f));
+		GameObject level = TestGame.Level.gameObject;
+		GameObject normal = new GameObject("TurretAIObjectsNormal"), optimized = new GameObject("TurretAIObjectsOptimized");
+		AIOptimizer_L1 ai = level.AddComponent<AIOptimizer_L1>();
+		ai.turretAIObjectsNormal = normal;
+		ai.turretAIObjectsOptimized = optimized;
+		ai.turretAIsOptimized = new GameObject("TurretAIsOptimized");
+		ai.sylAIObjectsNormal = new GameObject("SylAIObjectsNormal");
+		ai.sylAIsOptimized = new GameObject("SylAIsOptimized");
+		ai.m_turretSequence = level.AddComponent<Lvl6_1_Seq14>();
+		ai.m_sylThugsSequence = level.AddComponent<Lvl6_1_Seq15>();
+		GameOptimizer_L1 graphics = level.AddComponent<GameOptimizer_L1>();
+		graphics.m_directionalLight = level.AddComponent<Light>();
+		graphics.m_shotLight = new GameObject("ShotLight").AddComponent<ShotLight>();
+		graphics.m_pistol = new GameObject("Pistol").AddComponent<Weapon>();
+		graphics.m_turret = new GameObject("Turret").AddComponent<Turret>();
+		graphics.m_pistol.m_BulletTrail = graphics.m_turret.m_BulletTrail = new GameObject("Trail");
+		EngineHost.RunFrames(2);
+
+		Assert.Equal(a_optimized, normal == null);
+		Assert.Equal(!a_optimized, optimized == null);
+		Assert.Equal(a_optimized ? ai.turretAIsOptimized : null, ai.m_turretSequence.m_waveController);
+		Assert.Equal(!a_optimized, RenderSettings.fog);
+		Assert.Equal(a_optimized, graphics.m_pistol.m_BulletTrail == null);
+	}
+}

@@ -32,6 +32,9 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			AudioListener.volume = 1f;
+			SetScreenSize(960, 640);
+			QualitySettings.currentLevel = QualityLevel.Good;
+			RenderSettings.fog = true;
 			iPhoneUtils.s_lengths.Clear();
 			iPhoneUtils.s_playing = null;
 			Random.s_random = new System.Random(0);
