@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The hero's weapons: holstering hides the weapon in hand.
+/// </summary>
+public class WeaponManager : MonoBehaviour
+{
+	#region members
+	public GameObject m_weapon;
+	#endregion
+
+	/// <summary>
+	/// True puts the weapon away, false draws it.
+	/// </summary>
+	public void ToggleHolstering(bool a_holster)
+	{
+		if (m_weapon != null)
+			m_weapon.SetActiveRecursively(!a_holster);
+	}
+}
