@@ -1,5 +1,16 @@
 using UnityEngine;
 
+public enum DamageType {
+	Bullet,
+	Explosion
+}
+
+/// <summary>
+/// The weapon a bullet came from; the firing weapons name their own.
+/// </summary>
+public enum WeaponName {
+}
+
 /// <summary>
 /// Data carried with a hit; each subclass sets damageType in its constructor.
 /// </summary>

@@ -1,0 +1,165 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A car level (scene 6) beside the example's table: the level manager with one step, the player car driven
+/// by CarInput, the game camera, the provider switchboard, a traffic loop and an oil slick.</summary>
+public class DrivingTests
+{
+	private const string Scene = "Level6_4";
+	private static GameObject s_car, s_loop, s_slick;
+
+	private static LevelManager_6_4 BootIntoCarLevel()
+	{
+		TestGame.Boot();
+		EngineHost.AddScene(6, Scene, BuildCarLevel);
+		GameManager manager = GameManager.gameManager;
+		manager.m_gameLevels = manager.m_gameLevels.Concat(new[] { new Level { levelId = 6, levelName = Scene, levelType = LevelType.Game } }).ToArray();
+		Assert.True(EngineHost.RunUntil(() => GameManager.levelManager != null, 10f));
+		manager.MoveToLevel(Scene);
+		LevelManager_6_4 level = null;
+		Assert.True(EngineHost.RunUntil(() => (level = GameManager.levelManager as LevelManager_6_4) != null
+			&& level.m_gameplayMgr.currentSequenceId == 1 && s_car.GetComponent<PlayerController>().currentProvider != null, 10f));
+		return level;
+	}
+
+	private static void BuildCarLevel()
+	{
+		GameObject levelObject = new GameObject(Scene);
+		LevelManager_6_4 level = levelObject.AddComponent<LevelManager_6_4>();
+		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
+		level.m_inputManager = levelObject.AddComponent<InputManager>();
+		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
+		level.soundManager.m_sources = new AudioSource[0];
+		level.levelName = Scene;
+		level.m_nextLevel = "MainMenu";
+		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		Lvl1_Seq2 step = new GameObject("Step").AddComponent<Lvl1_Seq2>();
+		step.m_isLevelEndSequence = true;
+		gameplay.m_Sequences = new[] { new Sequence { m_SequenceId = 1, m_Sequence = step, m_SequenceObj = step.gameObject, m_Type = GameSequenceType.Gameplay } };
+
+		s_car = new GameObject("PlayerCar") { tag = "car" };
+		level.playerRef = s_car;
+		s_car.AddComponent<Rigidbody>();
+		s_car.AddComponent<BoxCollider>();
+		s_car.AddComponent<CarSettings>();
+		s_car.AddComponent<CarCameras>();
+		for (int i = 0; i < 4; i++) ExampleScenes.Child(s_car, "Wheel").AddComponent<CarWheel>();
+		CarControl control = s_car.AddComponent<CarControl>();
+		s_car.AddComponent<AudioSource>();
+		SoundManager sound = s_car.AddComponent<SoundManager>();
+		sound.m_crashSound = EngineHost.CreateAudioClip("crash", 1f);
+		GUIDamage damage = s_car.AddComponent<GUIDamage>();
+		damage.DamageValue = 100f;
+		damage.damageMaterial = new Material();
+		damage.m_soundManager = sound;
+		damage.pEmitter = ExampleScenes.Child(s_car, "Smoke");
+		damage.pEmitter.AddComponent<ParticleEmitter>();
+		damage.tutMgr = new GameObject("Tutorial").AddComponent<TutorialMassageManager>();
+		damage.tutMgr.m_messages = new string[16];
+		PlayerController player = s_car.AddComponent<PlayerController>();
+		CarInput input = s_car.AddComponent<CarInput>();
+		input.Cars = new[] { control };
+		input.guiSkin = new GUISkin();
+		input.MainCamera = new GameObject("CarCamera").AddComponent<CameraControl>();
+
+		GameObject cameraObject = new GameObject("GameCamera");
+		cameraObject.AddComponent<Camera>();
+		player.m_camera = cameraObject.AddComponent<CameraController>();
+		FollowTargetCameraProvider follow = cameraObject.AddComponent<FollowTargetCameraProvider>();
+		follow.m_playerTransform = s_car.transform;
+		follow.m_camPosition = ExampleScenes.Child(s_car, "CamPosition").transform;
+		ProviderController providers = new GameObject("Providers").AddComponent<ProviderController>();
+		providers.m_player = player;
+		providers.m_camera = player.m_camera;
+		providers.m_DefaultPlayerProvider = input;
+		providers.m_DefaultCameraProvider = follow;
+
+		CarManager traffic = new GameObject("CarManager").AddComponent<CarManager>();
+		traffic.m_PlayerCar = s_car;
+		traffic.m_spawnedCars = ExampleScenes.Child(traffic.gameObject, "SpawnedCars");
+		GameObject taxi = new GameObject("Taxi") { tag = "aiCar" };
+		taxi.AddComponent<AI_PlayerScript>();
+		taxi.active = false;
+		traffic.carsArray = new[] { taxi };
+		s_loop = new GameObject("Loop");
+		Loops loop = s_loop.AddComponent<Loops>();
+		loop.c_manager = traffic;
+		loop.m_waypoints = new[] { new Vector3(100f, 0f, 0f), new Vector3(100f, 0f, 100f) }
+			.Select(p => { Transform t = ExampleScenes.Child(s_loop, "Waypoint").transform; t.position = p; return t; }).ToArray();
+
+		s_slick = new GameObject("OilSlick");
+		OilSlickTrigger slick = s_slick.AddComponent<OilSlickTrigger>();
+		slick.m_triggerTag = "car";
+		slick.slickForwardFriction = new CarFrictionCurve { grip = 100f };
+		slick.slickSidewaysFriction = new CarFrictionCurve { grip = 50f };
+	}
+
+	private static void Hold(string a_button, bool a_held) { EngineHost.SetButton(a_button, a_held); }
+
+	[Fact]
+	public void AccelMovesTheCarSteeringTurnsItAndReverseBrakesIt()
+	{
+		BootIntoCarLevel();
+		Hold("Accel", true);
+		EngineHost.RunSeconds(1f);
+		Assert.True(s_car.transform.position.z > 2f);
+		EngineHost.SetAxis("Steering", 1f);
+		EngineHost.RunSeconds(1f);
+		Assert.True(s_car.transform.eulerAngles.y > 10f && s_car.transform.position.x > 0.5f);
+		EngineHost.SetAxis("Steering", 0f);
+		Hold("Accel", false);
+		Hold("Reverse", true);
+		Assert.True(EngineHost.RunUntil(() => s_car.GetComponent<CarControl>().m_Speed < 0.01f, 3f));
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
+	}
+
+	[Fact]
+	public void CrashesTotalTheCarAndFailTheLevelOnce()
+	{
+		LevelManager_6_4 level = BootIntoCarLevel();
+		GameObject truck = new GameObject("Truck");
+		truck.AddComponent<Rigidbody>().mass = 5000f;
+		truck.rigidbody.velocity = new Vector3(0f, 0f, -20f);
+		Collision crash = new Collision(truck.AddComponent<BoxCollider>(), null, truck.rigidbody.velocity);
+		for (int i = 0; i < 49; i++) EngineHost.CollisionEnter(s_car, crash);
+		Assert.True(level.m_inputManager.Enabled);
+		Assert.True(s_car.GetComponent<AudioSource>().isPlaying);
+		truck.tag = "bustingAiCar";
+		EngineHost.CollisionEnter(s_car, crash);
+		Assert.False(level.m_inputManager.Enabled);
+		EngineHost.RunSeconds(4f);
+		Assert.Single(EngineHost.Log, "Sequence failed");
+		Assert.Contains("Seq 2 end", EngineHost.Log);
+		Assert.True(GameManager.gameManager.isPause);
+		Assert.Equal(Scene, EngineHost.CurrentScene);
+	}
+
+	[Fact]
+	public void ATrafficLoopSpawnsACarBesideThePlayerAndClearsItWhenLeft()
+	{
+		BootIntoCarLevel();
+		Transform spawned = GameObject.Find("SpawnedCars").transform;
+		EngineHost.TriggerEnter(s_loop, s_car.collider);
+		Assert.Equal(1, spawned.childCount);
+		Assert.Equal(new Vector3(100f, 0f, 0f), spawned.Cast<Transform>().First().position);
+		EngineHost.TriggerExit(s_loop, s_car.collider);
+		EngineHost.RunFrames(1);
+		Assert.Equal(0, spawned.childCount);
+	}
+
+	[Fact]
+	public void TheOilSlickTakesTheWheelsGripAndGivesItBackAfterLeaving()
+	{
+		BootIntoCarLevel();
+		CarWheel wheel = s_car.GetComponentInChildren<CarWheel>();
+		EngineHost.TriggerEnter(s_slick, s_car.collider);
+		Assert.Equal(50f, wheel.sidewaysFriction.grip);
+		EngineHost.TriggerExit(s_slick, s_car.collider);
+		EngineHost.RunSeconds(2.5f);
+		Assert.Equal(50f, wheel.sidewaysFriction.grip);
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(800f, wheel.sidewaysFriction.grip);
+		Assert.Null(s_car.GetComponent<OilSlickCarBehavior>());
+	}
+}
