@@ -98,7 +98,7 @@ public class DrivingTests
 	private static void Hold(string a_button, bool a_held) { EngineHost.SetButton(a_button, a_held); }
 
 	[Fact]
-	public void AccelMovesTheCarSteeringTurnsItAndReverseBrakesIt()
+	public void AccelMovesTheCarSteeringTurnsItReverseBacksItAndResetRightsIt()
 	{
 		BootIntoCarLevel();
 		Hold("Accel", true);
@@ -110,7 +110,15 @@ public class DrivingTests
 		EngineHost.SetAxis("Steering", 0f);
 		Hold("Accel", false);
 		Hold("Reverse", true);
-		Assert.True(EngineHost.RunUntil(() => s_car.GetComponent<CarControl>().m_Speed < 0.01f, 3f));
+		Assert.True(EngineHost.RunUntil(() => Vector3.Dot(s_car.rigidbody.velocity, s_car.transform.forward) < -1f, 5f));
+		Hold("Reverse", false);
+		s_car.transform.rotation = Quaternion.Euler(new Vector3(0f, 90f, 180f));
+		Hold("Reset", true);
+		EngineHost.RunFrames(1);
+		Assert.True(Vector3.Angle(s_car.transform.up, Vector3.up) < 1f && s_car.transform.position.y > 1.5f);
+		EngineHost.ClickGUI("RWD");
+		EngineHost.RunFrames(1);
+		Assert.Equal("FWD", s_car.GetComponent<CarSettings>().getTractionAxleStr());
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
 	}
 
