@@ -74,6 +74,8 @@ public class TurretPlayerProvider : PlayerProvider
     public override void OnInputUpdate()
     {
         _state.fire = m_inputManager.getButton(GameButton.Fire1);
+        if (_state.fire)
+            m_currentTurret.Fire();
 
     }
 

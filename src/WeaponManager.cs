@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The hero's weapons: holstering hides the weapon in hand.
+/// The hero's weapons: holstering hides the weapon in hand, which fires while the player's fire is
+/// on.
 /// </summary>
 public class WeaponManager : MonoBehaviour
 {
@@ -17,4 +18,12 @@ public class WeaponManager : MonoBehaviour
 		if (m_weapon != null)
 			m_weapon.SetActiveRecursively(!a_holster);
 	}
+
+	#region Unity
+	void Update()
+	{
+		if (m_weapon != null && m_weapon.active && TPSController._state.fire)
+			m_weapon.GetComponent<Weapon>().Fire();
+	}
+	#endregion
 }

@@ -19,6 +19,7 @@ public class PlayerModeTests
 	private static CameraController s_cameraCtrl;
 	private static BeamWalkProvider s_beam;
 	private static TurretPlayerProvider s_turret;
+	private static BulletHits s_turretTarget;
 	private static CutsceneCameraProvider s_cutsceneCam;
 	private static BeamDeathFallTrigger s_fallTrigger;
 	private static Transform s_beamStart;
@@ -84,6 +85,9 @@ public class PlayerModeTests
 		turret.turretPlayerPosition = ExampleScenes.Child(turret.gameObject, "Seat").transform;
 		turret.turretPlayerPosition.position = new Vector3(10f, 5f, 0f);
 		s_turret.m_currentTurret = turret;
+		s_turretTarget = new GameObject("TurretTarget").AddComponent<BulletHits>();
+		s_turretTarget.gameObject.AddComponent<BoxCollider>();
+		s_turretTarget.transform.position = new Vector3(0f, 0f, 8f);
 
 		s_beamStart = new GameObject("BeamStart").transform;
 		s_beamStart.position = new Vector3(0f, 5f, 0f);
@@ -110,6 +114,7 @@ public class PlayerModeTests
 		Assert.Same(s_cutsceneCam, s_cameraCtrl.currentProvider);
 		Assert.Equal(new Vector3(10f, 5f, 0f), s_player.transform.position);
 		Assert.True(TPSController._state.fire);
+		Assert.True(s_turretTarget.m_hits >= 3, "Fire1 at the turret fires it at what it aims at");
 
 		s_playerCtrl.ProviderLocked = true;
 		Assert.False(ProviderController.providerControl.RequestRevertToDefaultProvider());
@@ -170,4 +175,10 @@ public class PlayerModeTests
 		EngineHost.RunFrames(1);
 		Assert.Equal(s_player.transform.position + new Vector3(0f, 2f, -5f), CameraController.gameCamera.transform.position);
 	}
+}
+
+public class BulletHits : MonoBehaviour
+{
+	public int m_hits;
+	void OnBulletHit(BulletDamage a_damage) { m_hits++; }
 }
