@@ -18,7 +18,7 @@ public class BossObjectHoldState : bState {
 		
 		bc.SetCurrentAnimationState(BossAIController.BossAnimationStates.SpecalIdle);
 		
-		// Allows ColliderEffects.OnExplosionHit to set isVulnerable; BossObjectThrowState.Exit
+		// Allows ColliderEffects.OnExplosionHit to set isVulnerable; BossObjectThrowState.Exit or BossVulnerableState.Exit
 		// turns it off again.
 		bc.canBeVulnerable = true;
 		

@@ -45,6 +45,7 @@ public class BossVulnerableState : bState {
 		Debug.Log(bc.gameObject.name + " has exited Boss Vulnerable State");
 		
 		bc.isVulnerable = false;
+		bc.canBeVulnerable = false;
 		
 		if(bc.snaptarget)
 		{
