@@ -47,6 +47,9 @@ public class BossTests
 		{
 			Assert.True(EngineHost.RunUntil(() => pistol.Fire(), 1f));
 		}
+		EngineHost.RunFrames(1);
+		Assert.True(boss.animation.IsPlaying("impact"));
+		Assert.Equal(4, boss.GetComponentsInChildren<Transform>().Count(t => t.name == "Sparks(Clone)"));
 		EngineHost.RunSeconds(1f);
 		Assert.Equal("Death State", States().Last());
 		Assert.True(boss.animation.IsPlaying("death"));
@@ -133,6 +136,7 @@ public class BossTests
 		boss.maxFieldOfView = 180f;
 		boss.collidableLayers = ~(1 << BossLayer);
 		boss.throwObject = crate;
+		boss.hitParticles = new GameObject("Sparks");
 		ExampleScenes.Child(bossObject, "TargetPoint").AddComponent<TargetPointBehaviour>().transform.localPosition = new Vector3(0f, 1.5f, 0f);
 		ExampleScenes.Child(bossObject, "SpawnPoint").transform.localPosition = new Vector3(0.5f, 0.5f, 0f);
 		boss.throwObjectTransformReference = ExampleScenes.Child(bossObject, "Hand").transform;
