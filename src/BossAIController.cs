@@ -427,6 +427,12 @@ public class BossAIController : MonoBehaviour {
 			UpdateThrowObject();	
 		}
 		
+		if(isGoingToLaunchThrowObject && tObject)
+		{
+			tObject.rigidbody.velocity = launchDirection;
+			isGoingToLaunchThrowObject = false;
+		}
+		
 		if(isThrowObjectLaunched)
 		{
 			throwObjectDestroyTimer += Time.deltaTime;	
@@ -662,7 +668,7 @@ public class BossAIController : MonoBehaviour {
 	
 	public void LaunchThrowObject()
 	{
-		// Stored for use elsewhere; this method applies no force. Clearing
+		// The next physics step throws the object at the target. Clearing
 		// isThrowObjectInstantiated stops the object following the hand.
 		launchDirection = target.position-spawnPoint.position;
 		isThrowObjectInstantiated = false;
