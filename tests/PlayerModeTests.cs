@@ -175,6 +175,27 @@ public class PlayerModeTests
 		EngineHost.RunFrames(1);
 		Assert.Equal(s_player.transform.position + new Vector3(0f, 2f, -5f), CameraController.gameCamera.transform.position);
 	}
+	[Fact]
+	public void HoldingQInTheQuickTimeTriggerHandsThePlayerToTheQuickTimeModeUntilItsStatesHaveRun()
+	{
+		EnterLevel();
+		TestQTESequence qte = new GameObject("QTE").AddComponent<TestQTESequence>();
+		qte.m_stateTimes = new[] { 0.5f, 0.5f };
+		qte.m_transitionTimes = new[] { 0.2f };
+		QTETrigger trigger = new GameObject("QTETrigger").AddComponent<QTETrigger>();
+		trigger.m_seqRef = qte;
+		EngineHost.SetKey(KeyCode.Q, true);
+		EngineHost.RunFrames(2);
+		Assert.IsType<BasePlayerProvider2>(s_playerCtrl.currentProvider);
+
+		EngineHost.TriggerEnter(trigger.gameObject, s_player.collider);
+		EngineHost.RunFrames(2);
+		Assert.IsType<QTEPlayerProvider>(s_playerCtrl.currentProvider);
+		Assert.Equal(0f, TPSController._state.m_headLookController.effect);
+		EngineHost.TriggerExit(trigger.gameObject, s_player.collider);
+		Assert.True(EngineHost.RunUntil(() => s_playerCtrl.currentProvider is BasePlayerProvider2, 1.5f));
+		Assert.Equal(1f, TPSController._state.m_headLookController.effect);
+	}
 }
 
 public class BulletHits : MonoBehaviour
