@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Manager of the car levels: losing the car, totaled or busted, fails the level once. Holds the
-/// level's prop sounds.
+/// Manager of the car levels: losing the car, totaled or busted, or the end of a counter (or of
+/// level 6-2's last step) ends the level once. Holds the level's prop sounds.
 /// </summary>
 public class LevelManager_6_4 : GameLevel
 {
@@ -20,6 +20,10 @@ public class LevelManager_6_4 : GameLevel
 	}
 
 	public virtual void OnCarBusted() {
+		FailLevel();
+	}
+
+	public virtual void OnTimerOver() {
 		FailLevel();
 	}
 

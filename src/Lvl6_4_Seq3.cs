@@ -62,12 +62,16 @@ public class Lvl6_4_Seq3 : GameplaySequence
 	}
 
 	/// <summary>
-	/// The trigger is not filtered by tag, so any collider completes the pickup. The pickup and the
+	/// Only an object tagged "car" completes the pickup. The pickup and the
 	/// timer are destroyed before success is reported, so Update will not see the timer fail
 	/// afterwards.
 	/// </summary>
 	public override void OnSequenceTriggerEnter(int a_triggerId, Collider a_collider)
 	{
+		if (a_collider.gameObject.tag != "car")
+		{
+			return;
+		}
 		base.OnSequenceTriggerEnter(a_triggerId, a_collider);
 		UnityEngine.Object.Destroy(this._PickupObject.gameObject);
 		UnityEngine.Object.Destroy(this.txtCounter.gameObject);
