@@ -1,6 +1,6 @@
 // Stands in for the A* Pathfinding Project (3.0.x API as the game's follower scripts call it):
 // Seeker.StartPath searches a path and calls back a frame later with a Path (vectorPath, error);
-// a newer request replaces one still pending. No navigation graph is built here, so the path is the
+// a newer request replaces one still pending, which then searches the newer way. No navigation graph is built here, so the path is the
 // straight way from start to end. NavmeshController is only a field type in the game.
 using System.Collections;
 using UnityEngine;
@@ -9,7 +9,9 @@ using Pathfinding;
 public delegate void OnPathDelegate(Path a_path);
 
 public class Seeker : MonoBehaviour {
-	private int m_request;
+	private bool m_pending;
+	private Vector3 m_start, m_end;
+	private OnPathDelegate m_callback;
 
 	public void StartPath(Vector3 a_start, Vector3 a_end, OnPathDelegate a_callback) {
 		StartPath(a_start, a_end, a_callback, -1);
@@ -19,16 +21,22 @@ public class Seeker : MonoBehaviour {
 	/// a_graphMask picks the graphs to search; with no graphs it changes nothing.
 	/// </summary>
 	public void StartPath(Vector3 a_start, Vector3 a_end, OnPathDelegate a_callback, int a_graphMask) {
-		m_request++;
-		StartCoroutine(Search(m_request, a_start, a_end, a_callback));
+		m_start = a_start;
+		m_end = a_end;
+		m_callback = a_callback;
+		if (!m_pending) {
+			m_pending = true;
+			StartCoroutine(Search());
+		}
 	}
 
-	private IEnumerator Search(int a_request, Vector3 a_start, Vector3 a_end, OnPathDelegate a_callback) {
+	private IEnumerator Search() {
 		yield return null;
-		if (a_request == m_request && a_callback != null) {
+		m_pending = false;
+		if (m_callback != null) {
 			Path path = new Path();
-			path.vectorPath = new Vector3[] { a_start, a_end };
-			a_callback(path);
+			path.vectorPath = new Vector3[] { m_start, m_end };
+			m_callback(path);
 		}
 	}
 }
