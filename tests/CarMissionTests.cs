@@ -47,6 +47,9 @@ public class CarMissionTests
 		s_car.AddComponent<CarSettings>();
 		s_car.AddComponent<CarCameras>();
 		for (int i = 0; i < 4; i++) ExampleScenes.Child(s_car, "Wheel").AddComponent<CarWheel>();
+		Speedfx speedfx = s_car.AddComponent<Speedfx>();
+		speedfx.enabled = false;
+		speedfx.m_target = Enumerable.Range(0, 5).Select(i => ExampleScenes.Child(s_car, "Target").transform).ToArray();
 		PlayerController player = s_car.AddComponent<PlayerController>();
 		CarInput input = s_car.AddComponent<CarInput>();
 		input.Cars = new[] { s_car.AddComponent<CarControl>() };
@@ -107,9 +110,39 @@ public class CarMissionTests
 			PickupStep<Lvl6_2_Seq5>(), PickupStep<Lvl6_2_Seq6>(), chase, Step<Lvl6_2_Seq8>() };
 	}
 
-	/// <summary>Level 6-4 as far as it builds without issue 11: Seq5 and Seq10 are left out, the ids close up.</summary>
+	/// <summary>A hidden cop car that chases along paths once its step switches it on.</summary>
+	private static GameObject Cop(string a_name)
+	{
+		GameObject cop = new GameObject(a_name);
+		cop.AddComponent<Rigidbody>().isKinematic = true;
+		cop.AddComponent<Seeker>();
+		AIFollowCop follow = cop.AddComponent<AIFollowCop>();
+		follow.target = new Transform[5];
+		follow.m_carControl = cop.AddComponent<Cop_CarControl>();
+		follow.CopAudio = cop.AddComponent<AudioSource>();
+		cop.active = false;
+		return cop;
+	}
+
 	private static GameplaySequence[] Level6_4()
 	{
+		Lvl6_4_Seq5 cops = PickupStep<Lvl6_4_Seq5>(false);
+		cops.CopCar1 = Cop("CopCar1");
+		cops.CopCar2 = Cop("CopCar2");
+		cops.Trigger0 = s_triggers[cops];
+		cops.Trigger1 = ExampleScenes.Child(cops.gameObject, "Trigger1");
+		cops.Trigger1.AddComponent<BoxCollider>().isTrigger = true;
+		SequenceTrigger second = cops.Trigger1.AddComponent<SequenceTrigger>();
+		second.m_sequence = cops;
+		second.m_triggerId = 1;
+		s_triggers[cops] = cops.Trigger1;
+		Lvl6_4_Seq10 truck = PickupStep<Lvl6_4_Seq10>(false);
+		truck.m_isLevelEndSequence = true;
+		truck.m_roma = Cop("Roma");
+		truck.CopWithRoma1 = Cop("CopWithRoma1");
+		truck.CopWithRoma2 = Cop("CopWithRoma2");
+		truck.m_truckObject = new GameObject("Truck") { active = false };
+		truck.Waypoint = new GameObject("Waypoint");
 		Lvl6_4_Seq7 evade = PickupStep<Lvl6_4_Seq7>(false);
 		evade.Waypoints = new GameObject("Waypoints");
 		evade.CopCar1 = new GameObject("CopCar1") { active = false };
@@ -121,7 +154,7 @@ public class CarMissionTests
 		evade.EvadeCops = new GameObject("EvadeCops") { active = false };
 		evade.camPosition = new GameObject("BridgeCam") { active = false }.transform;
 		return new GameplaySequence[] { Step<Lvl6_4_Seq1>(), Step<Lvl6_4_Seq2>(), PickupStep<Lvl6_4_Seq3>(), Step<Lvl6_4_Seq4>(),
-			Step<Lvl6_4_Seq6>(), evade, PickupStep<Lvl6_4_Seq8>(false), Step<Lvl6_4_Seq9>() };
+			cops, Step<Lvl6_4_Seq6>(), evade, PickupStep<Lvl6_4_Seq8>(false), Step<Lvl6_4_Seq9>(), truck };
 	}
 
 	private static GameSequence Current(LevelManager_6_4 a_level) { return a_level.m_gameplayMgr.m_Sequences[a_level.m_gameplayMgr.currentSequenceId - 1].m_Sequence; }
@@ -190,7 +223,7 @@ public class CarMissionTests
 	}
 
 	[Fact]
-	public void Level6_4RunsItsTimedPickupTheEvadeToTheBridgeAndTheNextPickup()
+	public void Level6_4RunsItsTimedPickupTheCopChaseTheEvadeToTheBridgeAndTheTruckToTheEnd()
 	{
 		LevelManager_6_4 level = PlayLevel(7, "Level6_4", Level6_4);
 		Assert.Equal(3, level.m_gameplayMgr.currentSequenceId);
@@ -199,15 +232,29 @@ public class CarMissionTests
 		EngineHost.TriggerEnter(s_triggers[Current(level)], cop.AddComponent<BoxCollider>());
 		Assert.Equal(3, level.m_gameplayMgr.currentSequenceId);
 		Reach(level);
-		Assert.Equal(6, level.m_gameplayMgr.currentSequenceId);
+		Assert.Equal(5, level.m_gameplayMgr.currentSequenceId);
+		Lvl6_4_Seq5 cops = (Lvl6_4_Seq5)Current(level);
+		Assert.True(cops.CopCar1.active && !cops.CopCar1.GetComponent<AIFollowCop>()._isActive);
+		Reach(level);
+		Assert.Equal(7, level.m_gameplayMgr.currentSequenceId);
+		Assert.True(cops.CopCar2.GetComponent<AIFollowCop>()._isActive && !cops.CopCar2.rigidbody.isKinematic);
+		EngineHost.RunFrames(1);
+		Assert.True(cops.Trigger0 == null && cops._PickupObject == null);
 		Lvl6_4_Seq7 evade = (Lvl6_4_Seq7)Current(level);
 		Assert.True(evade.CopCarAdded4.active && evade.EvadeCops.active && !evade.Waypoints.active);
 		Reach(level);
-		Assert.Equal(7, level.m_gameplayMgr.currentSequenceId);
+		Assert.Equal(8, level.m_gameplayMgr.currentSequenceId);
 		EngineHost.RunFrames(1);
 		Assert.True(evade.CopCar1 == null && evade.Waypoints.active);
 		Reach(level);
 		Assert.Contains("Start Cop Chase/ Comic panel", EngineHost.Log);
-		Assert.Equal(new[] { 0, 2, 1 }, Messages());
+		Assert.Equal(10, level.m_gameplayMgr.currentSequenceId);
+		Lvl6_4_Seq10 truck = (Lvl6_4_Seq10)Current(level);
+		Assert.True(truck.m_roma.GetComponent<AIFollowCop>()._isActive && truck.m_truckObject.active && !truck.Waypoint.active);
+		Reach(level);
+		EngineHost.RunSeconds(1f);
+		Reach(level);
+		Assert.True(EngineHost.RunUntil(() => EngineHost.CurrentScene == "MainMenu", 10f));
+		Assert.Single(EngineHost.Log, "Exiting level : False");
 	}
 }
