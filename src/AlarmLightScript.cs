@@ -24,6 +24,7 @@ public class AlarmLightScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		spotLight.SetActiveRecursively(false);
+		Messenger<Vector3>.AddListener("RaiseAlarm", RaiseAlarm);
 	}
 	
 	void FixedUpdate () {

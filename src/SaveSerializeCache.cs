@@ -6,8 +6,8 @@ using System.Runtime.Serialization;
 /// Reads and writes the save file. The serializer is built once and kept here. [Serializable]
 /// types are written field by field, private fields included. Values that LevelData and
 /// SequenceData keep as object must be built-in types (int, float, string, bool...) or listed as
-/// known types here (Vector3 is kept as Vector). Level 6-3 also stores ObjectStatusMap and
-/// CCTV_StatusMap, which belong in the list once their files are in the build.
+/// known types here (Vector3 is kept as Vector; level 6-3 stores ObjectStatusMap and
+/// CCTV_StatusMap).
 /// </summary>
 public class SaveSerializeCache {
 	#region STATICS
@@ -20,7 +20,7 @@ public class SaveSerializeCache {
 	
 	#region private members
 	private DataContractSerializer m_serializer = new DataContractSerializer(typeof(GSFinalSaveData),
-		new Type[] { typeof(Vector) });
+		new Type[] { typeof(Vector), typeof(ObjectStatusMap), typeof(CCTV_StatusMap) });
 	#endregion
 	
 	#region Serialization

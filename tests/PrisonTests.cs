@@ -1,0 +1,201 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Level 6-3 as its scene would hold it: the twelve steps (3 and 5 end at their gates), the hero with a drawn
+/// pistol facing a CCTV camera 10 m ahead, the camera's vision cone, a spotlight, an alarm light, the four pickups and
+/// the red section's doors and triggers on the collection step (8, the checkpoint, saved).</summary>
+public class PrisonTests
+{
+	private static GameObject s_player, s_cone, s_spotTrigger, s_redControlDoor;
+	private static GameObject[] s_vials, s_gates;
+	private static CCTVcamScript s_cam;
+	private static AlarmLightScript s_alarm;
+
+	/// <summary>Moves from Game1 to the prison and plays it to the collection step, with the cameras on.</summary>
+	private static LevelManager_6_3 EnterCollectionPhase()
+	{
+		TestGame.BootIntoGame1();
+		EngineHost.AddScene(6, "Level6_3", BuildLevel);
+		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
+		levels.Add(new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game });
+		GameManager.gameManager.m_gameLevels = levels.ToArray();
+		GameManager.gameManager.MoveToLevel("Level6_3");
+		foreach (int gate in new[] { 0, 1 })
+		{
+			Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_3 && TestGame.Level.m_gameplayMgr.currentSequenceId == 3 + 2 * gate, 5f));
+			EngineHost.TriggerEnter(s_gates[gate], s_player.collider);
+		}
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 8 && s_cone.active, 6f));
+		EngineHost.RunFrames(1);
+		return (LevelManager_6_3)TestGame.Level;
+	}
+
+	private static void BuildLevel()
+	{
+		GameObject levelObject = new GameObject("Level6_3");
+		LevelManager_6_3 level = levelObject.AddComponent<LevelManager_6_3>();
+		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
+		level.m_inputManager = levelObject.AddComponent<InputManager>();
+		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
+		level.soundManager.m_sources = new AudioSource[0];
+		level.levelName = "Level6_3";
+		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+
+		s_player = level.playerRef = new GameObject("Player");
+		s_player.tag = "Player";
+		s_player.AddComponent<CharacterController>();
+		s_player.AddComponent<CharacterMotor>();
+		WeaponManager weapons = s_player.AddComponent<WeaponManager>();
+		weapons.m_weapon = ExampleScenes.Child(s_player, "Pistol");
+		weapons.m_weapon.transform.position = new Vector3(0f, 1f, 1.5f);
+		weapons.m_weapon.AddComponent<Weapon>();
+		s_player.AddComponent<TPSController>();
+		PlayerController playerCtrl = s_player.AddComponent<PlayerController>();
+		ProviderController providers = new GameObject("Providers").AddComponent<ProviderController>();
+		providers.m_player = playerCtrl;
+		providers.m_DefaultPlayerProvider = s_player.AddComponent<BasePlayerProvider2>();
+		GameObject cameraObject = new GameObject("GameCamera");
+		cameraObject.AddComponent<Camera>();
+		providers.m_camera = playerCtrl.m_camera = cameraObject.AddComponent<CameraController>();
+		providers.m_DefaultCameraProvider = cameraObject.AddComponent<BaseCameraProvider>();
+
+		s_cam = new GameObject("CCTV").AddComponent<CCTVcamScript>();
+		s_cam.transform.position = new Vector3(0f, 1f, 10f);
+		s_cam.gameObject.AddComponent<BoxCollider>();
+		s_cam.gameObject.AddComponent<AudioSource>().clip = EngineHost.CreateAudioClip("Spark", 1f);
+		s_cam.camUniqueID = 1;
+		s_cam.sparks = ExampleScenes.Child(s_cam.gameObject, "Sparks");
+		s_cam.camCone = ExampleScenes.Child(s_cam.gameObject, "Cone");
+		s_cone = s_cam.camCollider = new GameObject("Vision");
+		CCTVcolliderScript vision = s_cone.AddComponent<CCTVcolliderScript>();
+		vision.camObject = s_cam;
+		vision.camTransformDummy = ExampleScenes.Child(s_cam.gameObject, "CamSpot").transform;
+		CCTVcamStateManagerScript camManager = new GameObject("CamManager").AddComponent<CCTVcamStateManagerScript>();
+		camManager.CamList = new[] { s_cam };
+		camManager.camStatus = new CCTV_StatusMap();
+		s_spotTrigger = new GameObject("SpotLightTrigger");
+		s_spotTrigger.AddComponent<SpotLightcolliderScript>().spotLight = new GameObject("SpotLight").AddComponent<SmoothLookAt>();
+
+		s_alarm = new GameObject("AlarmLight").AddComponent<AlarmLightScript>();
+		s_alarm.tag = "AlarmSystem";
+		s_alarm.spotLight = ExampleScenes.Child(s_alarm.gameObject, "Light");
+		s_alarm.gameObject.AddComponent<AudioSource>().clip = EngineHost.CreateAudioClip("Siren", 2f);
+
+		GameSequence[] steps = { Step<Lvl6_3_Seq1>(), Step<Lvl6_3_Seq2>(), Step<Lvl6_3_Seq3>(), Step<Lvl6_3_Seq4>(), Step<Lvl6_3_Seq5>(), Step<Lvl6_3_Seq6>(),
+			Step<Lvl6_3_Seq7>(), Step<Lvl6_3_Seq8>(), Step<Lvl6_3_Seq9>(), Step<Lvl6_3_Seq10>(), Step<Lvl6_3_Seq11>(), Step<Lvl6_3_Seq12>() };
+		Sequence[] sequences = new Sequence[steps.Length];
+		for (int i = 0; i < steps.Length; i++)
+			sequences[i] = new Sequence { m_SequenceId = i + 1, m_Sequence = steps[i], m_SequenceObj = steps[i].gameObject };
+		gameplay.m_Sequences = sequences;
+		((Lvl6_3_Seq1)steps[0]).m_panelTime = 0.5f;
+		((Lvl6_3_Seq1)steps[0]).m_panels = new[] { ExampleScenes.Child(steps[0].gameObject, "Panel") };
+		s_gates = new[] { Gate(steps[2]), Gate(steps[4]) };
+		((Lvl6_3_Seq10)steps[9]).camManager = camManager;
+		steps[11].m_isLevelEndSequence = true;
+
+		// The collection step's object is off until it starts, so its controllers start on the restored status.
+		Lvl6_3_Seq8 collection = (Lvl6_3_Seq8)steps[7];
+		collection.m_isCheckpoint = collection.m_isSaveable = true;
+		collection.m_isEnabledAtStart = false;
+		collection.objectList = new ObjectStatusMap();
+		collection.camManager = camManager;
+		s_vials = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			VialBehaviourScript vial = new GameObject("Vial" + i).AddComponent<VialBehaviourScript>();
+			vial.gameObject.AddComponent<AudioSource>().clip = EngineHost.CreateAudioClip("Pickup", 0.5f);
+			vial.m_collider = s_player;
+			vial.currentSequence = collection;
+			vial.gameObject.active = false;
+			s_vials[i] = vial.gameObject;
+		}
+		ObjectSequenceControllerScript pickups = collection.gameObject.AddComponent<ObjectSequenceControllerScript>();
+		pickups.currentSequence = collection;
+		pickups.objList = s_vials;
+		ObjectStatusControllerScript doors = collection.gameObject.AddComponent<ObjectStatusControllerScript>();
+		doors.currentSequence = collection;
+		doors.redSectionDoors = new GameObject("RedSectionDoors");
+		s_redControlDoor = doors.redControlDoor = new GameObject("RedControlDoor");
+		doors.redSectionMainTrigger = new GameObject("RedSectionTrigger");
+		doors.camSpanGroup = new GameObject("CamSpanGroup");
+		doors.redTriggerGroup = new GameObject("RedTriggers");
+	}
+
+	private static T Step<T>() where T : GameSequence { return new GameObject(typeof(T).Name).AddComponent<T>(); }
+
+	private static GameObject Gate(GameSequence a_step)
+	{
+		SequenceTrigger gate = new GameObject("Gate").AddComponent<SequenceTrigger>();
+		gate.m_sequence = (GameplaySequence)a_step;
+		return gate.gameObject;
+	}
+
+	[Fact]
+	public void ACameraThatSeesThePlayerRaisesTheAlarmPansToItAndFailsTheLevel()
+	{
+		LevelManager_6_3 level = EnterCollectionPhase();
+		Assert.True(level.m_inputManager.Enabled);
+		EngineHost.TriggerEnter(s_cone, s_player.collider);
+		EngineHost.RunFrames(2);
+		Assert.True(s_alarm.spotLight.active);
+		Assert.False(s_cam.camInMotion);
+		Assert.IsType<FollowTargetCameraProvider>(CameraController.gameCamera.GetComponent<CameraController>().currentProvider);
+		Assert.False(level.m_inputManager.Enabled);
+		Assert.True(EngineHost.RunUntil(() => GameManager.gameManager.m_pauseScreen.isDisplayed, level.m_showEndScreenDelay + 0.5f));
+	}
+
+	[Fact]
+	public void ASpotlightThatCatchesThePlayerSoundsTheAlarmAndTracksHim()
+	{
+		LevelManager_6_3 level = EnterCollectionPhase();
+		EngineHost.TriggerEnter(s_spotTrigger, s_player.collider);
+		EngineHost.RunFrames(2);
+		Assert.True(s_alarm.isAlarmRaised);
+		Assert.Same(s_player.transform, s_spotTrigger.GetComponent<SpotLightcolliderScript>().spotLight.target);
+		Assert.False(level.m_inputManager.Enabled);
+	}
+
+	[Fact]
+	public void ACollectedVialStaysCollectedAfterARestartFromTheCheckpoint()
+	{
+		LevelManager_6_3 level = EnterCollectionPhase();
+		Assert.All(s_vials, v => Assert.True(v.active));
+		EngineHost.TriggerEnter(s_vials[0], s_player.collider);
+		Assert.True(EngineHost.RunUntil(() => !s_vials[0].active, 1f));
+
+		level.OnRestartCheckpoint();
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level != level && TestGame.Level.m_gameplayMgr.currentSequenceId == 8, 6f));
+		EngineHost.RunFrames(2);
+		Assert.Equal(new[] { false, true, true, true }, System.Array.ConvertAll(s_vials, v => v.active));
+		Assert.False(s_redControlDoor.active);
+	}
+
+	[Fact]
+	public void AShotCameraStopsSeeing()
+	{
+		LevelManager_6_3 level = EnterCollectionPhase();
+		EngineHost.SetButton("Fire1", true);
+		EngineHost.RunFrames(2);
+		EngineHost.SetButton("Fire1", false);
+		Assert.Equal(-1, s_cam.camUniqueID);
+		Assert.True(s_cam.sparks.active);
+		Assert.False(s_cone.active);
+		EngineHost.TriggerEnter(s_cone, s_player.collider);
+		EngineHost.RunFrames(2);
+		Assert.False(s_alarm.isAlarmRaised);
+		Assert.True(level.m_inputManager.Enabled);
+	}
+
+	[Fact]
+	public void TheCollectionStepsSaveHoldsThePickupsAndCamerasForALaterLoad()
+	{
+		EnterCollectionPhase();
+		SaveManager fresh = new GameObject("FreshSaveManager").AddComponent<SaveManager>();
+		fresh.Initialize();
+		SaveData save = fresh.StartLoadRequest()._listGameSaveData.Find(s => s.m_levelName == "Level6_3");
+		Assert.Equal(8, save.m_levelData.m_SequenceId);
+		Assert.Equal(1, ((ObjectStatusMap)save.m_levelData.m_seqData.GetData("prisonObjects")).red);
+		Assert.Equal(new[] { 1 }, ((CCTV_StatusMap)save.m_levelData.m_seqData.GetData("prisonCams")).camList);
+	}
+}
