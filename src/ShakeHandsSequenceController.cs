@@ -65,8 +65,8 @@ public class ShakeHandsSequenceController : MonoBehaviour {
 	/// Fixeds the update.
 	/// </summary>
 	void FixedUpdate() {
-		// This keeps running every physics step until animObject is deactivated. After that,
-		// SetActiveRecursively(false) makes isPlaying false, so the condition stays true.
+		// Runs once the animation has stopped; the controller then switches itself off, so the
+		// sequence is ended only once.
 		if(animObject != null && !animObject.animation.isPlaying)
 		{
 			// Animation is finished, reset to defaults.
@@ -76,6 +76,7 @@ public class ShakeHandsSequenceController : MonoBehaviour {
 			ProviderController.providerControl.RequestRevertToDefaultProvider();
 			animObject.SetActiveRecursively(false);
 			EndSequence();
+			enabled = false;
 		}
 	}
 	

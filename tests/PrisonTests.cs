@@ -11,6 +11,7 @@ public class PrisonTests
 	private static GameObject[] s_vials, s_gates;
 	private static CCTVcamScript s_cam;
 	private static AlarmLightScript s_alarm;
+	private static ShakeHandsSequenceController s_handshake;
 
 	/// <summary>Moves from Game1 to the prison and plays it to the collection step, with the cameras on.</summary>
 	private static LevelManager_6_3 EnterCollectionPhase()
@@ -40,6 +41,7 @@ public class PrisonTests
 		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
 		level.soundManager.m_sources = new AudioSource[0];
 		level.levelName = "Level6_3";
+		level.m_nextLevel = "MainMenu";
 		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
 
 		s_player = level.playerRef = new GameObject("Player");
@@ -90,9 +92,12 @@ public class PrisonTests
 		gameplay.m_Sequences = sequences;
 		((Lvl6_3_Seq1)steps[0]).m_panelTime = 0.5f;
 		((Lvl6_3_Seq1)steps[0]).m_panels = new[] { ExampleScenes.Child(steps[0].gameObject, "Panel") };
-		s_gates = new[] { Gate(steps[2]), Gate(steps[4]) };
+		s_gates = new[] { Gate(steps[2]), Gate(steps[4]), Gate(steps[9]) };
 		((Lvl6_3_Seq10)steps[9]).camManager = camManager;
 		steps[11].m_isLevelEndSequence = true;
+		s_handshake = null;
+		if (s_withHandshake)
+			AddHandshake(steps[4], providers.m_DefaultCameraProvider as BaseCameraProvider);
 
 		// The collection step's object is off until it starts, so its controllers start on the restored status.
 		Lvl6_3_Seq8 collection = (Lvl6_3_Seq8)steps[7];
@@ -113,6 +118,7 @@ public class PrisonTests
 		ObjectSequenceControllerScript pickups = collection.gameObject.AddComponent<ObjectSequenceControllerScript>();
 		pickups.currentSequence = collection;
 		pickups.objList = s_vials;
+		pickups.shouldEndSequence = true;
 		ObjectStatusControllerScript doors = collection.gameObject.AddComponent<ObjectStatusControllerScript>();
 		doors.currentSequence = collection;
 		doors.redSectionDoors = new GameObject("RedSectionDoors");
@@ -120,6 +126,28 @@ public class PrisonTests
 		doors.redSectionMainTrigger = new GameObject("RedSectionTrigger");
 		doors.camSpanGroup = new GameObject("CamSpanGroup");
 		doors.redTriggerGroup = new GameObject("RedTriggers");
+	}
+
+	private static bool s_withHandshake;
+
+	/// <summary>The handshake cutscene ending step 5 in place of its gate: a 1 s animation, the cutscene modes, a thug.</summary>
+	private static void AddHandshake(GameSequence a_step, BaseCameraProvider a_baseCam)
+	{
+		a_step.m_isEnabledAtStart = false;
+		s_handshake = a_step.gameObject.AddComponent<ShakeHandsSequenceController>();
+		s_handshake.currentSequence = a_step;
+		s_handshake.endSequence = true;
+		s_handshake.animObject = new GameObject("Handshake");
+		EngineHost.AddClip(s_handshake.animObject.AddComponent<Animation>(), "Take 001", 1f);
+		s_handshake.thugToEnable = new GameObject("Thug");
+		s_handshake.thugToEnable.active = false;
+		TPSCutsceneProvider cutscene = s_player.AddComponent<TPSCutsceneProvider>();
+		cutscene.playerRenderer = ExampleScenes.Child(s_player, "Body").AddComponent<MeshRenderer>();
+		s_handshake.m_cutscenePlayerProvider = cutscene;
+		s_handshake.m_cutsceneCameraProvider = a_baseCam.gameObject.AddComponent<CutsceneCameraProvider>();
+		s_handshake.cameraObject = new GameObject("CutsceneCamera");
+		s_handshake.baseCam = a_baseCam;
+		s_handshake.cameraPosAfterCutscene = new GameObject("AfterHandshake").transform;
 	}
 
 	private static T Step<T>() where T : GameSequence { return new GameObject(typeof(T).Name).AddComponent<T>(); }
@@ -169,6 +197,42 @@ public class PrisonTests
 		EngineHost.RunFrames(2);
 		Assert.Equal(new[] { false, true, true, true }, System.Array.ConvertAll(s_vials, v => v.active));
 		Assert.False(s_redControlDoor.active);
+	}
+
+	[Fact]
+	public void CollectingAllFourPickupsEndsThePhaseAndTheLevelPlaysOnToItsEnd()
+	{
+		EnterCollectionPhase();
+		foreach (GameObject vial in s_vials)
+			EngineHost.TriggerEnter(vial, s_player.collider);
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 10, 2f));
+		EngineHost.TriggerEnter(s_gates[2], s_player.collider);
+		Assert.True(EngineHost.RunUntil(() => EngineHost.CurrentScene == "MainMenu", 6f));
+	}
+
+	[Fact]
+	public void TheHandshakeCutscenePlaysHandsBackAndEndsItsStepOnce()
+	{
+		s_withHandshake = true;
+		try
+		{
+			TestGame.BootIntoGame1();
+			EngineHost.AddScene(6, "Level6_3", BuildLevel);
+			GameManager.gameManager.m_gameLevels = new List<Level>(GameManager.gameManager.m_gameLevels) { new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game } }.ToArray();
+			GameManager.gameManager.MoveToLevel("Level6_3");
+			Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_3 && TestGame.Level.m_gameplayMgr.currentSequenceId == 3, 5f));
+		}
+		finally { s_withHandshake = false; }
+		EngineHost.TriggerEnter(s_gates[0], s_player.collider);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(5, TestGame.Level.m_gameplayMgr.currentSequenceId);
+		CameraController camera = CameraController.gameCamera.GetComponent<CameraController>();
+		Assert.IsType<CutsceneCameraProvider>(camera.currentProvider);
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 8, 2f));
+		Assert.IsType<BaseCameraProvider>(camera.currentProvider);
+		Assert.True(s_handshake.thugToEnable.active);
+		EngineHost.RunSeconds(2f);
+		Assert.Equal(8, TestGame.Level?.m_gameplayMgr.currentSequenceId);
 	}
 
 	[Fact]
