@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>Level 6-3 as its scene would hold it: the twelve steps (3 and 5 end at their gates), the hero with a drawn
 /// pistol facing a CCTV camera 10 m ahead, the camera's vision cone, a spotlight, an alarm light, the four pickups and
-/// the red section's doors and triggers on the collection step (8, the checkpoint, saved).</summary>
+/// the red section's doors and triggers on the collection step (8, the checkpoint, saved); step 10 ends at its gate.</summary>
 public class PrisonTests
 {
 	private static GameObject s_player, s_cone, s_spotTrigger, s_redControlDoor;
@@ -16,12 +16,7 @@ public class PrisonTests
 	/// <summary>Moves from Game1 to the prison and plays it to the collection step, with the cameras on.</summary>
 	private static LevelManager_6_3 EnterCollectionPhase()
 	{
-		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, "Level6_3", BuildLevel);
-		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
-		levels.Add(new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game });
-		GameManager.gameManager.m_gameLevels = levels.ToArray();
-		GameManager.gameManager.MoveToLevel("Level6_3");
+		MoveToPrison();
 		foreach (int gate in new[] { 0, 1 })
 		{
 			Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_3 && TestGame.Level.m_gameplayMgr.currentSequenceId == 3 + 2 * gate, 5f));
@@ -30,6 +25,17 @@ public class PrisonTests
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 8 && s_cone.active, 6f));
 		EngineHost.RunFrames(1);
 		return (LevelManager_6_3)TestGame.Level;
+	}
+
+	/// <summary>Boots Game1, adds the prison to the scene table and the game's level list, and moves to it.</summary>
+	private static void MoveToPrison()
+	{
+		TestGame.BootIntoGame1();
+		EngineHost.AddScene(6, "Level6_3", BuildLevel);
+		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
+		levels.Add(new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game });
+		GameManager.gameManager.m_gameLevels = levels.ToArray();
+		GameManager.gameManager.MoveToLevel("Level6_3");
 	}
 
 	private static void BuildLevel()
@@ -216,10 +222,7 @@ public class PrisonTests
 		s_withHandshake = true;
 		try
 		{
-			TestGame.BootIntoGame1();
-			EngineHost.AddScene(6, "Level6_3", BuildLevel);
-			GameManager.gameManager.m_gameLevels = new List<Level>(GameManager.gameManager.m_gameLevels) { new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game } }.ToArray();
-			GameManager.gameManager.MoveToLevel("Level6_3");
+			MoveToPrison();
 			Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_3 && TestGame.Level.m_gameplayMgr.currentSequenceId == 3, 5f));
 		}
 		finally { s_withHandshake = false; }
