@@ -38,6 +38,7 @@ public class GameplayManager : MonoBehaviour
 	private bool			m_isInitialized = false;
 	private GameLevel		m_lvlManager;
 	private bool			m_firstSequence;
+	private bool			m_isStarting;
 	
 	//public references
 	public GameObject		m_playerRef;
@@ -200,6 +201,7 @@ public class GameplayManager : MonoBehaviour
 			}
 
 			m_currentSequence.m_Sequence.SequenceInitialize(this);
+			m_isStarting = true;
 			m_currentSequence.m_Sequence.SequenceStart(a_seqData);
 			
 			//set active
@@ -224,6 +226,7 @@ public class GameplayManager : MonoBehaviour
 			//Save game
 			if(m_currentSequence.m_Sequence.m_isSaveable)
 				GameManager.saveManager.StartSaveRequest();
+			m_isStarting = false;
 		}
 		
 		//update flag
@@ -336,6 +339,11 @@ public class GameplayManager : MonoBehaviour
 	
 	IEnumerator HandleSequenceResult(bool a_result, int a_nextSequenceId)
 	{
+		// A result reported from inside SequenceStart waits a frame, so that sequence's start
+		// (active flag, listener, checkpoint, save) is finished first.
+		if(m_isStarting)
+			yield return null;
+		
 		//Sequence failed, Level Failed!
 		if(!a_result)
 		{

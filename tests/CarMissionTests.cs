@@ -157,6 +157,9 @@ public class CarMissionTests
 			cops, Step<Lvl6_4_Seq6>(), evade, PickupStep<Lvl6_4_Seq8>(false), Step<Lvl6_4_Seq9>(), truck };
 	}
 
+	/// <summary>Steps that end inside their own start hand on a frame later.</summary>
+	private static void AtStep(LevelManager_6_4 a_level, int a_id) { Assert.True(EngineHost.RunUntil(() => a_level.m_gameplayMgr.currentSequenceId == a_id, 0.1f), "step " + a_id); }
+
 	private static GameSequence Current(LevelManager_6_4 a_level) { return a_level.m_gameplayMgr.m_Sequences[a_level.m_gameplayMgr.currentSequenceId - 1].m_Sequence; }
 
 	/// <summary>The car enters the current step's trigger.</summary>
@@ -174,7 +177,7 @@ public class CarMissionTests
 	{
 		LevelManager_6_4 level = PlayLevel(6, "Level6_2", Level6_2);
 		CameraController camera = s_car.GetComponent<PlayerController>().m_camera;
-		Assert.Equal(2, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 2);
 		EngineHost.RunSeconds(1f);
 		Assert.IsType<iTweenPathCameraProvider>(camera.currentProvider);
 		Assert.InRange(camera.transform.position.y, 15f, 35f);
@@ -187,11 +190,11 @@ public class CarMissionTests
 
 		GameObject traffic = new GameObject("Taxi") { tag = "aiCar" };
 		EngineHost.TriggerEnter(s_triggers[Current(level)], traffic.AddComponent<BoxCollider>());
-		Assert.Equal(3, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 3);
 		for (int id = 3; id < 7; id++)
 		{
 			Reach(level);
-			Assert.Equal(id + 1, level.m_gameplayMgr.currentSequenceId);
+			AtStep(level, id + 1);
 		}
 		Assert.False(s_counter.gameObject.active);
 		EngineHost.RunFrames(1);
@@ -199,7 +202,7 @@ public class CarMissionTests
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, Messages());
 		Assert.Equal(new Vector3(300f, 0f, 0f), s_car.transform.position);
 		Reach(level);
-		Assert.Equal(8, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 8);
 		EngineHost.RunSeconds(2.1f);
 		Assert.False(level.m_inputManager.Enabled);
 		EngineHost.RunSeconds(3.1f);
@@ -226,29 +229,29 @@ public class CarMissionTests
 	public void Level6_4RunsItsTimedPickupTheCopChaseTheEvadeToTheBridgeAndTheTruckToTheEnd()
 	{
 		LevelManager_6_4 level = PlayLevel(7, "Level6_4", Level6_4);
-		Assert.Equal(3, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 3);
 		Assert.True(s_counter.gameObject.active);
 		GameObject cop = new GameObject("Cop") { tag = "bustingAiCar" };
 		EngineHost.TriggerEnter(s_triggers[Current(level)], cop.AddComponent<BoxCollider>());
-		Assert.Equal(3, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 3);
 		Reach(level);
-		Assert.Equal(5, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 5);
 		Lvl6_4_Seq5 cops = (Lvl6_4_Seq5)Current(level);
 		Assert.True(cops.CopCar1.active && !cops.CopCar1.GetComponent<AIFollowCop>()._isActive);
 		Reach(level);
-		Assert.Equal(7, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 7);
 		Assert.True(cops.CopCar2.GetComponent<AIFollowCop>()._isActive && !cops.CopCar2.rigidbody.isKinematic);
 		EngineHost.RunFrames(1);
 		Assert.True(cops.Trigger0 == null && cops._PickupObject == null);
 		Lvl6_4_Seq7 evade = (Lvl6_4_Seq7)Current(level);
 		Assert.True(evade.CopCarAdded4.active && evade.EvadeCops.active && !evade.Waypoints.active);
 		Reach(level);
-		Assert.Equal(8, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 8);
 		EngineHost.RunFrames(1);
 		Assert.True(evade.CopCar1 == null && evade.Waypoints.active);
 		Reach(level);
 		Assert.Contains("Start Cop Chase/ Comic panel", EngineHost.Log);
-		Assert.Equal(10, level.m_gameplayMgr.currentSequenceId);
+		AtStep(level, 10);
 		Lvl6_4_Seq10 truck = (Lvl6_4_Seq10)Current(level);
 		Assert.True(truck.m_roma.GetComponent<AIFollowCop>()._isActive && truck.m_truckObject.active && !truck.Waypoint.active);
 		Reach(level);

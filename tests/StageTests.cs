@@ -98,7 +98,7 @@ public class StageTests
 		messages.m_messages = new[] { "Look around" };
 		GameSequence[] steps = AddSteps(gameplay, "Lvl6_6_Seq", Enumerable.Range(1, 21).Select(i => i.ToString()).ToArray());
 		((Lvl6_6_Seq2)steps[1]).msgManager = ((Lvl6_6_Seq7)steps[6]).msgManager = messages;
-		steps[18].m_isCheckpoint = true;
+		steps[13].m_isCheckpoint = true;
 		steps[20].m_isLevelEndSequence = true;
 	}
 
@@ -161,20 +161,18 @@ public class StageTests
 	public void Level6_6_ARestartFromTheCheckpointPutsTheHeroWhereTheCheckpointFoundHim()
 	{
 		GameLevel level = EnterLevel("Level6_6", BuildLevel6_6);
-		PlayTo(level, 18);
+		PlayTo(level, 12);
 		EngineHost.SetAxis("Movement", 1f);
 		EngineHost.RunSeconds(1f);
 		EngineHost.SetAxis("Movement", 0f);
+		PlayTo(level, 15);
 		Vector3 saved = level.playerRef.transform.position;
-		PlayTo(level, 19);
-		Assert.True(level.m_gameplayMgr.isCheckpointSet);
-		EngineHost.SetAxis("Movement", 1f);
-		EngineHost.RunSeconds(1f);
-		EngineHost.SetAxis("Movement", 0f);
-		Assert.True(level.playerRef.transform.position.z > saved.z + 1f && saved.z > 1f);
+		Assert.True(level.m_gameplayMgr.isCheckpointSet, "step 14, which ends inside its own start, is the checkpoint");
+		Assert.True(saved.z > 1f);
+		level.playerRef.transform.position += new Vector3(0f, 0f, 5f);
 
 		level.OnRestartCheckpoint();
-		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level != level && TestGame.Level.m_gameplayMgr.currentSequenceId == 19, 6f));
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level != level && TestGame.Level.m_gameplayMgr.currentSequenceId == 15, 6f));
 		Assert.Equal(saved, TestGame.Level.playerRef.transform.position);
 	}
 }
