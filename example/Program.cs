@@ -94,18 +94,25 @@ public static class ExampleScenes
 	/// <summary>A level's manager object (level manager, gameplay manager, input, sound, UI camera) and its player.</summary>
 	public static GameplayManager BuildLevel(string a_name, string a_nextLevel)
 	{
+		TestLevelManager level = BuildLevel<TestLevelManager>(a_name, a_nextLevel);
+		level.playerRef = new GameObject("Player");
+		level.playerRef.tag = "Player";
+		return level.GetComponent<GameplayManager>();
+	}
+
+	/// <summary>A level's manager object with its own kind of level manager; the level sets its player.</summary>
+	public static T BuildLevel<T>(string a_name, string a_nextLevel) where T : GameLevel
+	{
 		GameObject levelObject = new GameObject(a_name);
-		TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
+		T level = levelObject.AddComponent<T>();
+		levelObject.AddComponent<GameplayManager>();
 		level.m_inputManager = levelObject.AddComponent<InputManager>();
 		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
 		level.soundManager.m_sources = new AudioSource[0];
 		level.levelName = a_name;
 		level.m_nextLevel = a_nextLevel;
 		level.m_levelUICamera = Child(levelObject, "UICamera").AddComponent<Camera>();
-		level.playerRef = new GameObject("Player");
-		level.playerRef.tag = "Player";
-		return gameplay;
+		return level;
 	}
 
 	private static Level NewLevel(int a_id, string a_name, LevelType a_type)

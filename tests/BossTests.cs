@@ -88,10 +88,8 @@ public class BossTests
 	static BossAIController BootIntoBossArena()
 	{
 		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, "BossArena", BuildBossArena);
-		GameManager game = GameManager.gameManager;
-		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = 6, levelName = "BossArena", levelType = LevelType.Game }).ToArray();
-		game.MoveToLevel("BossArena");
+		TestGame.AddLevel(6, "BossArena", BuildBossArena);
+		GameManager.gameManager.MoveToLevel("BossArena");
 		Assert.True(EngineHost.RunUntil(() => EngineHost.CurrentScene == "BossArena", 5f));
 		return GameObject.Find("Boss").GetComponent<BossAIController>();
 	}

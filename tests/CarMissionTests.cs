@@ -19,9 +19,8 @@ public class CarMissionTests
 	private static LevelManager_6_4 PlayLevel(int a_index, string a_scene, Func<GameplaySequence[]> a_steps)
 	{
 		TestGame.Boot();
-		EngineHost.AddScene(a_index, a_scene, () => BuildLevel(a_scene, a_steps));
+		TestGame.AddLevel(a_index, a_scene, () => BuildLevel(a_scene, a_steps));
 		GameManager manager = GameManager.gameManager;
-		manager.m_gameLevels = manager.m_gameLevels.Concat(new[] { new Level { levelId = a_index, levelName = a_scene, levelType = LevelType.Game } }).ToArray();
 		Assert.True(EngineHost.RunUntil(() => GameManager.levelManager != null, 10f));
 		manager.MoveToLevel(a_scene);
 		LevelManager_6_4 level = null;
@@ -31,15 +30,8 @@ public class CarMissionTests
 
 	private static void BuildLevel(string a_scene, Func<GameplaySequence[]> a_steps)
 	{
-		GameObject levelObject = new GameObject(a_scene);
-		LevelManager_6_4 level = levelObject.AddComponent<LevelManager_6_4>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = a_scene;
-		level.m_nextLevel = "MainMenu";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_4 level = ExampleScenes.BuildLevel<LevelManager_6_4>(a_scene, "MainMenu");
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 
 		s_car = level.playerRef = new GameObject("PlayerCar") { tag = "car" };
 		s_car.AddComponent<Rigidbody>();

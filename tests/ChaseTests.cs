@@ -22,9 +22,8 @@ public class ChaseTests
 	private static void BootIntoCarLevel()
 	{
 		TestGame.Boot();
-		EngineHost.AddScene(6, Scene, BuildCarLevel);
+		TestGame.AddLevel(6, Scene, BuildCarLevel);
 		GameManager manager = GameManager.gameManager;
-		manager.m_gameLevels = manager.m_gameLevels.Concat(new[] { new Level { levelId = 6, levelName = Scene, levelType = LevelType.Game } }).ToArray();
 		Assert.True(EngineHost.RunUntil(() => GameManager.levelManager != null, 10f));
 		manager.MoveToLevel(Scene);
 		Assert.True(EngineHost.RunUntil(() => GameManager.levelManager is LevelManager_6_4 level && level.m_gameplayMgr.currentSequenceId == 1, 10f));
@@ -39,14 +38,8 @@ public class ChaseTests
 
 	private static void BuildCarLevel()
 	{
-		GameObject levelObject = new GameObject(Scene);
-		LevelManager_6_4 level = levelObject.AddComponent<LevelManager_6_4>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = Scene;
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_4 level = ExampleScenes.BuildLevel<LevelManager_6_4>(Scene, null);
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 		WaitStep step = new GameObject("Step").AddComponent<WaitStep>();
 		gameplay.m_Sequences = new[] { new Sequence { m_SequenceId = 1, m_Sequence = step, m_SequenceObj = step.gameObject, m_Type = GameSequenceType.Gameplay } };
 

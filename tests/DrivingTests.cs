@@ -12,9 +12,8 @@ public class DrivingTests
 	private static LevelManager_6_4 BootIntoCarLevel()
 	{
 		TestGame.Boot();
-		EngineHost.AddScene(6, Scene, BuildCarLevel);
+		TestGame.AddLevel(6, Scene, BuildCarLevel);
 		GameManager manager = GameManager.gameManager;
-		manager.m_gameLevels = manager.m_gameLevels.Concat(new[] { new Level { levelId = 6, levelName = Scene, levelType = LevelType.Game } }).ToArray();
 		Assert.True(EngineHost.RunUntil(() => GameManager.levelManager != null, 10f));
 		manager.MoveToLevel(Scene);
 		LevelManager_6_4 level = null;
@@ -25,15 +24,8 @@ public class DrivingTests
 
 	private static void BuildCarLevel()
 	{
-		GameObject levelObject = new GameObject(Scene);
-		LevelManager_6_4 level = levelObject.AddComponent<LevelManager_6_4>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = Scene;
-		level.m_nextLevel = "MainMenu";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_4 level = ExampleScenes.BuildLevel<LevelManager_6_4>(Scene, "MainMenu");
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 		Lvl1_Seq2 step = new GameObject("Step").AddComponent<Lvl1_Seq2>();
 		step.m_isLevelEndSequence = true;
 		gameplay.m_Sequences = new[] { new Sequence { m_SequenceId = 1, m_Sequence = step, m_SequenceObj = step.gameObject, m_Type = GameSequenceType.Gameplay } };

@@ -28,10 +28,7 @@ public class PlayerModeTests
 	private static LevelManager_6_5 EnterLevel()
 	{
 		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, "Level6_5", BuildLevel);
-		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
-		levels.Add(new Level { levelId = 6, levelName = "Level6_5", levelType = LevelType.Game });
-		GameManager.gameManager.m_gameLevels = levels.ToArray();
+		TestGame.AddLevel(6, "Level6_5", BuildLevel);
 		GameManager.gameManager.MoveToLevel("Level6_5");
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_5 && TestGame.Level.m_gameplayMgr.currentSequenceId == 1, 5f));
 		return (LevelManager_6_5)TestGame.Level;
@@ -39,14 +36,8 @@ public class PlayerModeTests
 
 	private static void BuildLevel()
 	{
-		GameObject levelObject = new GameObject("Level6_5");
-		LevelManager_6_5 level = levelObject.AddComponent<LevelManager_6_5>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = "Level6_5";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_5 level = ExampleScenes.BuildLevel<LevelManager_6_5>("Level6_5", null);
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 		WaitStep step = new GameObject("Step").AddComponent<WaitStep>();
 		gameplay.m_Sequences = new[] { new Sequence { m_SequenceId = 1, m_Sequence = step, m_SequenceObj = step.gameObject, m_Type = GameSequenceType.Gameplay } };
 

@@ -31,24 +31,14 @@ public class PrisonTests
 	private static void MoveToPrison()
 	{
 		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, "Level6_3", BuildLevel);
-		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
-		levels.Add(new Level { levelId = 6, levelName = "Level6_3", levelType = LevelType.Game });
-		GameManager.gameManager.m_gameLevels = levels.ToArray();
+		TestGame.AddLevel(6, "Level6_3", BuildLevel);
 		GameManager.gameManager.MoveToLevel("Level6_3");
 	}
 
 	private static void BuildLevel()
 	{
-		GameObject levelObject = new GameObject("Level6_3");
-		LevelManager_6_3 level = levelObject.AddComponent<LevelManager_6_3>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = "Level6_3";
-		level.m_nextLevel = "MainMenu";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_3 level = ExampleScenes.BuildLevel<LevelManager_6_3>("Level6_3", "MainMenu");
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 
 		s_player = level.playerRef = new GameObject("Player");
 		s_player.tag = "Player";

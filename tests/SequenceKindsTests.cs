@@ -14,11 +14,9 @@ public class SequenceKindsTests
 	private static GameplayManager BootIntoLevel(string a_next, Func<GameSequence[]> a_sequences)
 	{
 		TestGame.Boot();
-		EngineHost.AddScene(6, "Level6", () => ExampleScenes.BuildLevel("Level6", a_next).m_Sequences =
+		TestGame.AddLevel(6, "Level6", () => ExampleScenes.BuildLevel("Level6", a_next).m_Sequences =
 			a_sequences().Select((s, i) => new Sequence { m_SequenceId = i + 1, m_Sequence = s, m_SequenceObj = s.gameObject }).ToArray());
-		GameManager game = GameManager.gameManager;
-		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = 6, levelName = "Level6", levelType = LevelType.Game }).ToArray();
-		game.m_StartLevel = 6;
+		GameManager.gameManager.m_StartLevel = 6;
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level.m_gameplayMgr.currentSequenceId == 1, 5f));
 		return TestGame.Level.m_gameplayMgr;
 	}

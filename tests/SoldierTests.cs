@@ -66,10 +66,7 @@ public class SoldierTests
 	static HitCounter BootIntoSoldierLevel(Action<AIController> a_tune)
 	{
 		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, "Soldiers", () => BuildSoldierLevel(a_tune));
-		List<Level> levels = new List<Level>(GameManager.gameManager.m_gameLevels);
-		levels.Add(new Level { levelId = 6, levelName = "Soldiers", levelType = LevelType.Game });
-		GameManager.gameManager.m_gameLevels = levels.ToArray();
+		TestGame.AddLevel(6, "Soldiers", () => BuildSoldierLevel(a_tune));
 		GameManager.gameManager.MoveToLevel("Soldiers");
 		Assert.True(EngineHost.RunUntil(() => EngineHost.CurrentScene == "Soldiers", 5f));
 		return GameObject.Find("Player").GetComponent<HitCounter>();
@@ -78,14 +75,8 @@ public class SoldierTests
 	/// <summary>The level with its wave sequence, the player with a target point, and a soldier facing it with its own.</summary>
 	static void BuildSoldierLevel(Action<AIController> a_tune)
 	{
-		GameObject levelObject = new GameObject("Soldiers");
-		TestLevelManager level = levelObject.AddComponent<TestLevelManager>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = "Soldiers";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		TestLevelManager level = ExampleScenes.BuildLevel<TestLevelManager>("Soldiers", null);
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 		Lvl6_1_Seq15 wave = new GameObject("Wave").AddComponent<Lvl6_1_Seq15>();
 		gameplay.m_Sequences = new Sequence[] { new Sequence { m_SequenceId = 1, m_Sequence = wave, m_SequenceObj = wave.gameObject, m_Type = GameSequenceType.Gameplay } };
 

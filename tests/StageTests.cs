@@ -14,10 +14,8 @@ public class StageTests
 	private static GameLevel EnterLevel(string a_name, System.Action a_build)
 	{
 		TestGame.BootIntoGame1();
-		EngineHost.AddScene(6, a_name, a_build);
-		GameManager game = GameManager.gameManager;
-		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = 6, levelName = a_name, levelType = LevelType.Game }).ToArray();
-		game.MoveToLevel(a_name);
+		TestGame.AddLevel(6, a_name, a_build);
+		GameManager.gameManager.MoveToLevel(a_name);
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level.levelName == a_name && TestGame.Level.m_gameplayMgr.currentSequenceId == 1, 5f));
 		return TestGame.Level;
 	}
@@ -72,14 +70,8 @@ public class StageTests
 
 	private static void BuildLevel6_5()
 	{
-		GameObject levelObject = new GameObject("Level6_5");
-		LevelManager_6_5 level = levelObject.AddComponent<LevelManager_6_5>();
-		GameplayManager gameplay = levelObject.AddComponent<GameplayManager>();
-		level.m_inputManager = levelObject.AddComponent<InputManager>();
-		level.soundManager = levelObject.AddComponent<HypeSoundManager>();
-		level.soundManager.m_sources = new AudioSource[0];
-		level.levelName = "Level6_5";
-		level.m_levelUICamera = ExampleScenes.Child(levelObject, "UICamera").AddComponent<Camera>();
+		LevelManager_6_5 level = ExampleScenes.BuildLevel<LevelManager_6_5>("Level6_5", null);
+		GameplayManager gameplay = level.GetComponent<GameplayManager>();
 		level.playerRef = new GameObject("Player");
 		level.playerRef.tag = "Player";
 		AddSteps(gameplay, "Lvl6_5_Seq", "2", "3", "4", "5", "6", "7", "8", "9", "12", "13_1").Last().m_isLevelEndSequence = true;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>Starts the game as the example does: the example's scene table, then frames.</summary>
@@ -30,6 +31,14 @@ public static class TestGame
 		Boot();
 		Assert(EngineHost.RunUntil(() => EngineHost.LoadedScenes.Count == 6, 40f), "never back to the main menu");
 		EngineHost.RunSeconds(0.6f);
+	}
+
+	/// <summary>Adds a game level's scene beside the example's table and to the game's level list.</summary>
+	public static void AddLevel(int a_index, string a_name, System.Action a_build)
+	{
+		EngineHost.AddScene(a_index, a_name, a_build);
+		GameManager game = GameManager.gameManager;
+		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = a_index, levelName = a_name, levelType = LevelType.Game }).ToArray();
 	}
 
 	public static GameLevel Level { get { return GameManager.levelManager as GameLevel; } }
