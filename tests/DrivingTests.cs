@@ -38,6 +38,7 @@ public class DrivingTests
 		s_car.AddComponent<CarCameras>();
 		for (int i = 0; i < 4; i++) ExampleScenes.Child(s_car, "Wheel").AddComponent<CarWheel>();
 		CarControl control = s_car.AddComponent<CarControl>();
+		s_car.AddComponent<PlayerCarBlockRotate>();
 		s_car.AddComponent<AudioSource>();
 		SoundManager sound = s_car.AddComponent<SoundManager>();
 		sound.m_crashSound = EngineHost.CreateAudioClip("crash", 1f);
@@ -112,6 +113,36 @@ public class DrivingTests
 		EngineHost.RunFrames(1);
 		Assert.Equal("FWD", s_car.GetComponent<CarSettings>().getTractionAxleStr());
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
+	}
+
+	[Fact]
+	public void ReverseHeldAtTopSpeedBrakesTheCar()
+	{
+		BootIntoCarLevel();
+		s_car.rigidbody.velocity = s_car.transform.forward * s_car.GetComponent<CarControl>().maxSpeed;
+		Hold("Reverse", true);
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(Vector3.Dot(s_car.rigidbody.velocity, s_car.transform.forward), 0f, 35f);
+	}
+
+	[Fact]
+	public void Fire1PushesTheCarAwayFromABlockerAheadAndNotFromItself()
+	{
+		BootIntoCarLevel();
+		Hold("Fire1", true);
+		EngineHost.RunFrames(2);
+		Hold("Fire1", false);
+		EngineHost.RunFrames(1);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("There is something"));
+		Assert.Equal(Vector3.zero, s_car.rigidbody.velocity);
+		GameObject blocker = new GameObject("Blocker");
+		blocker.transform.position = new Vector3(0f, 0f, 2.5f);
+		blocker.AddComponent<BoxCollider>();
+		Hold("Fire1", true);
+		EngineHost.RunFrames(2);
+		Assert.Single(EngineHost.Log, l => l.StartsWith("There is something"));
+		Assert.Contains("There is something in front of the object!", EngineHost.Log);
+		Assert.True(s_car.rigidbody.velocity.z < 0f);
 	}
 
 	[Fact]

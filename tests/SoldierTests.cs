@@ -62,6 +62,26 @@ public class SoldierTests
 		Assert.Equal(Vector3.zero, next.transform.position);
 	}
 
+	[Fact]
+	public void AShotGuardPlaysItsDeathThenLeavesARagdollInItsPose()
+	{
+		BootIntoSoldierLevel(null);
+		GameObject ragdoll = new GameObject("GuardRagdoll");
+		ExampleScenes.Child(ragdoll, "Spine");
+		GameObject guard = new GameObject("Guard");
+		guard.transform.position = new Vector3(3f, 0f, 0f);
+		ExampleScenes.Child(guard, "Spine").transform.localPosition = new Vector3(0f, 0.5f, 0f);
+		guard.AddComponent<AudioSource>();
+		guard.AddComponent<Animation>().clip = EngineHost.CreateAnimationClip("Death", 1f);
+		guard.AddComponent<GuardDeathSequenceScript>().spawnRagdoll = ragdoll;
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(guard != null && GameObject.Find("GuardRagdoll(Clone)") == null);
+		EngineHost.RunSeconds(1f);
+		Assert.True(guard == null);
+		Transform spine = GameObject.Find("GuardRagdoll(Clone)").transform.Find("Spine");
+		Assert.Equal(new Vector3(3f, 0.5f, 0f), spine.position);
+	}
+
 	/// <summary>Boots Game1, adds the soldier level to the scene table and the game's level list, and moves to it.</summary>
 	static HitCounter BootIntoSoldierLevel(Action<AIController> a_tune)
 	{

@@ -84,12 +84,16 @@ namespace UnityEngine
 		internal bool playing { get { return enabled && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < m_length); } }
 	}
 
-	/// <summary>One state per clip (null for an unknown name); a state plays until its clip's length has passed, or on when it loops.</summary>
+	/// <summary>One state per clip (null for an unknown name); a state plays until its clip's length has passed, or on when it loops.
+	/// The default clip plays by itself when the object starts, unless playAutomatically is off.</summary>
 	public class Animation : Behaviour
 	{
 		internal readonly List<AnimationState> m_states = new List<AnimationState>();
 		private string m_queued;
 		private WrapMode m_wrapMode;
+		[System.NonSerialized] internal bool m_started;
+		public bool playAutomatically = true;
+		public AnimationClip clip;
 
 		public AnimationState this[string a_name] { get { return m_states.Find(s => s.m_name == a_name); } }
 
@@ -139,6 +143,15 @@ namespace UnityEngine
 		{
 			a_state.enabled = false;
 			a_state.time = 0f;
+		}
+
+		/// <summary>On its object's first frame: plays the default clip when it plays automatically.</summary>
+		internal void Start()
+		{
+			m_started = true;
+			if (!playAutomatically || clip == null) return;
+			if (this[clip.name] == null) AddClip(clip.name, clip.length);
+			Play(clip.name);
 		}
 
 		internal void AddClip(string a_name, float a_length)

@@ -392,6 +392,10 @@ namespace UnityEngine
 					SendEngineMessage(mb, "Start");
 				}
 			}
+			foreach (Animation anim in s_animations.ToArray())
+			{
+				if (!anim.m_started && anim.m_enabled && anim.gameObject.m_active) anim.Start();
+			}
 
 			float frameDelta = Time.s_deltaTime;
 			while (Time.fixedDeltaTime > 0f && s_fixedTime + Time.fixedDeltaTime <= Time.s_time)

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Physics queries (Unity 3.x API): rays, lines and spheres tested against the enabled colliders
-// of active objects. A sphere collider is tested by its radius, a box by its size, any other collider as a sphere of 0.5.
+// of active objects; a ray that starts inside a collider does not hit it. A sphere collider is tested by its radius,
+// a box by its size, any other collider as a sphere of 0.5.
 using System;
 using System.Collections.Generic;
 
@@ -99,7 +100,7 @@ namespace UnityEngine
 				Transform t = box.transform;
 				Vector3 o = t.InverseTransformPoint(a_origin) - box.center;
 				Vector3 d = t.InverseTransformPoint(a_origin + a_dir) - box.center - o;
-				float near = 0f, far = float.MaxValue;
+				float near = float.MinValue, far = float.MaxValue;
 				float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, hs = { box.size.x / 2f, box.size.y / 2f, box.size.z / 2f };
 				for (int i = 0; i < 3; i++)
 				{
@@ -113,15 +114,14 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 					if (near > far) return -1f;
 				}
-				return near;
+				return near < 0f ? -1f : near;
 			}
 			Vector3 toCenter = Center(a_collider) - a_origin;
 			float r = Radius(a_collider), along = Vector3.Dot(toCenter, a_dir);
 			float distSq = toCenter.sqrMagnitude - along * along;
 			if (distSq > r * r) return -1f;
 			float half = (float)Math.Sqrt(r * r - distSq);
-			if (along + half < 0f) return -1f;
-			return Math.Max(0f, along - half);
+			return along - half < 0f ? -1f : along - half;
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stands in for the vehicle physics package's CarControl, the per-car driver script, written from the game's use:
 // CarInput and the chasers feed its steer, motor, brake, handbrake and gear inputs, and it drives the car's body.
-// Each physics step the motor pushes along the gear's direction, the brakes slow the car, steering turns it in
-// proportion to its speed, and the wheels' sideways grip (CarWheel) takes away the sideways slide.
+// Each physics step the motor pushes along the gear's direction (only a push along the motion is capped at maxSpeed),
+// the brakes slow the car, steering turns it in proportion to its speed, and the wheels' sideways grip (CarWheel)
+// takes away the sideways slide.
 using UnityEngine;
 
 public class CarControl : MonoBehaviour
@@ -36,8 +37,9 @@ public class CarControl : MonoBehaviour
 				sidewaysGrip += Mathf.Clamp01(wheel.sidewaysFriction.grip / fullGrip) / wheels.Length;
 			}
 		}
-		if (Mathf.Abs(speed) < maxSpeed)
-			speed += (gearInput < 0 ? -1f : 1f) * motorInput * motorAcceleration * forwardGrip * dt;
+		float push = (gearInput < 0 ? -1f : 1f) * motorInput * motorAcceleration * forwardGrip * dt;
+		if (push * speed <= 0f || Mathf.Abs(speed) < maxSpeed)
+			speed += push;
 		float braking = System.Math.Max(brakeInput, handbrakeInput) * brakeDeceleration * forwardGrip * dt;
 		speed = Mathf.Abs(speed) <= braking ? 0f : speed - System.Math.Sign(speed) * braking;
 		transform.Rotate(new Vector3(0f, steerInput * steerRate * Mathf.Clamp(speed / 10f, -1f, 1f) * dt, 0f));
