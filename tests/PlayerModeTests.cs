@@ -44,33 +44,11 @@ public class PlayerModeTests
 		s_player = level.playerRef = new GameObject("Player");
 		s_player.tag = "Player";
 		s_player.transform.position = new Vector3(0f, 5f, 0f);
-		s_player.AddComponent<CharacterController>();
-		Animation animation = s_player.AddComponent<Animation>();
-		foreach (string clip in new[] { "Idle", "left", "Right", "LeftFall", "RightFall", "WalkTogether_trase" })
-			EngineHost.AddClip(animation, "Don_Balence_" + clip, 1f);
-		s_player.AddComponent<CharacterMotor>();
-		s_player.AddComponent<HeadLookController>();
-		s_player.AddComponent<WeaponManager>();
-		s_player.AddComponent<PlayerTargetHud>();
-		s_player.AddComponent<PlayerLocomotion>();
-		s_player.AddComponent<TPSController>();
-		s_playerCtrl = s_player.AddComponent<PlayerController>();
-		BasePlayerProvider2 walk = s_player.AddComponent<BasePlayerProvider2>();
-		s_beam = s_player.AddComponent<BeamWalkProvider>();
+		s_playerCtrl = TestGame.AddHero(s_player);
+		s_beam = s_player.GetComponent<BeamWalkProvider>();
 		s_turret = s_player.AddComponent<TurretPlayerProvider>();
-
-		GameObject cameraObject = new GameObject("GameCamera");
-		cameraObject.AddComponent<Camera>();
-		s_cameraCtrl = s_playerCtrl.m_camera = cameraObject.AddComponent<CameraController>();
-		BaseCameraProvider baseCam = cameraObject.AddComponent<BaseCameraProvider>();
-		s_beam.m_CamProvider = cameraObject.AddComponent<BeamCamProvider>();
-		s_cutsceneCam = cameraObject.AddComponent<CutsceneCameraProvider>();
-
-		ProviderController providers = new GameObject("Providers").AddComponent<ProviderController>();
-		providers.m_player = s_playerCtrl;
-		providers.m_camera = s_cameraCtrl;
-		providers.m_DefaultPlayerProvider = walk;
-		providers.m_DefaultCameraProvider = baseCam;
+		s_cameraCtrl = s_playerCtrl.m_camera;
+		s_cutsceneCam = s_cameraCtrl.gameObject.AddComponent<CutsceneCameraProvider>();
 
 		Turret turret = new GameObject("Turret").AddComponent<Turret>();
 		turret.turretPlayerPosition = ExampleScenes.Child(turret.gameObject, "Seat").transform;

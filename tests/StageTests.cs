@@ -43,29 +43,10 @@ public class StageTests
 
 	private static void AddHero(GameLevel a_level)
 	{
-		GameObject player = a_level.playerRef;
-		player.AddComponent<CharacterController>();
-		Animation animation = player.AddComponent<Animation>();
-		foreach (string clip in new[] { "Idle", "left", "Right", "LeftFall", "RightFall", "WalkTogether_trase" })
-			EngineHost.AddClip(animation, "Don_Balence_" + clip, 1f);
-		player.AddComponent<CharacterMotor>();
-		player.AddComponent<HeadLookController>();
-		player.AddComponent<WeaponManager>();
-		s_hud = player.AddComponent<PlayerTargetHud>();
+		PlayerController playerCtrl = TestGame.AddHero(a_level.playerRef);
+		s_hud = playerCtrl.GetComponent<PlayerTargetHud>();
 		s_hud.isActive = false;
-		player.AddComponent<PlayerLocomotion>();
-		player.AddComponent<TPSController>();
-		PlayerController playerCtrl = player.AddComponent<PlayerController>();
-		BasePlayerProvider2 walk = player.AddComponent<BasePlayerProvider2>();
-		s_beam = player.AddComponent<BeamWalkProvider>();
-		GameObject cameraObject = new GameObject("GameCamera");
-		cameraObject.AddComponent<Camera>();
-		ProviderController providers = new GameObject("Providers").AddComponent<ProviderController>();
-		providers.m_player = playerCtrl;
-		providers.m_camera = playerCtrl.m_camera = cameraObject.AddComponent<CameraController>();
-		providers.m_DefaultPlayerProvider = walk;
-		providers.m_DefaultCameraProvider = cameraObject.AddComponent<BaseCameraProvider>();
-		s_beam.m_CamProvider = cameraObject.AddComponent<BeamCamProvider>();
+		s_beam = playerCtrl.GetComponent<BeamWalkProvider>();
 	}
 
 	private static void BuildLevel6_5()

@@ -41,6 +41,34 @@ public static class TestGame
 		game.m_gameLevels = game.m_gameLevels.Append(new Level { levelId = a_index, levelName = a_name, levelType = LevelType.Game }).ToArray();
 	}
 
+	/// <summary>The level 6-5 hero on the player object (balance clips, motor, weapons, HUD, the walk and beam modes) and the
+	/// game camera with its default and beam modes, joined by a ProviderController.</summary>
+	public static PlayerController AddHero(GameObject a_player)
+	{
+		a_player.AddComponent<CharacterController>();
+		Animation animation = a_player.AddComponent<Animation>();
+		foreach (string clip in new[] { "Idle", "left", "Right", "LeftFall", "RightFall", "WalkTogether_trase" })
+			EngineHost.AddClip(animation, "Don_Balence_" + clip, 1f);
+		a_player.AddComponent<CharacterMotor>();
+		a_player.AddComponent<HeadLookController>();
+		a_player.AddComponent<WeaponManager>();
+		a_player.AddComponent<PlayerTargetHud>();
+		a_player.AddComponent<PlayerLocomotion>();
+		a_player.AddComponent<TPSController>();
+		PlayerController playerCtrl = a_player.AddComponent<PlayerController>();
+		BasePlayerProvider2 walk = a_player.AddComponent<BasePlayerProvider2>();
+		BeamWalkProvider beam = a_player.AddComponent<BeamWalkProvider>();
+		GameObject cameraObject = new GameObject("GameCamera");
+		cameraObject.AddComponent<Camera>();
+		ProviderController providers = new GameObject("Providers").AddComponent<ProviderController>();
+		providers.m_player = playerCtrl;
+		providers.m_camera = playerCtrl.m_camera = cameraObject.AddComponent<CameraController>();
+		providers.m_DefaultPlayerProvider = walk;
+		providers.m_DefaultCameraProvider = cameraObject.AddComponent<BaseCameraProvider>();
+		beam.m_CamProvider = cameraObject.AddComponent<BeamCamProvider>();
+		return playerCtrl;
+	}
+
 	public static GameLevel Level { get { return GameManager.levelManager as GameLevel; } }
 
 	public static int LogIndex(string a_line) { return EngineHost.Log.IndexOf(a_line); }
