@@ -157,6 +157,7 @@ public class AIController : MonoBehaviour {
 			{
 				collider.enabled = false;
 			}
+			SendMessage("Die", SendMessageOptions.DontRequireReceiver);
 			return;
 		}
 		currentState.Execute(this);
@@ -330,10 +331,15 @@ public class AIController : MonoBehaviour {
 	#region weapons
 	/// <summary>
 	/// Fires at the target's last visible position and restarts the shot timer. A pistol shot uses a
-	/// bullet and tells what it hits OnBulletHit; an RPG shot launches the rocket prefab.
+	/// bullet and tells what it hits OnBulletHit; an RPG shot launches the rocket prefab. An empty
+	/// pistol fires nothing, so the magazine stays at 0 until it is reloaded.
 	/// </summary>
 	public void Shoot(WeaponType a_weapon)
 	{
+		if(a_weapon == WeaponType.Pistol && pistolBulletCount <= 0)
+		{
+			return;
+		}
 		shootTimer = 0.0f;
 		PlayAnimation(shootAnimation);
 		if(audio)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The default third-person camera: it stays at m_offset from the hero, looking at him. On entry
-/// m_InitTransform, when set, gives the new offset, so a cutscene can leave the camera somewhere new.
+/// m_InitTransform, when set, gives the new offset once, so a cutscene can leave the camera somewhere new.
 /// </summary>
 public class BaseCameraProvider : CameraProvider
 {
@@ -15,7 +15,10 @@ public class BaseCameraProvider : CameraProvider
 	{
 		base.Initialize(a_camera);
 		if (m_InitTransform != null)
+		{
 			m_offset = m_InitTransform.position - TPSController._state.m_playerTransform.position;
+			m_InitTransform = null;
+		}
 	}
 
 	public override void OnCameraUpdate()

@@ -23,6 +23,7 @@ public class CivilianCarInstan1 : MonoBehaviour
 	public float m_distancePLayerWaypoint;
 	
 	public List<float> m_templistOfDistances;
+	private int m_testValue;
 	private int m_temptestValue;
 	
 	public GameObject PlayerCar;
@@ -107,6 +108,10 @@ public class CivilianCarInstan1 : MonoBehaviour
 	void GetRotationOfCivilain(Quaternion _rotation)
 	{
 		m_rotation = _rotation;
+	}
+	void GetCurrentWaypoint(int _waypoint)
+	{
+		m_testValue = _waypoint;
 	}
 	
 	

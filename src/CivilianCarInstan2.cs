@@ -96,6 +96,10 @@ public class CivilianCarInstan2 : MonoBehaviour
 	{
 		m_rotation = _rotation;
 	}
+	void GetCurrentWaypoint(int _waypoint)
+	{
+		m_testValue = _waypoint;
+	}
 	
 	
 	

@@ -100,6 +100,10 @@ public class CivilianCarInstan3 : MonoBehaviour
 	{
 		m_rotation = _rotation;
 	}
+	void GetCurrentWaypoint(int _waypoint)
+	{
+		m_testValue = _waypoint;
+	}
 	
 	
 	

@@ -30,6 +30,15 @@ public abstract class ComicPanelSequence : GameSequence
 		ShowPanel(-1);
 	}
 	
+	/// <summary>
+	/// Also hides the panels, since a step's own SequenceEnd may not call this base.
+	/// </summary>
+	public override void SequenceDestroy()
+	{
+		base.SequenceDestroy();
+		ShowPanel(-1);
+	}
+	
 	#region Overridables
 	protected abstract void OnComicPanelEvent(int a_eventId);
 	protected abstract void OnComicPanelEnd();

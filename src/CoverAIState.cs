@@ -31,6 +31,10 @@ public class CoverAIState: State
 	public override void Execute (AIController ac)
 	{
 		sv.forceCoverExitTimer += Time.deltaTime;
+		if(ac.targetProps.freeSight && ac.IsPlayerSpotted())
+		{
+			ac.targetLastPosition = ac.targetProps.lastVisiblePosition;
+		}
 		if(sv.didNotFindCover || sv.forceCoverExitTimer > forceCoverExitTime)
 		{
 			ac.ChangeCurrentState(new NormalAIState());

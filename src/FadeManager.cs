@@ -32,7 +32,10 @@ public class FadeManager : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		if (m_fadeColor.a > 0f) {
+		// The pause screen's pages are drawn by the pause camera, under every OnGUI, so the fade
+		// gives way while they show.
+		PauseUIPageController pauseScreen = GameManager.gameManager.m_pauseScreen;
+		if (m_fadeColor.a > 0f && (pauseScreen == null || !pauseScreen.isDisplayed)) {
 			// Lowest depth is drawn last, so the fade covers every other OnGUI.
 			GUI.depth = -1000;
 			GUI.color = m_fadeColor;

@@ -86,7 +86,7 @@ public abstract class GameSequence : MonoBehaviour
 	/// Called after SequenceEnd: stops the sequence's own timers so none of them reports a result
 	/// once it has ended.
 	/// </summary>
-	public void SequenceDestroy()
+	public virtual void SequenceDestroy()
 	{
 		StopAllCoroutines();
 	}

@@ -16,14 +16,25 @@ public static class Messenger<T>
 	}
 
 	/// <summary>
-	/// Calls every listener of the name; a name nobody listens to is ignored.
+	/// Calls every listener of the name; a name nobody listens to is ignored. A listener whose
+	/// component has been destroyed is not called but forgotten.
 	/// </summary>
 	public static void Invoke(string a_eventName, T a_arg)
 	{
 		Action<T> handlers;
-		if(m_events.TryGetValue(a_eventName, out handlers))
+		if(m_events.TryGetValue(a_eventName, out handlers) && handlers != null)
 		{
-			handlers(a_arg);
+			foreach(Action<T> handler in handlers.GetInvocationList())
+			{
+				if(handler.Target is UnityEngine.Object && (UnityEngine.Object)handler.Target == null)
+				{
+					m_events[a_eventName] -= handler;
+				}
+				else
+				{
+					handler(a_arg);
+				}
+			}
 		}
 	}
 }

@@ -12,7 +12,8 @@ public enum MarkerType
 
 /// <summary>
 /// HUD markers: each marked target shows its icon and its distance from the player while the HUD
-/// is on. Nothing removes a marker; it is dropped once its target is destroyed.
+/// is on. A new pickup marker takes the place of the previous pickup's; thug car markers add up. A
+/// marker is dropped once its target is destroyed.
 /// </summary>
 public class PickUpMarker : MonoBehaviour
 {
@@ -28,6 +29,12 @@ public class PickUpMarker : MonoBehaviour
 
 	public void AddMarker(Transform a_target, MarkerType a_type)
 	{
+		int pickUp = (a_type == MarkerType.PICK_UP) ? m_types.IndexOf(MarkerType.PICK_UP) : -1;
+		if (pickUp >= 0)
+		{
+			m_targets[pickUp] = a_target;
+			return;
+		}
 		m_targets.Add(a_target);
 		m_types.Add(a_type);
 	}

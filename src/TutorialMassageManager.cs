@@ -19,7 +19,13 @@ public class TutorialMassageManager : MonoBehaviour
 	private float m_hideTime;
 	#endregion
 
+	/// <summary>
+	/// An id that is showing, or already waiting last in the queue, is not queued again.
+	/// </summary>
 	public void AddMessage(int a_messageId) {
+		if (a_messageId == m_current || (m_queue.Count > 0 && m_queue.ToArray()[m_queue.Count - 1] == a_messageId)) {
+			return;
+		}
 		m_queue.Enqueue(a_messageId);
 	}
 

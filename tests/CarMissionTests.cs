@@ -192,6 +192,7 @@ public class CarMissionTests
 		EngineHost.RunFrames(1);
 		Assert.True(s_counter == null && ((Lvl6_2_Seq7)Current(level)).chase.active);
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, Messages());
+		Assert.Equal(2, ((List<Transform>)typeof(PickUpMarker).GetField("m_targets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s_marker)).Count);
 		Assert.Equal(new Vector3(300f, 0f, 0f), s_car.transform.position);
 		Reach(level);
 		AtStep(level, 8);
@@ -211,7 +212,7 @@ public class CarMissionTests
 		Assert.True(EngineHost.RunUntil(() => s_counter.isFailed, 241f));
 		EngineHost.RunFrames(3);
 		Assert.Single(EngineHost.Log, "Sequence failed");
-		Assert.Contains(12, Messages());
+		Assert.Single(Messages(), 12);
 		Assert.False(level.m_inputManager.Enabled);
 		EngineHost.RunSeconds(3.1f);
 		Assert.True(GameManager.gameManager.isPause);

@@ -180,6 +180,27 @@ public class DrivingTests
 	}
 
 	[Fact]
+	public void TheCivilianTrafficLoopSpawnsCarsAtAWaypointInRangeOfThePlayer()
+	{
+		BootIntoCarLevel();
+		WaypointLoop loop = new GameObject("ThugWaypoints1").AddComponent<WaypointLoop>();
+		loop.PlayerCar = s_car;
+		ExampleScenes.Child(loop.gameObject, "Waypoint").transform.position = new Vector3(0f, 0f, 120f);
+		CivilianCarInstan1 spawner = new GameObject("Civilian1").AddComponent<CivilianCarInstan1>();
+		loop.InstantiateCivilian = spawner.gameObject;
+		spawner.PlayerCar = s_car;
+		spawner.m_civiliancar = new GameObject("CivilianCar").AddComponent<Rigidbody>();
+		CivilianCar router = new GameObject("CivilianRouter").AddComponent<CivilianCar>();
+		router.m_thugwaypoints = new[] { loop.gameObject };
+		router.m_Civilian = router.m_civilianCar = new[] { spawner.gameObject };
+		router.SendMessage("colliderInfo", "ThugWaypoints1", SendMessageOptions.RequireReceiver);
+		EngineHost.RunFrames(3);
+		Assert.Equal(2, spawner.transform.childCount);
+		Assert.InRange(spawner.transform.Cast<Transform>().First().position.z, 120f, 121f);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
+	}
+
+	[Fact]
 	public void TheOilSlickTakesTheWheelsGripAndGivesItBackAfterLeaving()
 	{
 		BootIntoCarLevel();

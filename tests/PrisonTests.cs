@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +8,7 @@ using Xunit;
 /// the red section's doors and triggers on the collection step (8, the checkpoint, saved); step 10 ends at its gate.</summary>
 public class PrisonTests
 {
-	private static GameObject s_player, s_cone, s_spotTrigger, s_redControlDoor;
+	private static GameObject s_player, s_cone, s_spotTrigger, s_redControlDoor, s_comicPanel;
 	private static GameObject[] s_vials, s_gates;
 	private static CCTVcamScript s_cam;
 	private static AlarmLightScript s_alarm;
@@ -88,6 +89,7 @@ public class PrisonTests
 		gameplay.m_Sequences = sequences;
 		((Lvl6_3_Seq1)steps[0]).m_panelTime = 0.5f;
 		((Lvl6_3_Seq1)steps[0]).m_panels = new[] { ExampleScenes.Child(steps[0].gameObject, "Panel") };
+		((Lvl6_3_Seq11)steps[10]).m_panels = new[] { s_comicPanel = ExampleScenes.Child(steps[10].gameObject, "Panel") };
 		s_gates = new[] { Gate(steps[2]), Gate(steps[4]), Gate(steps[9]) };
 		((Lvl6_3_Seq10)steps[9]).camManager = camManager;
 		steps[11].m_isLevelEndSequence = true;
@@ -193,6 +195,11 @@ public class PrisonTests
 		EngineHost.RunFrames(2);
 		Assert.Equal(new[] { false, true, true, true }, System.Array.ConvertAll(s_vials, v => v.active));
 		Assert.False(s_redControlDoor.active);
+		EngineHost.TriggerEnter(s_spotTrigger, s_player.collider);
+		EngineHost.RunFrames(2);
+		Assert.True(s_alarm.isAlarmRaised);
+		var listeners = (Dictionary<string, System.Action<Vector3>>)typeof(Messenger<Vector3>).GetField("m_events", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.Single(listeners["RaiseAlarm"].GetInvocationList());
 	}
 
 	[Fact]
@@ -203,6 +210,8 @@ public class PrisonTests
 			EngineHost.TriggerEnter(vial, s_player.collider);
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 10, 2f));
 		EngineHost.TriggerEnter(s_gates[2], s_player.collider);
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 12, 2f));
+		Assert.False(s_comicPanel.active);
 		Assert.True(EngineHost.RunUntil(() => EngineHost.CurrentScene == "MainMenu", 6f));
 	}
 
@@ -224,6 +233,13 @@ public class PrisonTests
 		Assert.True(EngineHost.RunUntil(() => TestGame.Level.m_gameplayMgr.currentSequenceId == 8, 2f));
 		Assert.IsType<BaseCameraProvider>(camera.currentProvider);
 		Assert.True(s_handshake.thugToEnable.active);
+		Vector3 offset = camera.transform.position - s_player.transform.position;
+		s_player.transform.position += new Vector3(5f, 0f, 0f);
+		Assert.True(ProviderController.providerControl.RequestChangeCameraProvider(s_handshake.m_cutsceneCameraProvider));
+		EngineHost.RunFrames(1);
+		Assert.True(ProviderController.providerControl.RequestRevertToDefaultCameraProvider());
+		EngineHost.RunFrames(1);
+		Assert.Equal(s_player.transform.position + offset, camera.transform.position);
 		EngineHost.RunSeconds(2f);
 		Assert.Equal(8, TestGame.Level?.m_gameplayMgr.currentSequenceId);
 	}

@@ -37,9 +37,44 @@ public class SoldierTests
 	}
 
 	[Fact]
-	public void ABulletKillsTheSoldierAndTheChainManagerSpawnsTheNext()
+	public void ASoldierOutOfBulletsBlindFiresNothingAndReloadsOnceItSeesThePlayerAgain()
 	{
-		HitCounter player = BootIntoSoldierLevel(a_soldier => a_soldier.transform.position = new Vector3(0f, -1000f, 0f));
+		AIController soldier = null;
+		HitCounter player = BootIntoSoldierLevel(a_soldier => { soldier = a_soldier; a_soldier.pistolBulletCount = 1; });
+		Assert.True(EngineHost.RunUntil(() => player.m_hits == 1, 3f));
+		GameObject wall = Box("Wall", new Vector3(0f, 1f, 5f));
+		EngineHost.RunSeconds(3f);
+		Assert.Equal(0, soldier.pistolBulletCount);
+		UnityEngine.Object.Destroy(wall);
+		EngineHost.RunSeconds(3f);
+		Assert.Equal(2, player.m_hits);
+		Assert.Equal(5, soldier.pistolBulletCount);
+	}
+
+	[Fact]
+	public void ASoldierForcedOutOfCoverRunsToWhereItLastSawThePlayer()
+	{
+		AIController soldier = null;
+		BootIntoSoldierLevel(a_soldier => { soldier = a_soldier; a_soldier.canTakeCover = true; a_soldier.isAlwaysIdle = false; });
+		GameObject crate = new GameObject("Crate") { tag = "Cover" };
+		crate.transform.position = new Vector3(3f, 0.5f, 0f);
+		crate.AddComponent<BoxCollider>();
+		EngineHost.RunSeconds(15f);
+		Assert.True(soldier.transform.position.z < -1f, "behind the crate, away from the player");
+		Box("Wall", new Vector3(0f, 1f, 5f));
+		EngineHost.RunSeconds(8f);
+		Assert.True(soldier.transform.position.z > 2f, "runs on toward the player's last seen place");
+	}
+
+	[Fact]
+	public void ABulletKillsTheSoldierWhoBecomesItsRagdollAndTheChainManagerSpawnsTheNext()
+	{
+		HitCounter player = BootIntoSoldierLevel(a_soldier =>
+		{
+			a_soldier.transform.position = new Vector3(0f, -1000f, 0f);
+			a_soldier.gameObject.AddComponent<CharacterController>();
+			a_soldier.gameObject.AddComponent<RagdollInstantiator>().deadReplacement = new GameObject("SoldierRagdoll");
+		});
 		AI_ChainManager_Script chain = new GameObject("Chain").AddComponent<AI_ChainManager_Script>();
 		chain.AiReffList = new GameObject[] { GameObject.Find("Soldier") };
 		chain.spawnPointList = new GameObject[] { new GameObject("SpawnPoint") };
@@ -57,6 +92,7 @@ public class SoldierTests
 		EngineHost.RunFrames(2);
 
 		Assert.True(first == null);
+		Assert.NotNull(GameObject.Find("SoldierRagdoll(Clone)"));
 		AIController next = GameObject.Find("Soldier(Clone)").GetComponent<AIController>();
 		Assert.False(next.GetIsDead());
 		Assert.Equal(Vector3.zero, next.transform.position);
