@@ -5,7 +5,7 @@ using System.Collections;
 /// A step that shows comic panels one after another. Each panel stays up for m_panelTime seconds
 /// (0: until a tap) and a tap moves on early; the panel reads touches and the mouse itself, since
 /// the steps turn input and GUI off meanwhile. OnComicPanelEvent(index) is called as each panel
-/// shows and OnComicPanelEnd() after the last; the last panel stays up until SequenceEnd.
+/// shows and OnComicPanelEnd() after the last; the last panel stays up until the step ends.
 /// </summary>
 public abstract class ComicPanelSequence : GameSequence
 {
@@ -25,13 +25,8 @@ public abstract class ComicPanelSequence : GameSequence
 		StartCoroutine(RunPanels());
 	}
 	
-	public override void SequenceEnd()
-	{
-		ShowPanel(-1);
-	}
-	
 	/// <summary>
-	/// Also hides the panels, since a step's own SequenceEnd may not call this base.
+	/// Stops the panels and hides them, whether or not a step's own SequenceEnd calls its base.
 	/// </summary>
 	public override void SequenceDestroy()
 	{

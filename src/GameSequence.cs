@@ -83,8 +83,8 @@ public abstract class GameSequence : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Called after SequenceEnd: stops the sequence's own timers so none of them reports a result
-	/// once it has ended.
+	/// Called after SequenceEnd, or first on a forced end: stops the sequence's own timers so none
+	/// of them reports a result once it has ended.
 	/// </summary>
 	public virtual void SequenceDestroy()
 	{
@@ -96,7 +96,7 @@ public abstract class GameSequence : MonoBehaviour
 	/// </summary>
 	public void SequenceForceEnd()
 	{
-		StopAllCoroutines();
+		SequenceDestroy();
 		SequenceEnd();
 	}
 	
