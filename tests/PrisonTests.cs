@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Level 6-3 as its scene would hold it: the twelve steps (3 and 5 end at their gates), the hero with a drawn
-/// pistol facing a CCTV camera 10 m ahead, the camera's vision cone, a spotlight, an alarm light, the four pickups and
+/// pistol facing a CCTV camera 10 m ahead, the camera's vision cone, a spotlight, an alarm light with its flashing beacon, the four pickups and
 /// the red section's doors and triggers on the collection step (8, the checkpoint, saved); step 10 ends at its gate.</summary>
 public class PrisonTests
 {
@@ -12,6 +12,7 @@ public class PrisonTests
 	private static GameObject[] s_vials, s_gates;
 	private static CCTVcamScript s_cam;
 	private static AlarmLightScript s_alarm;
+	private static ChangeColor s_beacon;
 	private static ShakeHandsSequenceController s_handshake;
 
 	/// <summary>Moves from Game1 to the prison and plays it to the collection step, with the cameras on.</summary>
@@ -80,6 +81,10 @@ public class PrisonTests
 		s_alarm.tag = "AlarmSystem";
 		s_alarm.spotLight = ExampleScenes.Child(s_alarm.gameObject, "Light");
 		s_alarm.gameObject.AddComponent<AudioSource>().clip = EngineHost.CreateAudioClip("Siren", 2f);
+		s_beacon = ExampleScenes.Child(s_alarm.gameObject, "Beacon").AddComponent<ChangeColor>();
+		s_beacon.gameObject.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+		s_beacon.texture1 = new Texture2D(1, 1);
+		s_beacon.texture2 = new Texture2D(1, 1);
 
 		GameSequence[] steps = { Step<Lvl6_3_Seq1>(), Step<Lvl6_3_Seq2>(), Step<Lvl6_3_Seq3>(), Step<Lvl6_3_Seq4>(), Step<Lvl6_3_Seq5>(), Step<Lvl6_3_Seq6>(),
 			Step<Lvl6_3_Seq7>(), Step<Lvl6_3_Seq8>(), Step<Lvl6_3_Seq9>(), Step<Lvl6_3_Seq10>(), Step<Lvl6_3_Seq11>(), Step<Lvl6_3_Seq12>() };
@@ -180,6 +185,10 @@ public class PrisonTests
 		Assert.True(s_alarm.isAlarmRaised);
 		Assert.Same(s_player.transform, s_spotTrigger.GetComponent<SpotLightcolliderScript>().spotLight.target);
 		Assert.False(level.m_inputManager.Enabled);
+		var beacon = (Dictionary<string, object>)typeof(Material).GetField("m_properties", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s_beacon.renderer.materials[1]);
+		foreach (Texture texture in new[] { s_beacon.texture2, s_beacon.texture1 })
+			Assert.True(EngineHost.RunUntil(() => beacon.GetValueOrDefault("_MainTex") == texture, 2f));
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
 	}
 
 	[Fact]

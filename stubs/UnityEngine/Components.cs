@@ -313,7 +313,8 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public Material material { get { return m_materials[0]; } }
 		public Material sharedMaterial { get { return m_materials[0]; } }
-		public Material[] materials { get { return m_materials; } }
+		public Material[] materials { get { return m_materials; } set { m_materials = value; } }
+		public Material[] sharedMaterials { get { return m_materials; } set { m_materials = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
