@@ -83,8 +83,7 @@ public class AIChaseScript : MonoBehaviour {
 		int num = 0;
 
 		// This finds the segment nearest the car and aims at its far end, so the car does not turn
-		// back to the first waypoint. num is reset but never raised, so the early break is never
-		// taken and every segment is checked.
+		// back to the first waypoint. The search stops after 8 segments in a row that come no nearer.
 		for (int j=0;j<path.Length-1;j++) {					
 			float dist = Pathfinding.Mathfx.DistancePointSegmentStrict (path[j],path[j+1],tr.position);
 			if (dist < bestDist) {
@@ -95,6 +94,7 @@ public class AIChaseScript : MonoBehaviour {
 				if (num > 6) {
 					break;
 				}
+				num++;
 			}
 		}
 	}

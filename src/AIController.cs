@@ -170,6 +170,7 @@ public class AIController : MonoBehaviour {
 	/// <summary>
 	/// As in the boss: line of sight is tested every maxCoreRaycastTimer seconds; sight is free when the
 	/// linecast hits the Player or nothing, and the player is spotted when also inside the field of view.
+	/// Out of view distance, sight is lost and the player is no longer spotted.
 	/// </summary>
 	private void SetTargetProperties()
 	{
@@ -197,6 +198,11 @@ public class AIController : MonoBehaviour {
 				{
 					targetProps.freeSight = true;
 				}
+			}
+			else
+			{
+				isPlayerSpotted = false;
+				targetProps.freeSight = false;
 			}
 			if(targetProps.freeSight)
 			{

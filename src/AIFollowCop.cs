@@ -255,8 +255,8 @@ public class AIFollowCop : MonoBehaviour  {
 			isPlaying = true;
 		}
 
-		// Skips only when all three flags match at once; any other combination carries on.
-		if(!_isActive && !_isGrounded && _isCollided)
+		// An inactive, airborne or collided cop does not steer or turn.
+		if(!_isActive || !_isGrounded || _isCollided)
 		{			return;
 		}
 

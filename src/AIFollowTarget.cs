@@ -89,6 +89,7 @@ public class AIFollowTarget : MonoBehaviour {
 				if (num > 6) {
 					break;
 				}
+				num++;
 			}
 		}
 	}

@@ -146,6 +146,7 @@ public class AIFollowThug : MonoBehaviour {
 				if (num > 6) {
 					break;
 				}
+				num++;
 			}
 		}
 	}
@@ -208,9 +209,8 @@ public class AIFollowThug : MonoBehaviour {
 
 	/** Update is called once per frame */
 	public void Update () {
-		// This guard only returns when all three conditions hold together. In any other state the
-		// code runs on.
-		if (!_isActive && !_isGrounded && _isCollided) {
+		// An inactive, airborne or collided car gets no new steer or motor input.
+		if (!_isActive || !_isGrounded || _isCollided) {
 			return;
 		}
 		// Repath is requested every frame while the car is active, grounded and not collided, on
@@ -257,15 +257,14 @@ public class AIFollowThug : MonoBehaviour {
 		Vector3 dir1 = dir - transform.position;
 		
 		
-		// AngleCalculate returns the dot of a cross product with up, not degrees. The value grows
-		// with distance, and its sign gives the side.
-		tempAnglefirst = AngleCalculate (transform.position, dir, transform.forward);
+		// The turn to the current waypoint, in degrees.
+		tempAnglefirst = Vector3.Angle (dir1, transform.forward);
 
-		// tempAngleSecond looks at path[2], not at the point after the current index, and it keeps
-		// its old value when the path is short.
-		if (path.Length > 2) {
-			Vector3 dirSecond = path[2] - dir;
-			 tempAngleSecond = AngleCalculate (dir, path[2], transform.forward);
+		// The turn from the current waypoint to the next one, in degrees; it keeps its old value
+		// at the last waypoint.
+		if (pathIndex + 1 < path.Length) {
+			Vector3 dirSecond = path[pathIndex + 1] - dir;
+			 tempAngleSecond = Vector3.Angle (dirSecond, transform.forward);
 		}
 
 

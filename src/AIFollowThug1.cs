@@ -96,6 +96,7 @@ public class   AIFollowThug1 : MonoBehaviour {
 				if (num > 6) {
 					break;
 				}
+				num++;
 			}
 		}
 	}

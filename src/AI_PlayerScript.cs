@@ -71,6 +71,8 @@ public class AI_PlayerScript : MonoBehaviour
 		if(m_Collided)
 		{
 			currentSpeed = 0f;
+			startTime = 0.0f;
+			startDelayTimer = 0.0f;
 			return;
 		}
 		

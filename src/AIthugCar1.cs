@@ -30,7 +30,7 @@ public class AIthugCar1 : MonoBehaviour {
 	
 	public int currentWP = 0;
 	
-	private Transform[] waypoints;
+	public Transform[] waypoints;
 	
 	public Vector3 curVelocity;
 	public Vector3 rotation;

@@ -539,8 +539,8 @@ public class BossAIController : MonoBehaviour {
 						}
 						else
 						{
-							// Losing sight clears the spotted flag, but freeSight from a previous
-							// check is kept when the target is out of range.
+							// Losing sight clears the spotted flag and freeSight; going out of range
+							// (below) clears them too.
 							isPlayerSpotted = false;
 							targetProps.freeSight = false; 
 						}
@@ -550,6 +550,11 @@ public class BossAIController : MonoBehaviour {
 					{
 						targetProps.freeSight = true;
 					}
+	 			}
+	 			else
+	 			{
+	 				isPlayerSpotted = false;
+	 				targetProps.freeSight = false;
 	 			}
 	 			
  				if(targetProps.freeSight ) 

@@ -71,8 +71,8 @@ public class CarManager : MonoBehaviour {
 						waypointList = currentLoop.m_waypoints;
 						int rand;
 						
-						// The exclusive upper bound leaves out the last prefab in carsArray.
-						rand = Random.Range(0,carsArray.Length-1);	//Randomize car
+						// The int range leaves out its upper bound, so Length lets every prefab come.
+						rand = Random.Range(0,carsArray.Length);	//Randomize car
 						carToSpawn = carsArray[rand];				//temporary storage for econd made car
 				
 						//check if the current player angle is outside of designed angle

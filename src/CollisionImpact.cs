@@ -83,7 +83,7 @@ public class CollisionImpact : MonoBehaviour {
 			particle1.emit = true;
 			particle2.emit = true;
 			particle3.emit = true;
-			showCameraEffect = false;
+			showCameraEffect = true;
 		}
    }
    

@@ -7,8 +7,9 @@ public class CopSphereTrigger : MonoBehaviour
 	
 	void OnTriggerEnter(Collider a_collider)
 	{
-		// When spawning is enabled, any collider entering turns the cop on and starts its chase.
-		if(m_NeedSpawning)
+		// When spawning is enabled, any collider entering turns the cop on and starts its chase,
+		// until the cop has been destroyed.
+		if(m_NeedSpawning && aifollowCop)
 		{
 			aifollowCop.gameObject.active = true;
 			aifollowCop.gameObject.SetActiveRecursively(true);
@@ -19,8 +20,8 @@ public class CopSphereTrigger : MonoBehaviour
 	void OnTriggerExit(Collider a_collider)
 	{
 		// Any collider leaving destroys the cop, but only once it is active, so an unspawned cop
-		// survives.
-		if(aifollowCop.gameObject.active)
+		// survives; a cop already destroyed is left alone.
+		if(aifollowCop && aifollowCop.gameObject.active)
 		{
 			Destroy(aifollowCop.gameObject);
 		}

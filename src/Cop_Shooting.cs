@@ -41,7 +41,7 @@ public class Cop_Shooting : MonoBehaviour
 		// The player car is re-read every frame from the parent of the follow target, so a change
 		// of target also changes the shooting target.
 		this.PlayerCar = this.aiFollowCop.target[0].transform.parent;
-		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.time;
+		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.deltaTime;
 		Vector3 b2 = b + this.PlayerCar.position;
 		Vector3 vector = b2 - this.spawnPoint.position;
 		float num = UnityEngine.Random.Range(-1f, 1f);
@@ -80,7 +80,7 @@ public class Cop_Shooting : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		if (Physics.Raycast(this.spawnPoint.position, vector, out hit, 30f, this.collidableLayers))
 		{
-			if (hit.collider.gameObject == this.PlayerCar)
+			if (hit.collider.transform == this.PlayerCar)
 			{
 				Debug.Log("RPG hit the PlayerCar");
 			}

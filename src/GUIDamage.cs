@@ -60,9 +60,10 @@ public class GUIDamage:MonoBehaviour
 		if (!isEnabled) return;
 		
 		// Objects without a rigidbody only deal damage when tagged "Walls". Any other such hit
-		// reuses relSpeed from the last collision.
+		// has strength 0 and costs nothing.
 		if(collision.rigidbody == null)
 		{
+			relSpeed = 0;
 			if(collision.gameObject.tag == "Walls")
 			{
 					ContactPoint contact = collision.contacts[0];
@@ -233,8 +234,15 @@ public class GUIDamage:MonoBehaviour
 		// health. A distance of zero divides by zero.
 		m_RPGDamage = a_damage.power /RelativeDistance(transform.position, a_damage.explosionPos);
 		
-		// Explosions skip the clamp and the totaled check.
 		DamageValue -= (m_RPGDamage / 500.0f);
+		DamageValue = Mathf.Clamp(DamageValue, minDamage, 100.0f);
+		if (DamageValue <= minDamage && isEnabled)
+		{
+			tutMgr.AddMessage(12);
+			GameManager.inputManager.Enabled = false;
+			GameManager.levelManager.SendMessage("OnCarTotaled", SendMessageOptions.RequireReceiver);
+			isEnabled = false;
+		}
 		
 		Debug.Log("DamageValue"+DamageValue);
 	

@@ -189,9 +189,15 @@ public class GUIDamageLevel4 : MonoBehaviour
 		m_RPGDamage = a_damage.power /RelativeDistance(transform.position, a_damage.explosionPos);
 		
 		// Divided by 100 rather than 500, so a blast does five times the damage it does in
-		// GUIDamage. The clamp and totaled check are skipped, and a blast at distance 0 divides by
-		// zero.
+		// GUIDamage. A blast at distance 0 divides by zero.
 		DamageValue -= (m_RPGDamage / 100.0f);
+		DamageValue = Mathf.Clamp(DamageValue, minDamage, 100.0f);
+		if (DamageValue <= minDamage && isEnabled)
+		{
+			GameManager.inputManager.Enabled = false;
+			GameManager.levelManager.SendMessage("OnCarTotaled", SendMessageOptions.RequireReceiver);
+			isEnabled = false;
+		}
 		
 		Debug.Log("DamageValue"+DamageValue);
 	}

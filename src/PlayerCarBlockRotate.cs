@@ -22,16 +22,15 @@ public class PlayerCarBlockRotate : MonoBehaviour
             if (Physics.Raycast(transform.position, forwardRay, 3.0f))
             {
                 print("There is something in front of the object!");
-                // The direction is already in world space but is passed to AddRelativeForce, so
-                // the push follows the car's rotation a second time.
-                rigidbody.AddRelativeForce(transform.forward * -500000);
+                // AddRelativeForce takes a direction in the car's own space.
+                rigidbody.AddRelativeForce(Vector3.forward * -500000);
             }
 
             Vector3 backRay = transform.TransformDirection(Vector3.back);
             if (Physics.Raycast(transform.position, backRay, 3.0f))
             {
                 print("There is something in the back!");
-                rigidbody.AddRelativeForce(transform.forward * 500000);
+                rigidbody.AddRelativeForce(Vector3.forward * 500000);
             }
         }
 

@@ -34,7 +34,7 @@ public class RPGRocket : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.time;
+		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.deltaTime;
 		Vector3 b2 = b + this.PlayerCar.position;
 		Vector3 vector = b2 - this.spawnPoint.position;
 		float num = UnityEngine.Random.Range(-1f, 1f);
@@ -72,7 +72,7 @@ public class RPGRocket : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		if (Physics.Raycast(this.spawnPoint.position, vector, out hit, 30f, this.collidableLayers))
 		{
-			if (hit.collider.gameObject == this.PlayerCar)
+			if (hit.collider.transform == this.PlayerCar)
 			{
 				Debug.Log("RPG hit the PlayerCar");
 			}

@@ -33,6 +33,9 @@ public class RangeAndVisionEdyScript : MonoBehaviour
 
     void OnTriggerExit(Collider collision)
     {
+        // Only the player car leaving ends the chase.
+        if (collision.gameObject.tag != "car")
+            return;
 
         SphereCollider _sphere = GetComponent<SphereCollider>();
         _sphere.radius = m_visionRadius;

@@ -19,11 +19,12 @@ public class RocketShoot : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Spawns the shooter at the spawn point farther from the player. Each entry replaces m_Object,
-	/// so only the last one spawned is destroyed on exit.
+	/// Spawns the shooter at the spawn point farther from the player. Each entry replaces the
+	/// shooter spawned before, and an exit destroys the one there is.
 	/// </summary>
 	public void OnTriggerEnter(Collider collision)
 	{
+		UnityEngine.Object.Destroy(this.m_Object);
 		float num = Vector3.Distance(this.m_player.position, this.SpawnPoint2.position);
 		float num2 = Vector3.Distance(this.m_player.position, this.SpawnPoint1.position);
 		if (num > num2)

@@ -71,6 +71,17 @@ public class BossTests
 		Assert.Equal(100f, boss.currentHealth);
 	}
 
+	[Fact]
+	public void ThePlayerSeenThenOutOfViewIsNoLongerSpottedAndNotAttacked()
+	{
+		BossAIController boss = BootIntoBossArena();
+		Assert.True(EngineHost.RunUntil(() => boss.IsPlayerSpotted(), 2f));
+		GameObject.Find("Player").transform.position = new Vector3(0f, 0f, 200f);
+		EngineHost.RunSeconds(5f);
+		Assert.False(boss.IsPlayerSpotted());
+		Assert.Equal(new[] { "Initial Boss State" }, States());
+	}
+
 	static void Explode()
 	{
 		GameObject.Find("Shield").SendMessage("OnExplosionHit", new ExplosionDamage(50f, null, Vector3.zero, 1f, 3f), SendMessageOptions.RequireReceiver);

@@ -169,5 +169,42 @@ public class ChaseTests
 		EngineHost.TriggerExit(s_copSphere, s_car.collider);
 		EngineHost.RunFrames(1);
 		Assert.True(s_cop == null);
+		EngineHost.TriggerEnter(s_copSphere, s_car.collider);
+		EngineHost.TriggerExit(s_copSphere, s_car.collider);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("ERROR"));
+	}
+
+	[Fact]
+	public void AThugCarOffTheChaseDrivesItsWaypointRoute()
+	{
+		BootIntoCarLevel();
+		GameObject thug = new GameObject("RouteThug");
+		thug.AddComponent<Rigidbody>();
+		AIthugCar1 car = thug.AddComponent<AIthugCar1>();
+		car._marker = new GameObject("Markers").AddComponent<PickUpMarker>();
+		car.currentThug = thug.transform;
+		GameObject route = new GameObject("Route");
+		car.waypoints = new[] { At(route, "Waypoint", new Vector3(0f, 0f, 14f)), At(route, "Waypoint", new Vector3(20f, 0f, 14f)) };
+		Assert.True(EngineHost.RunUntil(() => car.currentWP == 1, 3f));
+		Assert.InRange(thug.transform.position.z, 3.5f, 4.5f);
+	}
+
+	[Fact]
+	public void AnEdyChaseCarEndsItsChaseOnlyWhenThePlayerLeavesItsRange()
+	{
+		BootIntoCarLevel();
+		GameObject chaser = new GameObject("EdyThug");
+		chaser.AddComponent<Rigidbody>();
+		GameObject range = ExampleScenes.Child(chaser, "Range");
+		SphereCollider sphere = range.AddComponent<SphereCollider>();
+		range.AddComponent<RangeAndVisionEdyScript>().m_aiChase = chaser.AddComponent<AIChaseScript>();
+		EngineHost.RunFrames(1);
+		EngineHost.TriggerEnter(range, s_car.collider);
+		EngineHost.TriggerExit(range, new GameObject("Taxi").AddComponent<BoxCollider>());
+		EngineHost.RunFrames(1);
+		Assert.True(chaser != null && sphere.radius == 200f);
+		EngineHost.TriggerExit(range, s_car.collider);
+		EngineHost.RunFrames(1);
+		Assert.True(chaser == null && sphere == null);
 	}
 }

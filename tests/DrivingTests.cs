@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>A car level (scene 6) beside the example's table: the level manager with one step, the player car driven
-/// by CarInput, the game camera, the provider switchboard, a traffic loop and an oil slick.</summary>
+/// by CarInput, the game camera, the provider switchboard, a traffic loop with two car prefabs and an oil slick.</summary>
 public class DrivingTests
 {
 	private const string Scene = "Level6_4";
@@ -74,7 +75,9 @@ public class DrivingTests
 		GameObject taxi = new GameObject("Taxi") { tag = "aiCar" };
 		taxi.AddComponent<AI_PlayerScript>();
 		taxi.active = false;
-		traffic.carsArray = new[] { taxi };
+		GameObject suv = new GameObject("Suv") { tag = "aiCar", active = false };
+		suv.AddComponent<AI_PlayerScript>();
+		traffic.carsArray = new[] { taxi, suv };
 		s_loop = new GameObject("Loop");
 		Loops loop = s_loop.AddComponent<Loops>();
 		loop.c_manager = traffic;
@@ -143,6 +146,16 @@ public class DrivingTests
 		Assert.Single(EngineHost.Log, l => l.StartsWith("There is something"));
 		Assert.Contains("There is something in front of the object!", EngineHost.Log);
 		Assert.True(s_car.rigidbody.velocity.z < 0f);
+
+		Hold("Fire1", false);
+		EngineHost.RunFrames(1);
+		s_car.rigidbody.velocity = Vector3.zero;
+		s_car.transform.position = Vector3.zero;
+		s_car.transform.rotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
+		blocker.transform.position = new Vector3(2.5f, 0f, 0f);
+		Hold("Fire1", true);
+		EngineHost.RunFrames(1);
+		Assert.True(s_car.rigidbody.velocity.x < 0f && Mathf.Abs(s_car.rigidbody.velocity.z) < 1f);
 	}
 
 	[Fact]
@@ -153,7 +166,12 @@ public class DrivingTests
 		truck.AddComponent<Rigidbody>().mass = 5000f;
 		truck.rigidbody.velocity = new Vector3(0f, 0f, -20f);
 		Collision crash = new Collision(truck.AddComponent<BoxCollider>(), null, truck.rigidbody.velocity);
-		for (int i = 0; i < 49; i++) EngineHost.CollisionEnter(s_car, crash);
+		Collision ground = new Collision(new GameObject("Ground").AddComponent<BoxCollider>(), null, Vector3.zero);
+		for (int i = 0; i < 49; i++)
+		{
+			EngineHost.CollisionEnter(s_car, crash);
+			EngineHost.CollisionEnter(s_car, ground);
+		}
 		Assert.True(level.m_inputManager.Enabled);
 		Assert.True(s_car.GetComponent<AudioSource>().isPlaying);
 		truck.tag = "bustingAiCar";
@@ -177,6 +195,38 @@ public class DrivingTests
 		EngineHost.TriggerExit(s_loop, s_car.collider);
 		EngineHost.RunFrames(1);
 		Assert.Equal(0, spawned.childCount);
+		HashSet<string> kinds = new HashSet<string>();
+		for (int i = 0; i < 10; i++)
+		{
+			EngineHost.TriggerEnter(s_loop, s_car.collider);
+			kinds.Add(spawned.Cast<Transform>().Single().name);
+			EngineHost.TriggerExit(s_loop, s_car.collider);
+			EngineHost.RunFrames(1);
+		}
+		Assert.Equal(new[] { "Suv(Clone)", "Taxi(Clone)" }, kinds.OrderBy(k => k));
+	}
+
+	[Fact]
+	public void ATrafficCarHitAgainWaitsItsRestartDelayAgain()
+	{
+		BootIntoCarLevel();
+		EngineHost.TriggerEnter(s_loop, s_car.collider);
+		GameObject taxi = new GameObject("Taxi");
+		taxi.transform.position = new Vector3(100f, 0f, 50f);
+		taxi.AddComponent<Rigidbody>();
+		taxi.AddComponent<AI_PlayerScript>().startAgainDelay = 0.5f;
+		Collision hit = new Collision(new GameObject("Van").AddComponent<BoxCollider>(), null, Vector3.zero);
+		for (int i = 0; i < 2; i++)
+		{
+			EngineHost.CollisionEnter(taxi, hit);
+			EngineHost.RunFrames(1);
+			EngineHost.CollisionExit(taxi, hit);
+			Vector3 stopped = taxi.transform.position;
+			EngineHost.RunSeconds(0.4f);
+			Assert.True(Vector3.Distance(stopped, taxi.transform.position) < 0.01f, "still waiting, hit " + (i + 1));
+			EngineHost.RunSeconds(1.2f);
+			Assert.True(Vector3.Distance(stopped, taxi.transform.position) > 0.5f, "driving on, hit " + (i + 1));
+		}
 	}
 
 	[Fact]
