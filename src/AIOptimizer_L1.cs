@@ -56,7 +56,7 @@ public class AIOptimizer_L1 : MonoBehaviour {
 			m_sylThugsSequence.m_enemyWave = sylAIsOptimized;
 			GameObject.Destroy(sylAIObjectsNormal);
 		} else {
-			GameObject.Destroy(sylAIsOptimized);
+			GameObject.Destroy(sylAIObjectsOptimized);
 		}
 	}
 	

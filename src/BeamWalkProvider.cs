@@ -273,11 +273,10 @@ public class BeamWalkProvider : PlayerProvider {
 		if (m_initialized) {
 			if (isActive) {
 				// The step is a damped-free pendulum on angularAcceleration. For example, with the
-				// constant -9, radius 100, an angle of 1 rad and a 0.02 s step, it adds about
+				// constant -9, radius 100, an angle of 57 degrees (1 rad) and a 0.02 s step, it adds about
 				// 0.0015 plus the raw steering value. friction is never applied here.
-				angularAcceleration += -gravitationalConstant / radius * Mathf.Sin(anglePendulum) * Time.deltaTime + counteraccel;
-				// Angle units are mixed. Sin takes radians, but the thresholds below read the same
-				// value as degrees.
+				angularAcceleration += -gravitationalConstant / radius * Mathf.Sin(anglePendulum * Mathf.Deg2Rad) * Time.deltaTime + counteraccel;
+				// The angle is in degrees, as the thresholds below read it; Sin gets it in radians.
 				anglePendulum += angularAcceleration / 10;
 
 				if (!ChangeSpeed) {

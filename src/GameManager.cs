@@ -205,13 +205,13 @@ public class GameManager : MonoBehaviour
 		
 		/* Level Loaded */
 		m_currentLevel = FindLevelById(a_levelIndex);
+		Utilities.NullAssert(m_currentLevel, "Level " + a_levelIndex + " is not added to GameManager");
 		
 		// m_currentLvlMgr has been set in RegisterLevelManager by the new scene before this
 		// callback; MoveToLevel cleared the previous one.
 		m_currentLevel.levelManager = m_currentLvlMgr;
 		m_levelManager = m_currentLvlMgr;
 		
-		Utilities.NullAssert(m_currentLevel, "Level " + a_levelIndex + " is not added to GameManager");
 			
 		if(m_isEnableAd)
 		{

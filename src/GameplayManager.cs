@@ -314,6 +314,9 @@ public class GameplayManager : MonoBehaviour
     {
 		//End current sequence
 		EndCurrentSequence();
+		// A held branch is dropped; the checkpoint sequence progresses on its own.
+		m_isCurrentSequenceBranched = false;
+		m_branchPushedSequence = null;
 		
 		//checkpoint sequence exists
 		if(m_checkpointSequence!=null)
@@ -351,6 +354,8 @@ public class GameplayManager : MonoBehaviour
 			
 			//End sequence
 			EndCurrentSequence();
+			// Ended here, so neither EndGameplay nor a checkpoint restart ends it again.
+			m_currentSequence = null;
 			
 			//Inform level manager
 			m_lvlManager.EndLevel();

@@ -40,6 +40,8 @@ public class HypeSoundManager : MonoBehaviour {
 	public void StartLevel() {
 		if (m_fadeInAtStart == true) {
 			FadeSound(FadeType.FadeIn);	
+		} else {
+			AudioListener.volume = 1f;
 		}
 		
 		UpdateVolume();

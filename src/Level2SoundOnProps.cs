@@ -39,6 +39,7 @@ public class Level2SoundOnProps : MonoBehaviour
 				{
 					Debug.Log("NO audio Source");
 					this.propAudio = this.propObject.AddComponent<AudioSource>();
+					this.propAudio.clip = this.Clip_dustbin;
 					this.propAudio.PlayOneShot(this.Clip_dustbin);
 				}
 				break;
@@ -56,6 +57,7 @@ public class Level2SoundOnProps : MonoBehaviour
 				{
 					Debug.Log("NO audio Source");
 					this.propAudio = this.propObject.AddComponent<AudioSource>();
+					this.propAudio.clip = this.Clip_TrafficLight;
 					this.propAudio.PlayOneShot(this.Clip_TrafficLight);
 				}
 				break;

@@ -60,6 +60,10 @@ public class PlaySoundAndDestroy : MonoBehaviour
 
 	void handleEnd()
 	{
+		// A reused object keeps its source for the next play.
+		if(m_mode == PlaySoundMode.ReuseOnEnd)
+			return;
+		
 		// Removes the source before unloading so the clip is no longer referenced.
 		Destroy(m_audioSource);
 		m_soundToPlay = null;

@@ -115,9 +115,9 @@ public class PlayerBarrelImpactProvider : PlayerProvider
         }
         else
         {
-            // Once landed, the player counts as up as soon as the end clip is not playing, which
-            // is also true when it was never started.
-            if (!animation.IsPlaying(anim_ImpactEnd))
+            // Once landed, the player counts as up as soon as the end clip is not playing; after a
+            // level-ending impact, which skips that clip, he stays down through the countdown.
+            if (!m_endLevelOnImpact && !animation.IsPlaying(anim_ImpactEnd))
             {
                 Debug.Log("GottenUp");
                 m_gottenUp = true;

@@ -21,9 +21,8 @@ public class SlideDoorTrigger : MonoBehaviour {
 			checkForOpen = true;
 			if(MsgManager != null && messageNumber != -1)
 			{
-				// Any messageNumber other than -1 turns the message on, but index 0 is always the
-				// one added.
-				MsgManager.AddMessage(0);
+				// Any messageNumber other than -1 turns that message on.
+				MsgManager.AddMessage(messageNumber);
 			}
 		}
 	}

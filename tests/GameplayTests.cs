@@ -26,4 +26,29 @@ public class GameplayTests
 		Assert.False(level.m_inputManager.Enabled);
 		Assert.Equal("Game1", EngineHost.CurrentScene);
 	}
+
+	[Fact]
+	public void ARestartFromTheCheckpointAfterAFailedBranchEndsNothingAgainAndMovesOnFromTheCheckpoint()
+	{
+		TestGame.Boot();
+		TestGame.AddLevel(6, "Level6", () =>
+		{
+			Lvl1_Seq1 first = new GameObject("Lvl1_Seq1").AddComponent<Lvl1_Seq1>();
+			Lvl1_Seq2 branch = new GameObject("Lvl1_Seq2").AddComponent<Lvl1_Seq2>();
+			first.m_isCheckpoint = true;
+			ExampleScenes.BuildLevel("Level6", "MainMenu").m_Sequences = new[] {
+				new Sequence { m_SequenceId = 1, m_Sequence = first, m_SequenceObj = first.gameObject },
+				new Sequence { m_SequenceId = 2, m_Sequence = branch, m_SequenceObj = branch.gameObject } };
+		});
+		GameManager.gameManager.m_StartLevel = 6;
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level.m_gameplayMgr.currentSequenceId == 1, 5f));
+		GameplayManager gameplay = TestGame.Level.m_gameplayMgr;
+		gameplay.SequenceBranch(2);
+		EngineHost.RunFrames(1);
+		gameplay.SequenceResult(false);
+		gameplay.RestartFromLastCheckpoint();
+		Assert.Single(EngineHost.Log.FindAll(l => l == "Seq 2 end"));
+		Assert.Equal(1, gameplay.currentSequenceId);
+		Assert.True(EngineHost.RunUntil(() => gameplay.currentSequenceId == 2, 2.5f), "the checkpoint's success resumed the dropped branch's held step");
+	}
 }

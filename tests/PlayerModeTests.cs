@@ -12,6 +12,8 @@ public class PlayerModeTests
 		public override void SequenceResume() { }
 		public override void SequenceStartFromScratch(Object a_gameData) { }
 		public override void TriggerSequenceEnd(bool a_result) { m_gmpyManager.SequenceResult(a_result); }
+		public bool m_levelEndOnImpact;
+		void LevelEndOnImpact() { m_levelEndOnImpact = true; }
 	}
 
 	private static GameObject s_player;
@@ -119,6 +121,24 @@ public class PlayerModeTests
 		EngineHost.RunSeconds(1f);
 		Assert.Single(EngineHost.Log.FindAll(l => l == "Sequence failed"));
 		Assert.False(level.m_inputManager.Enabled);
+	}
+
+	[Fact]
+	public void ALevelEndingBarrelHitKeepsTheHeroDownUntilItsCountdownTellsTheStep()
+	{
+		LevelManager_6_5 level = EnterLevel();
+		foreach (string clip in new[] { "Reaction", "Midfly", "standup" })
+			EngineHost.AddClip(s_player.animation, "Don_Falling_" + clip, 0.5f);
+		PlayerBarrelImpactProvider impact = s_player.AddComponent<PlayerBarrelImpactProvider>();
+		WaitStep step = (WaitStep)level.m_gameplayMgr.m_Sequences[0].m_Sequence;
+		impact.setEndParams(step, true, 3f);
+		s_player.SendMessage("OnBarrelImpact", null, SendMessageOptions.RequireReceiver);
+		Assert.Same(impact, s_playerCtrl.currentProvider);
+		EngineHost.RunSeconds(2.5f);
+		Assert.True(TPSController._state.m_motor.grounded, "the hero never landed");
+		Assert.Same(impact, s_playerCtrl.currentProvider);
+		Assert.False(TPSController._state.m_motor.canControl);
+		Assert.True(EngineHost.RunUntil(() => step.m_levelEndOnImpact, 1f), "the step never heard of the level's end");
 	}
 
 	[Fact]

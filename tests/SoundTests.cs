@@ -25,7 +25,37 @@ public class SoundTests : IDisposable
 	}
 
 	[Fact]
-	public void AOneShotPlaysWhereAskedAtTheMusicVolumeThenGoes()
+	public void WithoutTheFadeInTheLevelSoundStartsAtFullVolume()
+	{
+		TestGame.Boot();
+		TestGame.AddLevel(6, "Level6", () =>
+		{
+			GameplayManager gameplay = ExampleScenes.BuildLevel("Level6", "MainMenu");
+			gameplay.m_Sequences = new Sequence[0];
+			gameplay.GetComponent<GameLevel>().soundManager.m_fadeInAtStart = false;
+		});
+		GameManager.gameManager.m_StartLevel = 6;
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != null && TestGame.Level.levelName == "Level6", 5f));
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(1f, AudioListener.volume);
+	}
+
+	[Fact]
+	public void AHitPropWithoutASourceGetsOneWithItsClipSoItSoundsOnTheNextHitToo()
+	{
+		TestGame.BootIntoGame1();
+		Level2SoundOnProps props = new GameObject("Car").AddComponent<Level2SoundOnProps>();
+		props.Clip_dustbin = EngineHost.CreateAudioClip("Dustbin", 1f);
+		Collider dustbin = new GameObject("Dustbin").AddComponent<BoxCollider>();
+		Collision hit = new Collision(dustbin, new[] { new ContactPoint(Vector3.zero, Vector3.up, null, dustbin) }, Vector3.zero);
+		EngineHost.CollisionEnter(props.gameObject, hit);
+		EngineHost.RunSeconds(1.1f);
+		EngineHost.CollisionEnter(props.gameObject, hit);
+		Assert.True(dustbin.GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void AOneShotPlaysWhereAskedAtTheMusicVolumeThenGoesUnlessKeptForReuse()
 	{
 		GameLevel level = TestGame.BootIntoGame1();
 		level.playerRef.transform.position = new Vector3(3f, 0f, 5f);
@@ -35,11 +65,17 @@ public class SoundTests : IDisposable
 		Assert.True(source.isPlaying);
 		Assert.Equal(new Vector3(3f, 0f, 5f), oneShot.transform.position);
 
+		EngineHost.AddResource("Sfx/Hit", EngineHost.CreateAudioClip("Hit", 0.5f));
+		PlaySoundAndDestroy reused = new GameObject("Reused").AddComponent<PlaySoundAndDestroy>();
+		AudioSource own = Source("Own", null);
+		reused.Initialize(own, "Sfx/Hit", PlaySoundMode.ReuseOnEnd);
+
 		HypeSoundManager.BG_VOLUME = 0.5f;
 		level.soundManager.UpdateVolume();
 		Assert.Equal(0.5f, source.volume);
 		EngineHost.RunSeconds(0.6f);
 		Assert.True(oneShot == null);
+		Assert.True(reused != null && own != null);
 	}
 
 	[Fact]

@@ -109,7 +109,7 @@ public class StageTests
 		EngineHost.RunSeconds(3.5f);
 		Assert.Single(EngineHost.Log.FindAll(l => l == "Sequence failed"));
 		Assert.True(GameManager.gameManager.m_pauseScreen.isDisplayed, "the level's end menu never showed");
-		Assert.Equal(5, level.m_gameplayMgr.currentSequenceId);
+		Assert.Equal(-1, level.m_gameplayMgr.currentSequenceId);
 	}
 
 	[Fact]
