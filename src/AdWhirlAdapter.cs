@@ -46,9 +46,9 @@ public class AdWhirlAdapter : MonoBehaviour {
 
 	void Update()
 	{
-		// Forces landscape-left every frame whenever the device reports any other orientation,
-		// including face up or unknown.
-		if( Input.deviceOrientation != DeviceOrientation.LandscapeLeft)
+		// A landscape adapter forces landscape-left once the device reports any other orientation,
+		// including face up or unknown, and the screen is not already landscape-left.
+		if( isLandscape && Input.deviceOrientation != DeviceOrientation.LandscapeLeft && Screen.orientation != ScreenOrientation.LandscapeLeft)
 		{
 			AdWhirlBinding.rotateToOrientation( DeviceOrientation.LandscapeLeft);
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -127,10 +127,11 @@ public class AdWhirlAdapter : MonoBehaviour {
 	// orientation rotation happens on resume
 	void OnApplicationPause( bool paused )
 	{
-		// Casts DeviceOrientation to ScreenOrientation by value; the two enums are not guaranteed
-		// to match for every member.
+		// Casts DeviceOrientation to ScreenOrientation by value, which matches from Portrait to
+		// LandscapeRight; face up, face down and unknown leave the screen as it is.
 		AdWhirlBinding.rotateToOrientation( Input.deviceOrientation );
-		Screen.orientation = (ScreenOrientation)Input.deviceOrientation;
+		if( Input.deviceOrientation >= DeviceOrientation.Portrait && Input.deviceOrientation <= DeviceOrientation.LandscapeRight )
+			Screen.orientation = (ScreenOrientation)Input.deviceOrientation;
 	}
 	
 	#endregion

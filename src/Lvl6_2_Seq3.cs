@@ -18,8 +18,8 @@ public class Lvl6_2_Seq3 : GameplaySequence {
 		if (!m_isActive)
 			return;
 
-		// Runs every frame while the counter stays failed, so message 12 and OnTimerOver repeat
-		// each frame.
+		// The level manager's OnTimerOver fails the step at once, which ends it, so message 12 and
+		// OnTimerOver are sent once.
 		if (txtCounter.isFailed) 
 		{
 			tutMgr.AddMessage(12);

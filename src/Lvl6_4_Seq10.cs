@@ -80,8 +80,8 @@ public class Lvl6_4_Seq10 : GameplaySequence
 	}
 
 	/// <summary>
-	/// Only an object tagged "car" counts. Each entry starts its own timer, so several entries can
-	/// report success more than once.
+	/// Only an object tagged "car" counts. Each entry starts its own timer; the first to run out
+	/// reports success, and ending the step (SequenceDestroy) stops the other timers.
 	/// </summary>
 	public override void OnSequenceTriggerEnter(int a_triggerId, Collider a_collider)
 	{

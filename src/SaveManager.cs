@@ -29,13 +29,13 @@ public class SaveManager : MonoBehaviour
         {
             SaveSerializeCache.Instance.Serialize(_gsFinalSaveData, m_fullPathFileName);
             Utilities.Assert("StartSaveRequest in Final GSSaveData SaveManager............ gggggggggggggg : " + _gsFinalSaveData.Count());
-            // m_isBusy is cleared only on success; if serialization throws, it stays set and
-            // StartSaveRequest keeps returning false.
             m_isBusy = false;
         }
         catch (Exception e)
         {
             Debug.Log("SaveManager Exception : " + e.Message);
+            // A failed write frees the manager too; the next save writes the whole list again.
+            m_isBusy = false;
         }
     }
 

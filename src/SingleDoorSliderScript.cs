@@ -23,7 +23,7 @@ public class SingleDoorSliderScript : MonoBehaviour {
 	private Vector3 initPos;
 	private Vector3 finalPos;
 	
-	private bool canSlide = true;
+	private bool canSlide = false;
 	
 	// Use this for initialization
 	void Start () {
@@ -35,8 +35,7 @@ public class SingleDoorSliderScript : MonoBehaviour {
 		if(!canSlide)return;
 			
 		Vector3 currPos = door.transform.localPosition;
-		// Before the first open, initPos is the zero vector, so the door moves whenever its local
-		// position is within range of the origin.
+		// The door stays put until the first open sets initPos and canSlide.
 		if(Vector3.Distance(currPos,initPos) < doorSlideDistance)
 		{
 			Debug.Log("Moving");
@@ -61,6 +60,7 @@ public class SingleDoorSliderScript : MonoBehaviour {
 		// movingLeft is never set to true, so every open uses moveLeft = false.
 		moveLeft = movingLeft;
 		initPos = door.transform.localPosition;
+		canSlide = true;
 		audio.Play();
 	}
 	

@@ -64,8 +64,7 @@ public abstract class UIPage : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Back opens the page again but calls Disabled, not Enabled; subclasses relying on Enabled are
-	/// not told.
+	/// Back opens the page again and calls Enabled, as ShowPage does.
 	/// </summary>
 	public void Back() {
 		PlayBack();
@@ -73,7 +72,7 @@ public abstract class UIPage : MonoBehaviour {
 		isShown = true;
 		isClicked = false;
 		
-		Disabled();
+		Enabled();
 	}
 	
 	public void Return() {

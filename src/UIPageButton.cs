@@ -43,11 +43,13 @@ public class UIPageButton : MonoBehaviour {
         // Setup animations if they're enabled
 		if (m_playAnim)
         {
-            // An object without an Idle state is logged, but the next line still uses the state.
+            // An object without an Idle state is logged and its button fires without animation.
             m_idleAnim = animation["Idle"]; // idle state
             if (m_idleAnim == null)
             {
                 Debug.Log("err : " + gameObject);
+                m_playAnim = false;
+                return;
             }
             m_idleAnim.wrapMode = WrapMode.Loop;
             m_idleAnim.time = 0.0f;

@@ -280,4 +280,24 @@ public class PrisonTests
 		Assert.Equal(1, ((ObjectStatusMap)save.m_levelData.m_seqData.GetData("prisonObjects")).red);
 		Assert.Equal(new[] { 1 }, ((CCTV_StatusMap)save.m_levelData.m_seqData.GetData("prisonCams")).camList);
 	}
+
+	[Fact]
+	public void ASlideDoorStaysShutUntilOpenedAtItsTriggerThenSlidesItsDistance()
+	{
+		MoveToPrison();
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level is LevelManager_6_3 && TestGame.Level.m_gameplayMgr.currentSequenceId == 3, 5f));
+		SingleDoorSliderScript slider = new GameObject("SlideDoor").AddComponent<SingleDoorSliderScript>();
+		slider.gameObject.AddComponent<AudioSource>();
+		slider.door = ExampleScenes.Child(slider.gameObject, "Door");
+		SlideDoorTrigger trigger = new GameObject("SlideDoorTrigger").AddComponent<SlideDoorTrigger>();
+		trigger.door = slider;
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(Vector3.zero, slider.door.transform.localPosition);
+		EngineHost.TriggerEnter(trigger.gameObject, s_player.collider);
+		EngineHost.SetButton("Turret", true);
+		EngineHost.RunFrames(1);
+		EngineHost.SetButton("Turret", false);
+		EngineHost.RunSeconds(1.5f);
+		Assert.InRange(slider.door.transform.localPosition.x, -1.25f, -1.2f);
+	}
 }

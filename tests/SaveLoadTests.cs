@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -16,6 +17,19 @@ public class SaveLoadTests
 		SaveData save = Assert.Single(fresh.StartLoadRequest()._listGameSaveData);
 		Assert.Equal("Game1", save.m_levelName);
 		Assert.Equal(2, save.m_levelData.m_SequenceId);
+	}
+
+	[Fact]
+	public void ASaveThatFailsToWriteLeavesTheNextSaveFreeToWrite()
+	{
+		GameLevel level = TestGame.BootIntoGame1();
+		string file = Path.Combine(TestGame.SaveFolder, "Don2SaveFile.txt");
+		Directory.CreateDirectory(file);
+		Assert.True(EngineHost.RunUntil(() => level.m_gameplayMgr.currentSequenceId == 2, 5f));
+		Directory.Delete(file);
+		level.OnRestartCheckpoint();
+		Assert.True(EngineHost.RunUntil(() => TestGame.Level != level && TestGame.Level?.m_gameplayMgr.currentSequenceId == 2, 6f));
+		Assert.True(File.Exists(file));
 	}
 
 	[Fact]
