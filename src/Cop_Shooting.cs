@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -31,56 +30,53 @@ public class Cop_Shooting : MonoBehaviour
 
 	private void Start()
 	{
-		this.m_isActive = false;
-		this.thugAnimation["Thug_DriveBazookaShoot_02"].layer = 1;
-		this.thugAnimation["Thug_DriveBazookaShoot_02"].wrapMode = WrapMode.Once;
+		m_isActive = false;
+		thugAnimation["Thug_DriveBazookaShoot_02"].layer = 1;
+		thugAnimation["Thug_DriveBazookaShoot_02"].wrapMode = WrapMode.Once;
 	}
 
 	private void Update()
 	{
 		// The player car is re-read every frame from the parent of the follow target, so a change
 		// of target also changes the shooting target.
-		this.PlayerCar = this.aiFollowCop.target[0].transform.parent;
-		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.deltaTime;
-		Vector3 b2 = b + this.PlayerCar.position;
-		Vector3 vector = b2 - this.spawnPoint.position;
-		float num = UnityEngine.Random.Range(-1f, 1f);
-		float num2 = num * 0.5f;
+		PlayerCar = aiFollowCop.target[0].transform.parent;
+		Vector3 shotDirection = PlayerCar.rigidbody.velocity * Time.deltaTime + PlayerCar.position - spawnPoint.position;
+		float spread = Random.Range(-1f, 1f) * 0.5f;
 		// The random spread of up to 0.5 degrees is turned into radians, e.g. 1 * 0.5 *
-		// 0.0174532924 is about 0.0087.
-		num2 *= 0.0174532924f;
-		this.spawnPoint.transform.LookAt(this.PlayerCar);
-		Vector3 forward = this.spawnPoint.transform.forward;
-		float x = forward.x * Mathf.Cos(num2) - forward.y * Mathf.Sin(num2);
-		float y = forward.y * Mathf.Cos(num2) + forward.x * Mathf.Sin(num2);
+		// Mathf.Deg2Rad is about 0.0087.
+		spread *= Mathf.Deg2Rad;
+		spawnPoint.transform.LookAt(PlayerCar);
+		Vector3 forward = spawnPoint.transform.forward;
+		float x = forward.x * Mathf.Cos(spread) - forward.y * Mathf.Sin(spread);
+		float y = forward.y * Mathf.Cos(spread) + forward.x * Mathf.Sin(spread);
 		forward.x = x;
 		forward.y = y;
-		float z = forward.z * Mathf.Cos(num2) - forward.x * Mathf.Sin(num2);
-		x = forward.z * Mathf.Sin(num2) + forward.x * Mathf.Cos(num2);
+		float z = forward.z * Mathf.Cos(spread) - forward.x * Mathf.Sin(spread);
+		x = forward.z * Mathf.Sin(spread) + forward.x * Mathf.Cos(spread);
 		forward.z = z;
 		forward.x = x;
-		if (this.projectile != null)
+		if (projectile != null)
 		{
 			// A shot happens at most once every 0.2 seconds, and only after EscapeCop has set
 			// m_isActive.
-			if (Time.time > this.delay && this.m_isActive)
+			if (Time.time > delay && m_isActive)
 			{
 				// The shot goes along the spawn point's forward direction after LookAt, not along
 				// the computed lead vector or the spread vector.
-				vector = this.spawnPoint.forward;
-				this.delay = Time.time + 0.2f;
-				this.thugAnimation.Play("Thug_DriveBazookaShoot_02");
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.projectile, this.spawnPoint.position, this.spawnPoint.transform.rotation);
+				shotDirection = spawnPoint.forward;
+				delay = Time.time + 0.2f;
+				thugAnimation.Play("Thug_DriveBazookaShoot_02");
+				GameObject bullet = (GameObject)Instantiate(projectile, spawnPoint.position, spawnPoint.transform.rotation);
 				// The bullet receives its velocity through FireBullet, and DontRequireReceiver
 				// keeps a prefab without that method from logging an error.
-				gameObject.SendMessage("FireBullet", vector * this.m_BulletSpeed, SendMessageOptions.DontRequireReceiver);
+				bullet.SendMessage("FireBullet", shotDirection * m_BulletSpeed, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		// This raycast only writes log output; it does not change whether or where the cop shoots.
-		RaycastHit hit = default(RaycastHit);
-		if (Physics.Raycast(this.spawnPoint.position, vector, out hit, 30f, this.collidableLayers))
+		RaycastHit hit;
+		if (Physics.Raycast(spawnPoint.position, shotDirection, out hit, 30f, collidableLayers))
 		{
-			if (hit.collider.transform == this.PlayerCar)
+			if (hit.collider.transform == PlayerCar)
 			{
 				Debug.Log("RPG hit the PlayerCar");
 			}
