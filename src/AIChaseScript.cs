@@ -80,21 +80,21 @@ public class AIChaseScript : MonoBehaviour {
 		//Skip to the first point in the path which is closer to the AI (spider) than our start position is
 
 		float bestDist = float.PositiveInfinity;
-		int num = 0;
+		int segmentsPastNearest = 0;
 
 		// This finds the segment nearest the car and aims at its far end, so the car does not turn
 		// back to the first waypoint. The search stops after 8 segments in a row that come no nearer.
 		for (int j=0;j<path.Length-1;j++) {					
 			float dist = Pathfinding.Mathfx.DistancePointSegmentStrict (path[j],path[j+1],tr.position);
 			if (dist < bestDist) {
-				num = 0;
+				segmentsPastNearest = 0;
 				bestDist = dist;
 				pathIndex = j+1;
 			} else {
-				if (num > 6) {
+				if (segmentsPastNearest > 6) {
 					break;
 				}
-				num++;
+				segmentsPastNearest++;
 			}
 		}
 	}

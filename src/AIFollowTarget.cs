@@ -77,19 +77,19 @@ public class AIFollowTarget : MonoBehaviour {
 		//Skip to the first point in the path which is closer to the AI (spider) than our start position is
 
 		float bestDist = float.PositiveInfinity;
-		int num = 0;
+		int segmentsPastNearest = 0;
 
 		for (int j=0;j<path.Length-1;j++) {					
 			float dist = Pathfinding.Mathfx.DistancePointSegmentStrict (path[j],path[j+1],tr.position);
 			if (dist < bestDist) {
-				num = 0;
+				segmentsPastNearest = 0;
 				bestDist = dist;
 				pathIndex = j+1;
 			} else {
-				if (num > 6) {
+				if (segmentsPastNearest > 6) {
 					break;
 				}
-				num++;
+				segmentsPastNearest++;
 			}
 		}
 	}
@@ -190,10 +190,10 @@ public class AIFollowTarget : MonoBehaviour {
 			dir.y = tr.position.y;
 		}
 		
-		Vector3 dir1 = dir - tr.position;
+		Vector3 toWaypoint = dir - tr.position;
 		// The car turns toward the waypoint step by step, and pitch and roll are then cleared so
 		// it stays upright.
-		tr.rotation = Quaternion.Slerp(tr.rotation, Quaternion.LookRotation (dir1),rotationSpeed * Time.deltaTime);
+		tr.rotation = Quaternion.Slerp(tr.rotation, Quaternion.LookRotation (toWaypoint),rotationSpeed * Time.deltaTime);
 
 		tr.eulerAngles = new Vector3(0,tr.eulerAngles.y,0);
 		// Any yaw over 90 degrees, with the range 0..360, selects the low speed of 5.
@@ -210,7 +210,7 @@ public class AIFollowTarget : MonoBehaviour {
 		velocity *= speed;
 		// Speed is scaled by how far the waypoint lies ahead, and nothing is moving backward. The
 		// result is not applied to any body.
-		velocity *= Mathf.Clamp01 (Vector3.Dot (dir1,tr.forward));
+		velocity *= Mathf.Clamp01 (Vector3.Dot (toWaypoint,tr.forward));
 		
 	}
 }

@@ -134,19 +134,19 @@ public class AIFollowThug : MonoBehaviour {
 		//Skip to the first point in the path which is closer to the AI (spider) than our start position is
 		
 		float bestDist = float.PositiveInfinity;
-		int num = 0;
+		int segmentsPastNearest = 0;
 		
 		for (int j=0;j<path.Length-1;j++) {					
 			float dist = Pathfinding.Mathfx.DistancePointSegmentStrict (path[j],path[j+1],tr.position);
 			if (dist < bestDist) {
-				num = 0;
+				segmentsPastNearest = 0;
 				bestDist = dist;
 				pathIndex = j+1;
 			} else {
-				if (num > 6) {
+				if (segmentsPastNearest > 6) {
 					break;
 				}
-				num++;
+				segmentsPastNearest++;
 			}
 		}
 	}
@@ -254,11 +254,11 @@ public class AIFollowThug : MonoBehaviour {
 			dir.y = tr.position.y;
 		}
 	
-		Vector3 dir1 = dir - transform.position;
+		Vector3 toWaypoint = dir - transform.position;
 		
 		
 		// The turn to the current waypoint, in degrees.
-		tempAnglefirst = Vector3.Angle (dir1, transform.forward);
+		tempAnglefirst = Vector3.Angle (toWaypoint, transform.forward);
 
 		// The turn from the current waypoint to the next one, in degrees; it keeps its old value
 		// at the last waypoint.

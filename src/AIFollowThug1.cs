@@ -84,19 +84,19 @@ public class   AIFollowThug1 : MonoBehaviour {
 		//Skip to the first point in the path which is closer to the AI (spider) than our start position is
 		
 		float bestDist = float.PositiveInfinity;
-		int num = 0;
+		int segmentsPastNearest = 0;
 		
 		for (int j=0;j<path.Length-1;j++) {					
 			float dist = Pathfinding.Mathfx.DistancePointSegmentStrict (path[j],path[j+1],tr.position);
 			if (dist < bestDist) {
-				num = 0;
+				segmentsPastNearest = 0;
 				bestDist = dist;
 				pathIndex = j+1;
 			} else {
-				if (num > 6) {
+				if (segmentsPastNearest > 6) {
 					break;
 				}
-				num++;
+				segmentsPastNearest++;
 			}
 		}
 	}
