@@ -28,8 +28,7 @@ public class AI_Active_ManagerScript : MonoBehaviour {
 	private void EnableAllAI()
 	{
 		for(int i=0;i<EnableAI.Length;i++){
-			GameObject obj = EnableAI[i];
-			obj.SetActiveRecursively(true);
+			EnableAI[i].SetActiveRecursively(true);
 		}
 	}
 	
@@ -41,8 +40,7 @@ public class AI_Active_ManagerScript : MonoBehaviour {
 		{
 			if(DisableAI[i] != null)
 			{
-				GameObject obj = DisableAI[i];
-				obj.SetActiveRecursively(false);
+				DisableAI[i].SetActiveRecursively(false);
 			}
 		}
 	}

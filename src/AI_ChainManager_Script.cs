@@ -60,7 +60,7 @@ public class AI_ChainManager_Script : MonoBehaviour {
 		
 		currentAI =  (GameObject)Instantiate(AiReffList[randId],spawnPointList[randSpId].transform.position,spawnPointList[randSpId].transform.rotation);
 		// Each prefab needs an AIController component.
-		ac = (currentAI as GameObject).GetComponent("AIController") as AIController;
+		ac = currentAI.GetComponent("AIController") as AIController;
 		
 		ac.target = targetPoint;
 		ac.Player = player;

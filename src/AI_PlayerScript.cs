@@ -135,9 +135,9 @@ public class AI_PlayerScript : MonoBehaviour
 		/// <summary>
 		/// Only true starts braking; stopTime resets so the slowdown begins from full speed.
 		/// </summary>
-		public void GetTriggerEnters (bool flag)
+		public void GetTriggerEnters (bool entered)
 		{	
-			if (flag) 
+			if (entered) 
 			{
 				m_CollisionAhead = true;
 				stopTime = 0.0f;

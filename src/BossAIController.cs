@@ -592,13 +592,13 @@ public class BossAIController : MonoBehaviour {
 
 	private bool IsTargetAlive() 
 	{
-		bool a = false;
+		bool alive = false;
 		if( otherTargetPoint != null)
 		{
-			a = true;	
+			alive = true;	
 		}
 		
-		return a;
+		return alive;
 	}
 	
 	

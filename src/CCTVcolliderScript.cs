@@ -28,7 +28,7 @@ public class CCTVcolliderScript : MonoBehaviour
 	{
 		// The added component is stored for the one-time pan in OnTriggerEnter.
 		gameObject.AddComponent<CamMoveOnCaughtbyGuardScript>();
-		camComponent = gameObject.GetComponent<CamMoveOnCaughtbyGuardScript>() as CamMoveOnCaughtbyGuardScript;
+		camComponent = gameObject.GetComponent<CamMoveOnCaughtbyGuardScript>();
 		
 		if(camFocus != null)
 		{

@@ -15,7 +15,7 @@ public class CarManager : MonoBehaviour {
 	private Loops currentLoop;					//Local loop reference (WaypointHolders)
 	private GameObject carToSpawn;				//Current car to spawn(SUV,taxi,SupraCar)
 	//additional flag for AInextspawn 
-	private bool flag = false;
+	private bool spawnPending = false;
 	private bool m_Active;						//Determining if the car can be spawned (calculate angle between player n waypoint)
 
 	private float m_anglePlayerWaypoint;
@@ -39,23 +39,23 @@ public class CarManager : MonoBehaviour {
 			m_maxCars = m_spawnedCars.transform.childCount;
 						
 			//Additional flag to bypass the timer when AI die (only in level 2)
-			if (m_maxCars < 13 && flag == false && IsLevel4 == false) {
+			if (m_maxCars < 13 && spawnPending == false && IsLevel4 == false) {
 					Debug.Log("inside level 2");
 					delaytime = Time.time+8;
-					flag = true;
+					spawnPending = true;
 			  	}
 
-			if(m_maxCars < 24 && flag == false && IsLevel4 == true){
+			if(m_maxCars < 24 && spawnPending == false && IsLevel4 == true){
 					Debug.Log("inside level 4");
 					delaytime = Time.time+4;
-					flag = true;
+					spawnPending = true;
 				}
 			
 			//Determine when to call the next cars
-		if (flag && Time.time > delaytime) 
+		if (spawnPending && Time.time > delaytime) 
 		{
 				StartCoroutine ("CalculatePlayerDistance");
-				flag = false;
+				spawnPending = false;
 		}
 	  }
 	}
@@ -105,7 +105,7 @@ public class CarManager : MonoBehaviour {
 								         }
 
 						}		
-						GameObject temp;
+						GameObject spawnedCar;
 						//push current index waypoint to current loop
 						AI_PlayerScript tempAI = carToSpawn.GetComponent<AI_PlayerScript>();
 						
@@ -114,9 +114,9 @@ public class CarManager : MonoBehaviour {
 						waypointList[tempIndex].position = new Vector3(waypointList[tempIndex].position.x,waypointList[tempIndex].position.y,waypointList[tempIndex].position.z);
 						//check if the spawn spot is safe ( no collider, once done, break
 						Collider[] hitColliders = Physics.OverlapSphere(waypointList[tempIndex].position, 5f);
-						foreach (Collider m in hitColliders)
+						foreach (Collider nearby in hitColliders)
 						{
-								if (m.gameObject.tag == "aiCar")
+								if (nearby.gameObject.tag == "aiCar")
 								{
 										return null;
 								}
@@ -125,11 +125,11 @@ public class CarManager : MonoBehaviour {
 						if (m_Active)
 						{
 								m_Active = false;
-								temp = (GameObject)Instantiate(carToSpawn, waypointList[tempIndex].position, waypointList[tempIndex].rotation);
+								spawnedCar = (GameObject)Instantiate(carToSpawn, waypointList[tempIndex].position, waypointList[tempIndex].rotation);
 							 
-								temp.transform.parent = m_spawnedCars.transform;
+								spawnedCar.transform.parent = m_spawnedCars.transform;
 								 
-								currentLoop.AddCar(temp);
+								currentLoop.AddCar(spawnedCar);
 
 						}
 						return null;
