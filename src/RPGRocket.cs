@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -27,52 +26,50 @@ public class RPGRocket : MonoBehaviour
 	{
 		// This assumes the level manager is a GameLevel, because the player is read from it only
 		// once, at start.
-		this.PlayerCar = (GameManager.levelManager as GameLevel).playerRef.transform;
-		this.thugAnimation["Thug_DriveBazookaShoot_02"].layer = 1;
-		this.thugAnimation["Thug_DriveBazookaShoot_02"].wrapMode = WrapMode.Once;
+		PlayerCar = (GameManager.levelManager as GameLevel).playerRef.transform;
+		thugAnimation["Thug_DriveBazookaShoot_02"].layer = 1;
+		thugAnimation["Thug_DriveBazookaShoot_02"].wrapMode = WrapMode.Once;
 	}
 
 	private void Update()
 	{
-		Vector3 b = this.PlayerCar.rigidbody.velocity * Time.deltaTime;
-		Vector3 b2 = b + this.PlayerCar.position;
-		Vector3 vector = b2 - this.spawnPoint.position;
-		float num = UnityEngine.Random.Range(-1f, 1f);
-		float num2 = num * 0.2f;
-		num2 *= 0.0174532924f;
-		this.spawnPoint.transform.LookAt(this.PlayerCar);
-		Vector3 forward = this.spawnPoint.transform.forward;
-		float x = forward.x * Mathf.Cos(num2) - forward.y * Mathf.Sin(num2);
-		float y = forward.y * Mathf.Cos(num2) + forward.x * Mathf.Sin(num2);
+		Vector3 leadPoint = PlayerCar.rigidbody.velocity * Time.deltaTime + PlayerCar.position;
+		Vector3 toLeadPoint = leadPoint - spawnPoint.position;
+		float spreadAngle = Random.Range(-1f, 1f) * 0.2f;
+		spreadAngle *= Mathf.Deg2Rad;
+		spawnPoint.transform.LookAt(PlayerCar);
+		Vector3 forward = spawnPoint.transform.forward;
+		float x = forward.x * Mathf.Cos(spreadAngle) - forward.y * Mathf.Sin(spreadAngle);
+		float y = forward.y * Mathf.Cos(spreadAngle) + forward.x * Mathf.Sin(spreadAngle);
 		forward.x = x;
 		forward.y = y;
 		// This second rotation uses the x already rotated above, so the spread is applied in
 		// sequence, not at the same time.
-		float z = forward.z * Mathf.Cos(num2) - forward.x * Mathf.Sin(num2);
-		x = forward.z * Mathf.Sin(num2) + forward.x * Mathf.Cos(num2);
+		float z = forward.z * Mathf.Cos(spreadAngle) - forward.x * Mathf.Sin(spreadAngle);
+		x = forward.z * Mathf.Sin(spreadAngle) + forward.x * Mathf.Cos(spreadAngle);
 		forward.z = z;
 		forward.x = x;
 		// delay is public, so a value set in the inspector holds back the first shot until
 		// Time.time passes it.
-		if (this.projectile != null && Time.time > this.delay)
+		if (projectile != null && Time.time > delay)
 		{
-			this.delay = Time.time + 2f;
-			this.thugAnimation.Play("Thug_DriveBazookaShoot_02");
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.projectile, this.spawnPoint.position, this.spawnPoint.transform.rotation);
-			if (this.projectileForce > 0f)
+			delay = Time.time + 2f;
+			thugAnimation.Play("Thug_DriveBazookaShoot_02");
+			GameObject rocket = (GameObject)Instantiate(projectile, spawnPoint.position, spawnPoint.transform.rotation);
+			if (projectileForce > 0f)
 			{
-				gameObject.rigidbody.AddForce(forward * this.projectileForce);
+				rocket.rigidbody.AddForce(forward * projectileForce);
 			}
 			// projectileLifetime is -1, so the rocket is never destroyed by time here.
-			if (this.projectileLifetime > 0f)
+			if (projectileLifetime > 0f)
 			{
-				UnityEngine.Object.Destroy(gameObject, this.projectileLifetime);
+				Destroy(rocket, projectileLifetime);
 			}
 		}
-		RaycastHit hit = default(RaycastHit);
-		if (Physics.Raycast(this.spawnPoint.position, vector, out hit, 30f, this.collidableLayers))
+		RaycastHit hit;
+		if (Physics.Raycast(spawnPoint.position, toLeadPoint, out hit, 30f, collidableLayers))
 		{
-			if (hit.collider.transform == this.PlayerCar)
+			if (hit.collider.transform == PlayerCar)
 			{
 				Debug.Log("RPG hit the PlayerCar");
 			}

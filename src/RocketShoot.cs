@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class RocketShoot : MonoBehaviour
@@ -9,13 +8,13 @@ public class RocketShoot : MonoBehaviour
 
 	public Transform SpawnPoint2;
 
-	private GameObject m_Object;
+	private GameObject m_shooter;
 
 	private Transform m_player;
 
 	private void Start()
 	{
-		this.m_player = (GameManager.levelManager as GameLevel).playerRef.transform;
+		m_player = (GameManager.levelManager as GameLevel).playerRef.transform;
 	}
 
 	/// <summary>
@@ -24,21 +23,21 @@ public class RocketShoot : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider collision)
 	{
-		UnityEngine.Object.Destroy(this.m_Object);
-		float num = Vector3.Distance(this.m_player.position, this.SpawnPoint2.position);
-		float num2 = Vector3.Distance(this.m_player.position, this.SpawnPoint1.position);
-		if (num > num2)
+		Destroy(m_shooter);
+		float distanceToSpawn2 = Vector3.Distance(m_player.position, SpawnPoint2.position);
+		float distanceToSpawn1 = Vector3.Distance(m_player.position, SpawnPoint1.position);
+		if (distanceToSpawn2 > distanceToSpawn1)
 		{
-			this.m_Object = (GameObject)UnityEngine.Object.Instantiate(this.CopShoot, this.SpawnPoint2.position, this.SpawnPoint2.rotation);
+			m_shooter = (GameObject)Instantiate(CopShoot, SpawnPoint2.position, SpawnPoint2.rotation);
 		}
 		else
 		{
-			this.m_Object = (GameObject)UnityEngine.Object.Instantiate(this.CopShoot, this.SpawnPoint1.position, this.SpawnPoint1.rotation);
+			m_shooter = (GameObject)Instantiate(CopShoot, SpawnPoint1.position, SpawnPoint1.rotation);
 		}
 	}
 
 	public void OnTriggerExit(Collider collision)
 	{
-		UnityEngine.Object.Destroy(this.m_Object);
+		Destroy(m_shooter);
 	}
 }

@@ -8,6 +8,6 @@ public class ShootingTramInitialize : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		base.gameObject.SetActiveRecursively(false);
+		gameObject.SetActiveRecursively(false);
 	}
 }
