@@ -45,7 +45,7 @@ public class PauseUIPageController : UIPageController {
 		}
 	}
 	
-	public void DisplayPages(GameObject a_controls, bool m_end = false) {
+	public void DisplayPages(GameObject a_controls, bool a_end = false) {
 		foreach(Renderer renderer in childrenRenderers) {
 			renderer.enabled = true;
 		}
@@ -55,9 +55,9 @@ public class PauseUIPageController : UIPageController {
 		Debug.Log("Pause button disabled");
 		// The base call switches every page object back on, so the buttons are hidden and laid out after it.
 		base.DisplayPages(a_controls);
-		// With m_end set, Resume is hidden because the game cannot go on.
-		m_resumeButton.SetActiveRecursively(!m_end);
-		if(m_end) {
+		// With a_end set, Resume is hidden because the game cannot go on.
+		m_resumeButton.SetActiveRecursively(!a_end);
+		if(a_end) {
 			handleDeadPlayer();
 		}
 		checkForCheckpoint();

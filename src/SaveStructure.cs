@@ -134,20 +134,20 @@ public class WTransform
 		_scale = new Vector();
 	}
 
-	public WTransform(Transform obj)
+	public WTransform(Transform source)
 	{
-		_position = new Vector(obj.localPosition.x, obj.localPosition.y, obj.localPosition.z);
+		_position = new Vector(source.localPosition.x, source.localPosition.y, source.localPosition.z);
 		// Stores the raw quaternion components, not Euler angles.
-		_rotation = new Vector(obj.localRotation.x, obj.localRotation.y, obj.localRotation.z, obj.localRotation.w);
-		_scale = new Vector(obj.localScale.x, obj.localScale.y, obj.localScale.z);
+		_rotation = new Vector(source.localRotation.x, source.localRotation.y, source.localRotation.z, source.localRotation.w);
+		_scale = new Vector(source.localScale.x, source.localScale.y, source.localScale.z);
 
 	}
 
-	public WTransform(GameObject obj)
+	public WTransform(GameObject source)
 	{
-		_position = new Vector(obj.transform.localPosition.x, obj.transform.localPosition.y, obj.transform.localPosition.z);
-		_rotation = new Vector(obj.transform.localRotation.x, obj.transform.localRotation.y, obj.transform.localRotation.z, obj.transform.localRotation.w);
-		_scale = new Vector(obj.transform.localScale.x, obj.transform.localScale.y, obj.transform.localScale.z);
+		_position = new Vector(source.transform.localPosition.x, source.transform.localPosition.y, source.transform.localPosition.z);
+		_rotation = new Vector(source.transform.localRotation.x, source.transform.localRotation.y, source.transform.localRotation.z, source.transform.localRotation.w);
+		_scale = new Vector(source.transform.localScale.x, source.transform.localScale.y, source.transform.localScale.z);
 
 	}
 

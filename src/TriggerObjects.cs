@@ -26,10 +26,10 @@ public class TriggerObjects : MonoBehaviour
 		m_CurrentObject = m_colliderObjects[m_triggerCount];
 		// All objects are switched off before the current one is switched on; reversing the order
 		// would leave it inactive.
-		foreach(ColliderObject m_Object in m_colliderObjects)
+		foreach(ColliderObject colliderObject in m_colliderObjects)
 		{
-			m_Object.m_State = TriggerState.INACTIVE ;
-			m_Object.c_object.SetActiveRecursively(false);
+			colliderObject.m_State = TriggerState.INACTIVE ;
+			colliderObject.c_object.SetActiveRecursively(false);
 		}
 		
 		m_CurrentObject.c_object.SetActiveRecursively(true);
