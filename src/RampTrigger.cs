@@ -30,13 +30,13 @@ public class RampTrigger : MonoBehaviour
             onTrigger = true;
 			if(showCameraEffect)
 			{
-				FollowTargetCameraProvider m_FollowCamera = CameraController.gameCamera.gameObject.AddComponent<FollowTargetCameraProvider>();
+				FollowTargetCameraProvider followCamera = CameraController.gameCamera.gameObject.AddComponent<FollowTargetCameraProvider>();
 				
-				GameLevel m_level = GameManager.levelManager as GameLevel;
-				m_FollowCamera.m_playerTransform = m_level.playerRef.transform;
-				m_FollowCamera.m_time = 3.0f;
-				m_FollowCamera.m_camPosition = camPosition;
-				ProviderController.providerControl.RequestChangeCameraProvider(m_FollowCamera);
+				GameLevel level = GameManager.levelManager as GameLevel;
+				followCamera.m_playerTransform = level.playerRef.transform;
+				followCamera.m_time = 3.0f;
+				followCamera.m_camPosition = camPosition;
+				ProviderController.providerControl.RequestChangeCameraProvider(followCamera);
 			}
 		}
 	}

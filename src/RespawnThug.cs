@@ -53,12 +53,12 @@ public class RespawnThug : MonoBehaviour {
 
             if (showCameraEffect)
             {
-                FollowTargetCameraProvider m_camProvider = CameraController.gameCamera.gameObject.AddComponent<FollowTargetCameraProvider>();
-                m_camProvider.m_playerTransform = ThugCar.transform;
+                FollowTargetCameraProvider camProvider = CameraController.gameCamera.gameObject.AddComponent<FollowTargetCameraProvider>();
+                camProvider.m_playerTransform = ThugCar.transform;
 
-                m_camProvider.m_time = 2;
-                m_camProvider.m_camPosition = camPosition;
-                ProviderController.providerControl.RequestChangeCameraProvider(m_camProvider);
+                camProvider.m_time = 2;
+                camProvider.m_camPosition = camPosition;
+                ProviderController.providerControl.RequestChangeCameraProvider(camProvider);
             }
 		}
 	}

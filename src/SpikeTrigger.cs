@@ -7,8 +7,8 @@ public class SpikeTrigger : MonoBehaviour
 	{
 		// Braking goes to the level's player car, not the collider, whichever "car"-tagged object
 		// entered.
-		GameLevel m_level = GameManager.levelManager as GameLevel;
-		player = m_level.playerRef;
+		GameLevel level = GameManager.levelManager as GameLevel;
+		player = level.playerRef;
 	}
 	
 	// When player's car is within spike trigger car is slowed . 

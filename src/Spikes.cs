@@ -15,8 +15,8 @@ public class Spikes : MonoBehaviour
 	GameObject m_player;
 	void Start () 
 	{
-		GameLevel m_level = GameManager.levelManager as GameLevel ;
-		m_player = m_level.playerRef;
+		GameLevel level = GameManager.levelManager as GameLevel ;
+		m_player = level.playerRef;
 	}
 	
 	void OnTriggerEnter(Collider collider)
