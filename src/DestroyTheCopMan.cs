@@ -9,6 +9,6 @@ public class DestroyTheCopMan : MonoBehaviour
 	/// </summary>
 	private void OnTriggerExit(Collider a_collider)
 	{
-		UnityEngine.Object.Destroy(base.transform.parent.gameObject);
+		Destroy(transform.parent.gameObject);
 	}
 }

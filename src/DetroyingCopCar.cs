@@ -18,6 +18,6 @@ public class DetroyingCopCar : MonoBehaviour
 		// trigger.
 		this.aRpg.gameObject.SetActiveRecursively(true);
 		this.aRpg.m_target.gameObject.active = true;
-		this.aRpg.m_target.transform.rotation = base.transform.rotation;
+		this.aRpg.m_target.transform.rotation = transform.rotation;
 	}
 }

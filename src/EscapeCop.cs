@@ -15,13 +15,13 @@ public class EscapeCop : MonoBehaviour
 	/// </summary>
 	private void OnTriggerExit(Collider collision)
 	{
-		UnityEngine.Object.Destroy(this.m_CopCar);
+		Destroy(this.m_CopCar);
 	}
 
 	private void OnTriggerEnter(Collider collision)
 	{
 		this.aiFollowCop._isActive = true;
-		base.StartCoroutine(this.Wait());
+		StartCoroutine(this.Wait());
 	}
 
 	/// <summary>
@@ -33,6 +33,5 @@ public class EscapeCop : MonoBehaviour
 		yield return new WaitForSeconds(8f);
 		this.aiFollowCop._isActive = false;
 		this.cShooting.m_isActive = true;
-		yield break;
 	}
 }

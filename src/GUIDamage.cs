@@ -154,7 +154,7 @@ public class GUIDamage:MonoBehaviour
 			{
 				tutMgr.AddMessage(15);
 				
-				UnityEngine.Debug.Log("busted");
+				Debug.Log("busted");
 				tutMgr.AddMessage(12);
 				GameManager.levelManager.SendMessage("OnCarBusted", SendMessageOptions.RequireReceiver);
 			

@@ -23,7 +23,7 @@ public class GeneralCollision : MonoBehaviour
 		if (collision.contacts[0].otherCollider.gameObject.tag == "car")
 		{
 			Debug.Log("Hit somthing inside GeneralCollision");
-			HypeSoundManager.PlayAndDestroy(this.audioClip, base.transform);
+			HypeSoundManager.PlayAndDestroy(this.audioClip, transform);
 		}
 	}
 }
