@@ -88,7 +88,7 @@ public class Lvl6_4_Seq10 : GameplaySequence
 		if (a_collider.gameObject.tag == "car")
 		{
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
-			base.StartCoroutine(this.EndInTime(this.m_endWait));
+			StartCoroutine(this.EndInTime(this.m_endWait));
 		}
 	}
 
@@ -100,13 +100,11 @@ public class Lvl6_4_Seq10 : GameplaySequence
 	{
 		yield return new WaitForSeconds(time);
 		this.m_gmpyManager.SequenceResult(true);
-		yield break;
 	}
 
 	public override SequenceData getSaveData()
 	{
-		SequenceData saveData = base.getSaveData();
-		return saveData;
+		return base.getSaveData();
 	}
 
 	public override bool setLoadData(LevelData a_loadData)

@@ -73,8 +73,8 @@ public class Lvl6_4_Seq3 : GameplaySequence
 			return;
 		}
 		base.OnSequenceTriggerEnter(a_triggerId, a_collider);
-		UnityEngine.Object.Destroy(this._PickupObject.gameObject);
-		UnityEngine.Object.Destroy(this.txtCounter.gameObject);
+		Destroy(this._PickupObject.gameObject);
+		Destroy(this.txtCounter.gameObject);
 		this.m_gmpyManager.SequenceResult(true);
 	}
 
@@ -90,8 +90,7 @@ public class Lvl6_4_Seq3 : GameplaySequence
 
 	public override SequenceData getSaveData()
 	{
-		SequenceData saveData = base.getSaveData();
-		return saveData;
+		return base.getSaveData();
 	}
 
 	public override bool setLoadData(LevelData a_loadData)

@@ -68,11 +68,11 @@ public class Lvl6_4_Seq5 : GameplaySequence
 			// lines below, so either entry removes both.
 			if (a_triggerId == 0)
 			{
-				UnityEngine.Object.Destroy(this.Trigger1);
+				Destroy(this.Trigger1);
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(this.Trigger0);
+				Destroy(this.Trigger0);
 			}
 			// The chase begins here: the followers turn on and the rigidbodies stop being
 			// kinematic so physics moves the cars.
@@ -80,9 +80,9 @@ public class Lvl6_4_Seq5 : GameplaySequence
 			this.aiFollowCop2._isActive = true;
 			this.CopCar1.rigidbody.isKinematic = false;
 			this.CopCar2.rigidbody.isKinematic = false;
-			UnityEngine.Object.Destroy(this.Trigger0);
-			UnityEngine.Object.Destroy(this.Trigger1);
-			UnityEngine.Object.Destroy(this._PickupObject.gameObject);
+			Destroy(this.Trigger0);
+			Destroy(this.Trigger1);
+			Destroy(this._PickupObject.gameObject);
 			this.m_gmpyManager.SequenceResult(true);
 		}
 	}
@@ -99,8 +99,7 @@ public class Lvl6_4_Seq5 : GameplaySequence
 
 	public override SequenceData getSaveData()
 	{
-		SequenceData saveData = base.getSaveData();
-		return saveData;
+		return base.getSaveData();
 	}
 
 	public override bool setLoadData(LevelData a_loadData)

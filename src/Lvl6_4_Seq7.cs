@@ -88,9 +88,9 @@ public class Lvl6_4_Seq7 : GameplaySequence
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
 			// The two original cops and EvadeCops are destroyed, the waypoints come back, and the
 			// step succeeds. The added cops are left in place.
-			UnityEngine.Object.Destroy(this.CopCar1);
-			UnityEngine.Object.Destroy(this.CopCar2);
-			UnityEngine.Object.Destroy(this.EvadeCops);
+			Destroy(this.CopCar1);
+			Destroy(this.CopCar2);
+			Destroy(this.EvadeCops);
 			this.Waypoints.SetActiveRecursively(true);
 			this.m_gmpyManager.SequenceResult(true);
 		}
@@ -108,8 +108,7 @@ public class Lvl6_4_Seq7 : GameplaySequence
 
 	public override SequenceData getSaveData()
 	{
-		SequenceData saveData = base.getSaveData();
-		return saveData;
+		return base.getSaveData();
 	}
 
 	public override bool setLoadData(LevelData a_loadData)

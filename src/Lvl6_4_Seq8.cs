@@ -47,7 +47,7 @@ public class Lvl6_4_Seq8 : GameplaySequence
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
 			// The pickup is destroyed before success is reported, so its marker target is gone
 			// when the next step starts.
-			UnityEngine.Object.Destroy(this._PickupObject.gameObject);
+			Destroy(this._PickupObject.gameObject);
 			this.m_gmpyManager.SequenceResult(true);
 		}
 	}
@@ -64,8 +64,7 @@ public class Lvl6_4_Seq8 : GameplaySequence
 
 	public override SequenceData getSaveData()
 	{
-		SequenceData saveData = base.getSaveData();
-		return saveData;
+		return base.getSaveData();
 	}
 
 	public override bool setLoadData(LevelData a_loadData)
