@@ -15,10 +15,10 @@ public class GlowScript : MonoBehaviour {
 		// Needs a camera assigned; without one the material matrix is never set.
 		if(cam)
 		{
-			Matrix4x4 inverse = cam.cameraToWorldMatrix;
+			Matrix4x4 cameraToWorld = cam.cameraToWorldMatrix;
 			// Passes the world-to-camera matrix (inverse of camera-to-world) to the shared
 			// material, so every renderer using that material sees it.
-			renderer.sharedMaterial.SetMatrix("ViewIXf", inverse.inverse);	
+			renderer.sharedMaterial.SetMatrix("ViewIXf", cameraToWorld.inverse);	
 		}
 	}
 }

@@ -382,14 +382,14 @@ public class HypeSoundManager : MonoBehaviour {
 	/// Each call makes its own GameObject; playback and clean-up belong to PlaySoundAndDestroy.
 	/// </summary>
 	public static void PlayAndDestroy(AudioSource a_audioSource, string a_clipPath) {
-		GameObject scr = new GameObject("PlayAndDestroySoundClip");
-		PlaySoundAndDestroy psad = scr.AddComponent<PlaySoundAndDestroy>();
+		GameObject soundObject = new GameObject("PlayAndDestroySoundClip");
+		PlaySoundAndDestroy psad = soundObject.AddComponent<PlaySoundAndDestroy>();
 		psad.Initialize(a_audioSource, a_clipPath);
 	}
 
 	public static void PlayAndDestroy(AudioClip a_clip, Transform a_transform) {
-		GameObject scr = new GameObject("PlayAndDestroySoundClip");
-		PlaySoundAndDestroy psad = scr.AddComponent<PlaySoundAndDestroy>();
+		GameObject soundObject = new GameObject("PlayAndDestroySoundClip");
+		PlaySoundAndDestroy psad = soundObject.AddComponent<PlaySoundAndDestroy>();
 		psad.Initialize(a_clip, a_transform);
 	}
 	#endregion

@@ -7,25 +7,25 @@ public class LaserAlarmTriggerScript : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-        GameObject[] go = GameObject.FindGameObjectsWithTag("Player");
-        // Needs a Player-tagged object at start, else go[0] throws.
-        m_collider = go[0];
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        // Needs a Player-tagged object at start, else players[0] throws.
+        m_collider = players[0];
 	}
 
 	void OnTriggerEnter(Collider other)
 	{
         if (other.gameObject.tag == m_collider.gameObject.tag)
 		{
-			GameObject[] go = GameObject.FindGameObjectsWithTag("AlarmSystem");
+			GameObject[] alarms = GameObject.FindGameObjectsWithTag("AlarmSystem");
 			// Alarms are raised only once; later touches are ignored.
-			if(playerIsCaught == false && go.Length > 0)
+			if(playerIsCaught == false && alarms.Length > 0)
 			{
-				for(int i = 0; i < go.Length; i++)
+				for(int i = 0; i < alarms.Length; i++)
 				{
-					if(go[i] != null)
+					if(alarms[i] != null)
 					{
 						playerIsCaught = true;
-						go[i].SendMessage("RaiseAlarm", gameObject.transform.position, SendMessageOptions.DontRequireReceiver);
+						alarms[i].SendMessage("RaiseAlarm", gameObject.transform.position, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 			}

@@ -63,8 +63,8 @@ public class LevelData {
 
         foreach (string key in _keys)
         {
-            object obj = GetData(key);
-            if (obj != null && GetData(key).GetType() == typeof(Vector))
+            object value = GetData(key);
+            if (value != null && GetData(key).GetType() == typeof(Vector))
             {
                 _saveLevelDataList[key] = ConvertInVec3((Vector)GetData(key));
             }

@@ -16,13 +16,13 @@ public class Lvl6_2_Seq2 : GameplaySequence {
 		base.SequenceStart(a_seqData);
 
 		Debug.Log ("In-Game Cut-scene starts");
-		iTweenPathCameraProvider m_camProvider = CameraController.gameCamera.gameObject.AddComponent<iTweenPathCameraProvider>();
-		m_camProvider.m_path = startCamPath;
-		m_camProvider.m_easeType = iTween.EaseType.linear;
-		m_camProvider.m_lookTarget = (GameManager.levelManager as GameLevel).playerRef.transform;
-		m_camProvider.m_pathTime = m_timeTillEnd;
-		m_camProvider.m_onPathComplete = onCameraPathComplete;
-		ProviderController.providerControl.RequestChangeCameraProvider(m_camProvider);
+		iTweenPathCameraProvider camProvider = CameraController.gameCamera.gameObject.AddComponent<iTweenPathCameraProvider>();
+		camProvider.m_path = startCamPath;
+		camProvider.m_easeType = iTween.EaseType.linear;
+		camProvider.m_lookTarget = (GameManager.levelManager as GameLevel).playerRef.transform;
+		camProvider.m_pathTime = m_timeTillEnd;
+		camProvider.m_onPathComplete = onCameraPathComplete;
+		ProviderController.providerControl.RequestChangeCameraProvider(camProvider);
 
 		tutMgr.AddMessage(0);
 		tutMgr.AddMessage(1);

@@ -56,14 +56,14 @@ public class Lvl6_3_Seq5 : TPSGameplaySequence
     
     void ShowSomePath()
 	{
-		iTweenPathCameraProvider path = CameraController.gameCamera.gameObject.AddComponent<iTweenPathCameraProvider>();
-		path.m_lookTarget = m_camViewTarget;
-		path.m_path = m_path;
+		iTweenPathCameraProvider pathProvider = CameraController.gameCamera.gameObject.AddComponent<iTweenPathCameraProvider>();
+		pathProvider.m_lookTarget = m_camViewTarget;
+		pathProvider.m_path = m_path;
 		// The camera takes 10 seconds to travel the path, eased out cubically.
-		path.m_pathTime = 10.0f;
-		path.m_easeType = iTween.EaseType.easeOutCubic;
+		pathProvider.m_pathTime = 10.0f;
+		pathProvider.m_easeType = iTween.EaseType.easeOutCubic;
 		
-		ProviderController.providerControl.RequestChangeCameraProvider(path);
+		ProviderController.providerControl.RequestChangeCameraProvider(pathProvider);
 	}
 	
     ////////////Save/Load Data Functions//////////////////

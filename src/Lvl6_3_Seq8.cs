@@ -28,9 +28,9 @@ public class Lvl6_3_Seq8 : TPSGameplaySequence
             ObjectStatusMap dataCopy;
             // Object states are read from m_loadedData, not from a_seqData, so both must come from
             // the same checkpoint.
-            object obj = m_loadedData.GetData("prisonObjects");
-            if (obj != null) {
-                dataCopy = (ObjectStatusMap)obj;
+            object objects = m_loadedData.GetData("prisonObjects");
+            if (objects != null) {
+                dataCopy = (ObjectStatusMap)objects;
                 // Copy field by field into the scene's own ObjectStatusMap instead of swapping the
                 // reference.
                 objectList.red = dataCopy.red;
@@ -41,16 +41,16 @@ public class Lvl6_3_Seq8 : TPSGameplaySequence
             }
             
             //Set saved CCTV Cam Positions
-            CCTV_StatusMap dataCopy2;
+            CCTV_StatusMap camsCopy;
             object cam = m_loadedData.GetData("prisonCams"); 
             if (cam != null) {
-                dataCopy2 = ((CCTV_StatusMap)cam);
+                camsCopy = ((CCTV_StatusMap)cam);
                 // As in sequence 10, the saved cam list must be at least as long as
                 // camStatus.camList.
                 for (int i = 0; i < camManager.camStatus.camList.Length; i++) {
-                    Debug.Log("Recall Cam: " + i + " --> " + dataCopy2.camList[i]);
-                    camManager.CamList[i].camUniqueID = dataCopy2.camList[i];
-                    camManager.camStatus.camList[i] = dataCopy2.camList[i];
+                    Debug.Log("Recall Cam: " + i + " --> " + camsCopy.camList[i]);
+                    camManager.CamList[i].camUniqueID = camsCopy.camList[i];
+                    camManager.camStatus.camList[i] = camsCopy.camList[i];
                 }
             }
         }

@@ -46,9 +46,9 @@ public class Lvl6_6_Seq9 : TPSGameplaySequence
 		{
 				// The player position is saved on top of the base sequence data under the key
 				// "playerpos", so a reload can restore where the player stood.
-				SequenceData a = base.getSaveData ();
-				a.AddData ("playerpos", (GameManager.levelManager as GameLevel).playerRef.transform.position);
-				return a;
+				SequenceData seqData = base.getSaveData ();
+				seqData.AddData ("playerpos", (GameManager.levelManager as GameLevel).playerRef.transform.position);
+				return seqData;
 		}
 	
 		public override bool setLoadData (LevelData a_loadData)
