@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Camera mode added for a moment of slow motion: the game camera stands at m_camPosition looking at
+/// Camera mode for a moment of slow motion: the game camera stands at m_camPosition looking at
 /// m_playerTransform for m_time real seconds, then hands back to the default camera and removes
 /// itself.
 /// </summary>

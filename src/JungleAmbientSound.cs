@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class JungleAmbientSound : MonoBehaviour {
 
-	AudioSource m_as;
+	AudioSource m_audioSource;
 
 	void Start () {
 		// Stores the AudioSource on this object; nothing else in this class uses it.
-		m_as = gameObject.GetComponent<AudioSource>();
+		m_audioSource = gameObject.GetComponent<AudioSource>();
 	}
 
 	void Awake () {

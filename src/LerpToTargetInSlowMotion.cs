@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Camera mode added for a slow-motion reveal: time runs at m_slowScale while the game camera glides
+/// Camera mode for a slow-motion reveal: time runs at m_slowScale while the game camera glides
 /// to m_cameraTarget in m_pathTime real seconds, looking at m_lookTarget. Then time runs at its
 /// former scale, the default camera comes back and this mode removes itself.
 /// </summary>
