@@ -9,15 +9,15 @@ public class DetroyingCopCar : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.aRpg.gameObject.SetActiveRecursively(false);
+		aRpg.gameObject.SetActiveRecursively(false);
 	}
 
 	private void OnTriggerEnter(Collider collision)
 	{
 		// Turning the RPG on again also shows its target and turns it to face the same way as this
 		// trigger.
-		this.aRpg.gameObject.SetActiveRecursively(true);
-		this.aRpg.m_target.gameObject.active = true;
-		this.aRpg.m_target.transform.rotation = transform.rotation;
+		aRpg.gameObject.SetActiveRecursively(true);
+		aRpg.m_target.gameObject.active = true;
+		aRpg.m_target.transform.rotation = transform.rotation;
 	}
 }

@@ -15,13 +15,13 @@ public class EscapeCop : MonoBehaviour
 	/// </summary>
 	private void OnTriggerExit(Collider collision)
 	{
-		Destroy(this.m_CopCar);
+		Destroy(m_CopCar);
 	}
 
 	private void OnTriggerEnter(Collider collision)
 	{
-		this.aiFollowCop._isActive = true;
-		StartCoroutine(this.Wait());
+		aiFollowCop._isActive = true;
+		StartCoroutine(Wait());
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ public class EscapeCop : MonoBehaviour
 	private IEnumerator Wait()
 	{
 		yield return new WaitForSeconds(8f);
-		this.aiFollowCop._isActive = false;
-		this.cShooting.m_isActive = true;
+		aiFollowCop._isActive = false;
+		cShooting.m_isActive = true;
 	}
 }

@@ -12,8 +12,8 @@ public class GeneralCollision : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.soundManager = GameManager.levelManager.soundManager;
-		this.audioClip = (GameManager.levelManager as LevelManager_6_4).m_dustbins;
+		soundManager = GameManager.levelManager.soundManager;
+		audioClip = (GameManager.levelManager as LevelManager_6_4).m_dustbins;
 	}
 
 	private void OnCollisionEnter(Collision collision)
@@ -23,7 +23,7 @@ public class GeneralCollision : MonoBehaviour
 		if (collision.contacts[0].otherCollider.gameObject.tag == "car")
 		{
 			Debug.Log("Hit somthing inside GeneralCollision");
-			HypeSoundManager.PlayAndDestroy(this.audioClip, transform);
+			HypeSoundManager.PlayAndDestroy(audioClip, transform);
 		}
 	}
 }

@@ -20,45 +20,45 @@ public class Level2SoundOnProps : MonoBehaviour
 		Debug.Log("OnCollisionEnter - PropsAudio");
 		foreach (ContactPoint contactPoint in collision.contacts)
 		{
-			this.propObject = contactPoint.otherCollider.gameObject;
-			Debug.Log("propObject :" + this.propObject.name);
+			propObject = contactPoint.otherCollider.gameObject;
+			Debug.Log("propObject :" + propObject.name);
 			// The names must match exactly; only "Dustbinand bag" is trimmed before it is
 			// compared.
-			if (this.propObject.name == "Dustbin" || this.propObject.name == "Dustbin_01" || this.propObject.name == "Wooden_blocker_01" || this.propObject.name == "Metal_signboard" || this.propObject.name == "Wooden_blocker_02" || this.propObject.name.Trim().Equals("Dustbinand bag"))
+			if (propObject.name == "Dustbin" || propObject.name == "Dustbin_01" || propObject.name == "Wooden_blocker_01" || propObject.name == "Metal_signboard" || propObject.name == "Wooden_blocker_02" || propObject.name.Trim().Equals("Dustbinand bag"))
 			{
 				// A prop that already has an AudioSource plays its own clip. Otherwise a source is
 				// added and the dustbin clip plays once. That added source stays on the prop, so
 				// the next hit uses Play on it.
-				if (this.propObject.GetComponent<AudioSource>() != null)
+				if (propObject.GetComponent<AudioSource>() != null)
 				{
 					Debug.Log("Prop has audio Source");
-					this.propAudio = this.propObject.GetComponent<AudioSource>();
-					this.propAudio.Play();
+					propAudio = propObject.GetComponent<AudioSource>();
+					propAudio.Play();
 				}
 				else
 				{
 					Debug.Log("NO audio Source");
-					this.propAudio = this.propObject.AddComponent<AudioSource>();
-					this.propAudio.clip = this.Clip_dustbin;
-					this.propAudio.PlayOneShot(this.Clip_dustbin);
+					propAudio = propObject.AddComponent<AudioSource>();
+					propAudio.clip = Clip_dustbin;
+					propAudio.PlayOneShot(Clip_dustbin);
 				}
 				break;
 			}
 			// Lights and the phone booth follow the same rule but use the traffic-light clip.
-			if (this.propObject.name == "Light_street" || this.propObject.name == "Street_light_obj3" || this.propObject.name == "Telephone_booth")
+			if (propObject.name == "Light_street" || propObject.name == "Street_light_obj3" || propObject.name == "Telephone_booth")
 			{
-				if (this.propObject.GetComponent<AudioSource>() != null)
+				if (propObject.GetComponent<AudioSource>() != null)
 				{
 					Debug.Log("Prop has audio Source");
-					this.propAudio = this.propObject.GetComponent<AudioSource>();
-					this.propAudio.Play();
+					propAudio = propObject.GetComponent<AudioSource>();
+					propAudio.Play();
 				}
 				else
 				{
 					Debug.Log("NO audio Source");
-					this.propAudio = this.propObject.AddComponent<AudioSource>();
-					this.propAudio.clip = this.Clip_TrafficLight;
-					this.propAudio.PlayOneShot(this.Clip_TrafficLight);
+					propAudio = propObject.AddComponent<AudioSource>();
+					propAudio.clip = Clip_TrafficLight;
+					propAudio.PlayOneShot(Clip_TrafficLight);
 				}
 				break;
 			}

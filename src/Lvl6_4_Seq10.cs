@@ -34,25 +34,25 @@ public class Lvl6_4_Seq10 : GameplaySequence
 	{
 		base.SequenceStart(a_seqData);
 		// The waypoint guide is hidden while the chase runs.
-		this.Waypoint.SetActiveRecursively(false);
-		this.m_roma.active = true;
-		this.m_roma.SetActiveRecursively(true);
-		this.CopWithRoma1.active = true;
-		this.CopWithRoma1.SetActiveRecursively(true);
-		this.CopWithRoma2.active = true;
-		this.CopWithRoma2.SetActiveRecursively(true);
-		this.m_truckObject.SetActiveRecursively(true);
-		this.tutMgr.AddMessage(3);
-		this._marker.AddMarker(this._PickupObject, MarkerType.PICK_UP);
-		this._marker.AddMarker(this.m_roma.transform, MarkerType.THUG_CAR);
+		Waypoint.SetActiveRecursively(false);
+		m_roma.active = true;
+		m_roma.SetActiveRecursively(true);
+		CopWithRoma1.active = true;
+		CopWithRoma1.SetActiveRecursively(true);
+		CopWithRoma2.active = true;
+		CopWithRoma2.SetActiveRecursively(true);
+		m_truckObject.SetActiveRecursively(true);
+		tutMgr.AddMessage(3);
+		_marker.AddMarker(_PickupObject, MarkerType.PICK_UP);
+		_marker.AddMarker(m_roma.transform, MarkerType.THUG_CAR);
 		// Roma's follower is kept in a field, while the escort followers are only switched on.
-		this.aiFollowCop = this.m_roma.GetComponent<AIFollowCop>();
-		this.aiFollowCop._isActive = true;
-		this.CopWithRoma1.GetComponent<AIFollowCop>()._isActive = true;
-		this.CopWithRoma2.GetComponent<AIFollowCop>()._isActive = true;
-		this.m_roma.rigidbody.isKinematic = false;
-		this.CopWithRoma1.rigidbody.isKinematic = false;
-		this.CopWithRoma2.rigidbody.isKinematic = false;
+		aiFollowCop = m_roma.GetComponent<AIFollowCop>();
+		aiFollowCop._isActive = true;
+		CopWithRoma1.GetComponent<AIFollowCop>()._isActive = true;
+		CopWithRoma2.GetComponent<AIFollowCop>()._isActive = true;
+		m_roma.rigidbody.isKinematic = false;
+		CopWithRoma1.rigidbody.isKinematic = false;
+		CopWithRoma2.rigidbody.isKinematic = false;
 	}
 
 	public override void SequenceEnd()
@@ -88,7 +88,7 @@ public class Lvl6_4_Seq10 : GameplaySequence
 		if (a_collider.gameObject.tag == "car")
 		{
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
-			StartCoroutine(this.EndInTime(this.m_endWait));
+			StartCoroutine(EndInTime(m_endWait));
 		}
 	}
 
@@ -99,7 +99,7 @@ public class Lvl6_4_Seq10 : GameplaySequence
 	private IEnumerator EndInTime(float time)
 	{
 		yield return new WaitForSeconds(time);
-		this.m_gmpyManager.SequenceResult(true);
+		m_gmpyManager.SequenceResult(true);
 	}
 
 	public override SequenceData getSaveData()

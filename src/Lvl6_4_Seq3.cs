@@ -17,13 +17,13 @@ public class Lvl6_4_Seq3 : GameplaySequence
 	/// </summary>
 	private void Update()
 	{
-		if (!this.m_isActive)
+		if (!m_isActive)
 		{
 			return;
 		}
-		if (this.txtCounter.isFailed)
+		if (txtCounter.isFailed)
 		{
-			this.tutMgr.AddMessage(4);
+			tutMgr.AddMessage(4);
 			GameManager.levelManager.SendMessage("OnTimerOver", SendMessageOptions.DontRequireReceiver);
 		}
 	}
@@ -34,11 +34,11 @@ public class Lvl6_4_Seq3 : GameplaySequence
 	public override void SequenceStart(SequenceData a_seqData)
 	{
 		base.SequenceStart(a_seqData);
-		this.tutMgr.AddMessage(0);
-		this._marker.AddMarker(this._PickupObject, MarkerType.PICK_UP);
-		this.txtCounter.gameObject.active = true;
-		this.txtCounter.paused = false;
-		this.txtCounter.SetTimeRemaining(200f);
+		tutMgr.AddMessage(0);
+		_marker.AddMarker(_PickupObject, MarkerType.PICK_UP);
+		txtCounter.gameObject.active = true;
+		txtCounter.paused = false;
+		txtCounter.SetTimeRemaining(200f);
 	}
 
 	public override void SequenceEnd()
@@ -73,9 +73,9 @@ public class Lvl6_4_Seq3 : GameplaySequence
 			return;
 		}
 		base.OnSequenceTriggerEnter(a_triggerId, a_collider);
-		Destroy(this._PickupObject.gameObject);
-		Destroy(this.txtCounter.gameObject);
-		this.m_gmpyManager.SequenceResult(true);
+		Destroy(_PickupObject.gameObject);
+		Destroy(txtCounter.gameObject);
+		m_gmpyManager.SequenceResult(true);
 	}
 
 	public override void OnSequenceTriggerStay(int a_triggerId, Collider a_collider)

@@ -27,16 +27,16 @@ public class Lvl6_4_Seq5 : GameplaySequence
 	public override void SequenceStart(SequenceData a_seqData)
 	{
 		base.SequenceStart(a_seqData);
-		this.tutMgr.AddMessage(1);
-		this.CopCar1.active = true;
-		this.CopCar2.active = true;
-		this.CopCar1.SetActiveRecursively(true);
-		this.CopCar2.SetActiveRecursively(true);
-		this._marker.AddMarker(this._PickupObject, MarkerType.PICK_UP);
-		this.aiFollowCop1 = this.CopCar1.GetComponent<AIFollowCop>();
-		this.aiFollowCop2 = this.CopCar2.GetComponent<AIFollowCop>();
-		this.aiFollowCop1._isActive = false;
-		this.aiFollowCop2._isActive = false;
+		tutMgr.AddMessage(1);
+		CopCar1.active = true;
+		CopCar2.active = true;
+		CopCar1.SetActiveRecursively(true);
+		CopCar2.SetActiveRecursively(true);
+		_marker.AddMarker(_PickupObject, MarkerType.PICK_UP);
+		aiFollowCop1 = CopCar1.GetComponent<AIFollowCop>();
+		aiFollowCop2 = CopCar2.GetComponent<AIFollowCop>();
+		aiFollowCop1._isActive = false;
+		aiFollowCop2._isActive = false;
 	}
 
 	public override void SequenceEnd()
@@ -68,22 +68,22 @@ public class Lvl6_4_Seq5 : GameplaySequence
 			// lines below, so either entry removes both.
 			if (a_triggerId == 0)
 			{
-				Destroy(this.Trigger1);
+				Destroy(Trigger1);
 			}
 			else
 			{
-				Destroy(this.Trigger0);
+				Destroy(Trigger0);
 			}
 			// The chase begins here: the followers turn on and the rigidbodies stop being
 			// kinematic so physics moves the cars.
-			this.aiFollowCop1._isActive = true;
-			this.aiFollowCop2._isActive = true;
-			this.CopCar1.rigidbody.isKinematic = false;
-			this.CopCar2.rigidbody.isKinematic = false;
-			Destroy(this.Trigger0);
-			Destroy(this.Trigger1);
-			Destroy(this._PickupObject.gameObject);
-			this.m_gmpyManager.SequenceResult(true);
+			aiFollowCop1._isActive = true;
+			aiFollowCop2._isActive = true;
+			CopCar1.rigidbody.isKinematic = false;
+			CopCar2.rigidbody.isKinematic = false;
+			Destroy(Trigger0);
+			Destroy(Trigger1);
+			Destroy(_PickupObject.gameObject);
+			m_gmpyManager.SequenceResult(true);
 		}
 	}
 

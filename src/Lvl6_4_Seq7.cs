@@ -33,28 +33,28 @@ public class Lvl6_4_Seq7 : GameplaySequence
 	public override void SequenceStart(SequenceData a_seqData)
 	{
 		base.SequenceStart(a_seqData);
-		this.Waypoints.SetActiveRecursively(false);
-		this.CopCar1.active = true;
-		this.CopCar2.active = true;
-		this.CopCar1.SetActiveRecursively(true);
-		this.CopCar2.SetActiveRecursively(true);
-		this.CopCarAdded1.active = true;
-		this.CopCarAdded2.active = true;
-		this.CopCarAdded3.active = true;
-		this.CopCarAdded4.active = true;
-		this.CopCarAdded1.SetActiveRecursively(true);
-		this.CopCarAdded2.SetActiveRecursively(true);
-		this.CopCarAdded3.SetActiveRecursively(true);
-		this.CopCarAdded4.SetActiveRecursively(true);
-		this.tutMgr.AddMessage(2);
-		this._marker.AddMarker(this._PickupObject, MarkerType.PICK_UP);
+		Waypoints.SetActiveRecursively(false);
+		CopCar1.active = true;
+		CopCar2.active = true;
+		CopCar1.SetActiveRecursively(true);
+		CopCar2.SetActiveRecursively(true);
+		CopCarAdded1.active = true;
+		CopCarAdded2.active = true;
+		CopCarAdded3.active = true;
+		CopCarAdded4.active = true;
+		CopCarAdded1.SetActiveRecursively(true);
+		CopCarAdded2.SetActiveRecursively(true);
+		CopCarAdded3.SetActiveRecursively(true);
+		CopCarAdded4.SetActiveRecursively(true);
+		tutMgr.AddMessage(2);
+		_marker.AddMarker(_PickupObject, MarkerType.PICK_UP);
 		// Only four of the six cars get a THUG_CAR marker; CopCarAdded3 and CopCarAdded4 get none.
-		this._marker.AddMarker(this.CopCar1.transform, MarkerType.THUG_CAR);
-		this._marker.AddMarker(this.CopCar2.transform, MarkerType.THUG_CAR);
-		this._marker.AddMarker(this.CopCarAdded1.transform, MarkerType.THUG_CAR);
-		this._marker.AddMarker(this.CopCarAdded2.transform, MarkerType.THUG_CAR);
-		this.EvadeCops.active = true;
-		this.camPosition.gameObject.active = true;
+		_marker.AddMarker(CopCar1.transform, MarkerType.THUG_CAR);
+		_marker.AddMarker(CopCar2.transform, MarkerType.THUG_CAR);
+		_marker.AddMarker(CopCarAdded1.transform, MarkerType.THUG_CAR);
+		_marker.AddMarker(CopCarAdded2.transform, MarkerType.THUG_CAR);
+		EvadeCops.active = true;
+		camPosition.gameObject.active = true;
 	}
 
 	public override void SequenceEnd()
@@ -88,11 +88,11 @@ public class Lvl6_4_Seq7 : GameplaySequence
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
 			// The two original cops and EvadeCops are destroyed, the waypoints come back, and the
 			// step succeeds. The added cops are left in place.
-			Destroy(this.CopCar1);
-			Destroy(this.CopCar2);
-			Destroy(this.EvadeCops);
-			this.Waypoints.SetActiveRecursively(true);
-			this.m_gmpyManager.SequenceResult(true);
+			Destroy(CopCar1);
+			Destroy(CopCar2);
+			Destroy(EvadeCops);
+			Waypoints.SetActiveRecursively(true);
+			m_gmpyManager.SequenceResult(true);
 		}
 	}
 

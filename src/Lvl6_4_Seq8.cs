@@ -16,8 +16,8 @@ public class Lvl6_4_Seq8 : GameplaySequence
 	public override void SequenceStart(SequenceData a_seqData)
 	{
 		base.SequenceStart(a_seqData);
-		this.tutMgr.AddMessage(1);
-		this._marker.AddMarker(this._PickupObject, MarkerType.PICK_UP);
+		tutMgr.AddMessage(1);
+		_marker.AddMarker(_PickupObject, MarkerType.PICK_UP);
 	}
 
 	public override void SequenceEnd()
@@ -47,8 +47,8 @@ public class Lvl6_4_Seq8 : GameplaySequence
 			base.OnSequenceTriggerEnter(a_triggerId, a_collider);
 			// The pickup is destroyed before success is reported, so its marker target is gone
 			// when the next step starts.
-			Destroy(this._PickupObject.gameObject);
-			this.m_gmpyManager.SequenceResult(true);
+			Destroy(_PickupObject.gameObject);
+			m_gmpyManager.SequenceResult(true);
 		}
 	}
 
